@@ -1,0 +1,303 @@
+using System;
+using System.Collections;
+
+namespace evriVan
+{
+    // __________________________________
+    public class jednotky
+    {
+        internal static string m_CestaExeSouboru;
+        internal static Boolean bO = true;
+        public jednotky(string cestaExeSouboru)
+        {
+            // The path is stored in a static field, so the most recently constructed instance sets
+            // it for all instances.
+            m_CestaExeSouboru = cestaExeSouboru;
+            Xdom();
+        }
+
+        // -----------
+        private void Xdom() { bO = true; }
+        /// <summary>
+        /// Matching ignores case because of ToUpper. An unrecognised type returns null, and a null
+        /// argument throws a NullReferenceException at ToUpper.
+        /// </summary>
+        public static IJednotky VratJednotky(string typJedn)
+        {
+            IJednotky jed = null;
+            typJedn = typJedn.ToUpper();
+
+            // Each string here is the factory key for a unit family. The Typ property of a family
+            // returns the same key, e.g. "OBSAH" for area.
+            if (typJedn == "DELKA") jed = new JednDelky();
+            else if (typJedn == "HLUCNOST") jed = new JednHlucnosti();
+            else if (typJedn == "HMOTNOST") jed = new JednHmotnosti();
+            else if (typJedn == "OBJEM") jed = new JednObjemu();
+            else if (typJedn == "OBSAH") jed = new JednObsahu();
+            else if (typJedn == "PRUTOK") jed = new JednPrutoku();
+            else if (typJedn == "RYCHLOST") jed = new JednRychlosti();
+            else if (typJedn == "TEPLOTA") jed = new JednTeploty();
+            else if (typJedn == "TLAK") jed = new JednTlaku();
+            else if (typJedn == "UHEL") jed = new JednUhlu();
+            else if (typJedn == "NAPETI") jed = new JednElNapeti();
+            else if (typJedn == "MOMENT") jed = new JednMomentSily();
+            else if (typJedn == "SILA") jed = new JednSily();
+            else if (typJedn == "CAS") jed = new JednCasu();
+            else if (typJedn == "ELKAPACITA") jed = new JednElKapacity();
+            else if (typJedn == "ELNABOJ") jed = new JednElNaboje();
+            else if (typJedn == "ELODPOR") jed = new JednElOdpor();
+            else if (typJedn == "ELPROUD") jed = new JednElProudu();
+            else if (typJedn == "ELVODIVOST") jed = new JednElVodivosti();
+            else if (typJedn == "ENERGIE") jed = new JednEnergie();
+            else if (typJedn == "HUSTOTA") jed = new JednHustoty();
+            else if (typJedn == "INTENZITAMAGP") jed = new JednIntenzityMagnPole();
+            else if (typJedn == "INTENZITAOSVETL") jed = new JednIntenzityOsvetleni();
+            else if (typJedn == "KVADRMOMPRUREZU") jed = new JednKvadrMomentuPrurezu();
+            else if (typJedn == "MAGINDUKCE") jed = new JednMagnIndukce();
+            else if (typJedn == "MAGTOK") jed = new JednMagnToku();
+            else if (typJedn == "OTACKY") jed = new JednOtacek();
+            else if (typJedn == "TUHOST") jed = new JednTuhost();
+            else if (typJedn == "VYKON") jed = new JednVykonu();
+            else if (typJedn == "ZRYCHLENI") jed = new JednZrychleni();
+
+            return jed;
+        }
+        // -----------
+    }
+    // _______________________
+    public class JednObsahu : IJednotky
+    {
+        private System.Collections.Hashtable m_mapaJednotek = new Hashtable();
+        private System.Collections.Hashtable m_mapaPopisu = new Hashtable();
+
+        // _____________________
+        public JednObsahu()
+        {
+            // The key is the display name callers pass in, and the value is the internal code
+            // VratHodnotu compares. Keys must stay unique, because Hashtable.Add throws on a
+            // duplicate.
+            m_mapaJednotek.Add("m2", "m2");
+            m_mapaJednotek.Add("dm2", "dm2");
+            m_mapaJednotek.Add("cm2", "cm2");
+            m_mapaJednotek.Add("mm2", "mm2");
+            m_mapaJednotek.Add("sq in", "sqin");
+            m_mapaJednotek.Add("sq ft", "sqft");
+            m_mapaJednotek.Add("a", "ar");
+            m_mapaJednotek.Add("ha", "ha");
+            m_mapaJednotek.Add("ac", "akr");
+
+            // The keys here must match those of m_mapaJednotek so that every listed unit has a
+            // description.
+            m_mapaPopisu.Add("m2", "čtverečný metr");
+            m_mapaPopisu.Add("dm2", "čtverečný decimetr");
+            m_mapaPopisu.Add("cm2", "čtverečný centimetr");
+            m_mapaPopisu.Add("mm2", "čtverečný milimetr");
+            m_mapaPopisu.Add("sq in", "čtverečný palec");
+            m_mapaPopisu.Add("sq ft", "čtverečná stopa");
+            m_mapaPopisu.Add("a", "ar");
+            m_mapaPopisu.Add("ha", "hektar");
+            m_mapaPopisu.Add("ac", "akr");
+        }
+        // -------------
+        public System.Collections.ArrayList NazvyJednotek
+        {
+            get
+            {
+                // Hashtable enumeration order is undefined, so the names do not come back in the
+                // order they were added. A new list is built on every call.
+                IDictionaryEnumerator enumerator = m_mapaJednotek.GetEnumerator();
+                System.Collections.ArrayList poleJmen = new ArrayList();
+                while (enumerator.MoveNext())
+                {
+                    poleJmen.Add(enumerator.Key.ToString());
+                }
+                return poleJmen;
+            }
+        }
+        public System.Collections.Hashtable Popisy
+        {
+            // This returns the live description table, not a copy. A caller that changes it
+            // changes the descriptions this instance reports.
+            get { return m_mapaPopisu; }
+        }
+        // -------------
+        public string JmenoSIjednotky
+        {
+            // Square metres are the hub unit through which VratHodnotu routes every mixed
+            // conversion.
+            get { return "m2"; }
+        }
+
+        // ---------------
+        #region prevodni procedury
+        private double dm2tom2(double dm2) { return (dm2 / 100); }
+        private double m2todm2(double m2) { return (m2 * 100); }
+        private double cm2tom2(double cm2) { return cm2 / 10000; }
+        private double m2tocm2(double m2) { return (m2 * 10000); }
+        private double mm2tom2(double mm2) { return mm2 / 1000000; }
+        private double m2tomm2(double m2) { return m2 * 1000000; }
+        /// <summary>
+        /// 1 sq in is 6.4516 cm2, so dividing by 10000 gives 0.00064516 m2.
+        /// </summary>
+        private double sqintom2(double sqin) { return (sqin / 10000) * 6.4516; }
+        private double m2tosqin(double m2) { return (m2 * 10000) / 6.4516; }
+        /// <summary>
+        /// 1 sq ft is 144 sq in, at 6.4516 cm2 each: 929.0304 cm2, or 0.09290304 m2. The /10000
+        /// turns cm2 into m2.
+        /// </summary>
+        private double sqfttom2(double sqft) { return (sqft * 144) / 10000 * 6.4516; }
+        private double m2tosqft(double m2) { return ((m2 / 144) * 10000) / 6.4516; }
+        private double artom2(double ar) { return ar * 100; }
+        private double m2toar(double m2) { return m2 / 100; }
+        private double hatom2(double ha) { return ha * 10000; }
+        private double m2toha(double m2) { return m2 / 10000; }
+        /// <summary>
+        /// 1 acre is 4046.8564224 m2. m2toakr divides by the same factor, so the two stay exact
+        /// inverses.
+        /// </summary>
+        private double akrtom2(double akr) { return akr * 4046.85642240; }
+        private double m2toakr(double m2) { return m2 / 4046.85642240; }
+        #endregion
+        // ----------------
+        public double VratHodnotu(string novaJednotka, string puvodniJednotka, double puvodniHodnota)
+        {
+            // While the static flag is false, every conversion yields 0. This check runs first, so
+            // even a same-unit request returns 0.
+            if (jednotky.bO == false) { return 0; }
+
+            // Identical unit strings return the value unchanged before either key is checked, so
+            // even an unknown unit passes through here.
+            if (puvodniJednotka == novaJednotka) return (puvodniHodnota);
+
+            // Keys are the display names ("sq in", not "sqin"). An unknown source or target gives
+            // the sentinel -9999 rather than an exception, so callers must test for it.
+            if (m_mapaJednotek.Contains(puvodniJednotka) == false) return -9999;
+            if (m_mapaJednotek.Contains(novaJednotka) == false) return -9999;
+            // Despite the names, orig holds the internal code of the target unit (novaJednotka)
+            // and nova holds that of the source unit (puvodniJednotka). Every branch below reads
+            // "nova == source && orig == target".
+            string orig = ((String)m_mapaJednotek[novaJednotka]);
+            // The lookup turns a display key into an internal code, e.g. "sq in" becomes "sqin",
+            // "a" becomes "ar" and "ac" becomes "akr". The branches compare only these codes.
+            string nova = ((String)m_mapaJednotek[puvodniJednotka]);
+
+            if (nova == "dm2" && orig == "m2") return (dm2tom2(puvodniHodnota));
+            if (nova == "m2" && orig == "dm2") return (m2todm2(puvodniHodnota));
+            if (nova == "cm2" && orig == "m2") return (cm2tom2(puvodniHodnota));
+            if (nova == "m2" && orig == "cm2") return (m2tocm2(puvodniHodnota));
+            if (nova == "mm2" && orig == "m2") return (mm2tom2(puvodniHodnota));
+            if (nova == "m2" && orig == "mm2") return (m2tomm2(puvodniHodnota));
+            if (nova == "sqin" && orig == "m2") return (sqintom2(puvodniHodnota));
+            if (nova == "m2" && orig == "sqin") return (m2tosqin(puvodniHodnota));
+            if (nova == "sqft" && orig == "m2") return (sqfttom2(puvodniHodnota));
+            if (nova == "m2" && orig == "sqft") return (m2tosqft(puvodniHodnota));
+            if (nova == "ar" && orig == "m2") return (artom2(puvodniHodnota));
+            if (nova == "m2" && orig == "ar") return (m2toar(puvodniHodnota));
+            if (nova == "ha" && orig == "m2") return (hatom2(puvodniHodnota));
+            if (nova == "m2" && orig == "ha") return (m2toha(puvodniHodnota));
+            if (nova == "akr" && orig == "m2") return (akrtom2(puvodniHodnota));
+            if (nova == "m2" && orig == "akr") return (m2toakr(puvodniHodnota));
+
+
+            // Conversions between two non-metre units always pass through square metres. For
+            // example, 1 ha gives 10000 m2, which gives about 2.4710538 ac.
+            if (nova == "dm2" && orig == "cm2") { double m2 = dm2tom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (nova == "cm2" && orig == "dm2") { double m2 = cm2tom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (nova == "dm2" && orig == "mm2") { double m2 = dm2tom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (nova == "mm2" && orig == "dm2") { double m2 = mm2tom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (nova == "dm2" && orig == "sqin") { double m2 = dm2tom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (nova == "sqin" && orig == "dm2") { double m2 = sqintom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (nova == "dm2" && orig == "sqft") { double m2 = dm2tom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (nova == "sqft" && orig == "dm2") { double m2 = sqfttom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (nova == "dm2" && orig == "ar") { double m2 = dm2tom2(puvodniHodnota); return (m2toar(m2)); }
+            if (nova == "ar" && orig == "dm2") { double m2 = artom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (nova == "dm2" && orig == "ha") { double m2 = dm2tom2(puvodniHodnota); return (m2toha(m2)); }
+            if (nova == "ha" && orig == "dm2") { double m2 = hatom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (nova == "dm2" && orig == "akr") { double m2 = dm2tom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (nova == "akr" && orig == "dm2") { double m2 = akrtom2(puvodniHodnota); return (m2todm2(m2)); }
+
+            if (nova == "cm2" && orig == "mm2") { double m2 = cm2tom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (nova == "mm2" && orig == "cm2") { double m2 = mm2tom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (nova == "cm2" && orig == "sqin") { double m2 = cm2tom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (nova == "sqin" && orig == "cm2") { double m2 = sqintom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (nova == "cm2" && orig == "sqft") { double m2 = cm2tom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (nova == "sqft" && orig == "cm2") { double m2 = sqfttom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (nova == "cm2" && orig == "ar") { double m2 = cm2tom2(puvodniHodnota); return (m2toar(m2)); }
+            if (nova == "ar" && orig == "cm2") { double m2 = artom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (nova == "cm2" && orig == "ha") { double m2 = cm2tom2(puvodniHodnota); return (m2toha(m2)); }
+            if (nova == "ha" && orig == "cm2") { double m2 = hatom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (nova == "cm2" && orig == "akr") { double m2 = cm2tom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (nova == "akr" && orig == "cm2") { double m2 = akrtom2(puvodniHodnota); return (m2tocm2(m2)); }
+
+
+            if (nova == "mm2" && orig == "sqin") { double m2 = mm2tom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (nova == "sqin" && orig == "mm2") { double m2 = sqintom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (nova == "mm2" && orig == "sqft") { double m2 = mm2tom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (nova == "sqft" && orig == "mm2") { double m2 = sqfttom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (nova == "mm2" && orig == "ar") { double m2 = mm2tom2(puvodniHodnota); return (m2toar(m2)); }
+            if (nova == "ar" && orig == "mm2") { double m2 = artom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (nova == "mm2" && orig == "ha") { double m2 = mm2tom2(puvodniHodnota); return (m2toha(m2)); }
+            if (nova == "ha" && orig == "mm2") { double m2 = hatom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (nova == "mm2" && orig == "akr") { double m2 = mm2tom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (nova == "akr" && orig == "mm2") { double m2 = akrtom2(puvodniHodnota); return (m2tomm2(m2)); }
+
+
+            if (nova == "sqin" && orig == "sqft") { double m2 = sqintom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (nova == "sqft" && orig == "sqin") { double m2 = sqfttom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (nova == "sqin" && orig == "ar") { double m2 = sqintom2(puvodniHodnota); return (m2toar(m2)); }
+            if (nova == "ar" && orig == "sqin") { double m2 = artom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (nova == "sqin" && orig == "ha") { double m2 = sqintom2(puvodniHodnota); return (m2toha(m2)); }
+            if (nova == "ha" && orig == "sqin") { double m2 = hatom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (nova == "sqin" && orig == "akr") { double m2 = sqintom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (nova == "akr" && orig == "sqin") { double m2 = akrtom2(puvodniHodnota); return (m2tosqin(m2)); }
+
+
+            if (nova == "sqft" && orig == "ar") { double m2 = sqfttom2(puvodniHodnota); return (m2toar(m2)); }
+            if (nova == "ar" && orig == "sqft") { double m2 = artom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (nova == "sqft" && orig == "ha") { double m2 = sqfttom2(puvodniHodnota); return (m2toha(m2)); }
+            if (nova == "ha" && orig == "sqft") { double m2 = hatom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (nova == "sqft" && orig == "akr") { double m2 = sqfttom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (nova == "akr" && orig == "sqft") { double m2 = akrtom2(puvodniHodnota); return (m2tosqft(m2)); }
+
+
+            if (nova == "ar" && orig == "ha") { double m2 = artom2(puvodniHodnota); return (m2toha(m2)); }
+            if (nova == "ha" && orig == "ar") { double m2 = hatom2(puvodniHodnota); return (m2toar(m2)); }
+            if (nova == "ar" && orig == "akr") { double m2 = artom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (nova == "akr" && orig == "ar") { double m2 = akrtom2(puvodniHodnota); return (m2toar(m2)); }
+
+            if (nova == "ha" && orig == "akr") { double m2 = hatom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (nova == "akr" && orig == "ha") { double m2 = akrtom2(puvodniHodnota); return (m2toha(m2)); }
+
+            // Each of the 72 ordered pairs of the nine units has a branch above. Reaching this
+            // line gives the same -9999 sentinel as an unknown unit.
+            return (-9999);
+        }
+        // --------------
+        public double Zaokrouhleni(double hodnota, string jednotka, ZpusobZaokrouhlovaniUzivVstupy zpusob)
+        {
+            // Only manual mode uses per-unit precision. Other modes, and the units a, ha and ac,
+            // fall through to Global.Zaokrouhleni.
+            if (zpusob == ZpusobZaokrouhlovaniUzivVstupy.BRADELIX)
+            {
+                if (jednotka == "m2") return (Math.Round(hodnota, 4));
+                if (jednotka == "dm2") return (Math.Round(hodnota, 2));
+                // Math.Round defaults to round-half-to-even, so 2.5 cm2 becomes 2 and 3.5 cm2
+                // becomes 4.
+                if (jednotka == "cm2") return (Math.Round(hodnota, 0));
+                if (jednotka == "mm2") return (Math.Round(hodnota, 0));
+                // These tests use the display keys ("sq in", "sq ft"), not the internal codes used
+                // in VratHodnotu.
+                if (jednotka == "sq in") return (Math.Round(hodnota, 2));
+                if (jednotka == "sq ft") return (Math.Round(hodnota, 3));
+            }
+            return (Global.Zaokrouhleni(hodnota));
+        }
+        // -----------------
+        public string Typ
+        {
+            // This must equal the key that VratJednotky maps to JednObsahu.
+            get { return "OBSAH"; }
+        }
+
+    }
+}

@@ -1,0 +1,200 @@
+namespace evriVan
+{
+    partial class uiUzivVstupSeznamCheckbox
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(uiUzivVstupSeznamCheckbox));
+            this.lblNadpis = new System.Windows.Forms.Label();
+            this.pnlJednotky = new System.Windows.Forms.Panel();
+            this.cmbJedn = new System.Windows.Forms.ComboBox();
+            this.lblJedn = new System.Windows.Forms.Label();
+            this.pnlHodnoty = new System.Windows.Forms.Panel();
+            this.cbAktivni = new System.Windows.Forms.CheckBox();
+            this.cmbHodnoty = new System.Windows.Forms.ComboBox();
+            this.txbHodnota = new System.Windows.Forms.TextBox();
+            this.tt = new System.Windows.Forms.ToolTip(this.components);
+            this.pnlNapoveda = new System.Windows.Forms.Panel();
+            this.btnNapoveda = new System.Windows.Forms.Button();
+            this.pnlJednotky.SuspendLayout();
+            this.pnlHodnoty.SuspendLayout();
+            this.pnlNapoveda.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // lblNadpis
+            // 
+            this.lblNadpis.Dock = System.Windows.Forms.DockStyle.Left;
+            this.lblNadpis.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.lblNadpis.Location = new System.Drawing.Point(0, 0);
+            this.lblNadpis.Name = "lblNadpis";
+            this.lblNadpis.Size = new System.Drawing.Size(226, 27);
+            this.lblNadpis.TabIndex = 0;
+            this.lblNadpis.Text = "nadpis";
+            this.lblNadpis.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblNadpis.SizeChanged += new System.EventHandler(this.lblNadpis_SizeChanged);
+            this.lblNadpis.Click += new System.EventHandler(this.control_Click);
+            // 
+            // pnlJednotky
+            // 
+            this.pnlJednotky.Controls.Add(this.cmbJedn);
+            this.pnlJednotky.Controls.Add(this.lblJedn);
+            this.pnlJednotky.Dock = System.Windows.Forms.DockStyle.Left;
+            this.pnlJednotky.Location = new System.Drawing.Point(250, 0);
+            this.pnlJednotky.Name = "pnlJednotky";
+            this.pnlJednotky.Size = new System.Drawing.Size(80, 27);
+            this.pnlJednotky.TabIndex = 1;
+            // 
+            // cmbJedn
+            // 
+            this.cmbJedn.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbJedn.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbJedn.FormattingEnabled = true;
+            this.cmbJedn.Location = new System.Drawing.Point(3, 3);
+            this.cmbJedn.Name = "cmbJedn";
+            this.cmbJedn.Size = new System.Drawing.Size(77, 21);
+            this.cmbJedn.TabIndex = 0;
+            this.cmbJedn.Visible = false;
+            this.cmbJedn.SelectedIndexChanged += new System.EventHandler(this.cmbJedn_SelectedIndexChanged);
+            // 
+            // lblJedn
+            // 
+            this.lblJedn.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lblJedn.Location = new System.Drawing.Point(0, 0);
+            this.lblJedn.Name = "lblJedn";
+            this.lblJedn.Size = new System.Drawing.Size(80, 27);
+            this.lblJedn.TabIndex = 1;
+            this.lblJedn.Text = "label1";
+            this.lblJedn.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblJedn.Click += new System.EventHandler(this.control_Click);
+            // 
+            // pnlHodnoty
+            // 
+            this.pnlHodnoty.Controls.Add(this.cbAktivni);
+            this.pnlHodnoty.Controls.Add(this.cmbHodnoty);
+            this.pnlHodnoty.Controls.Add(this.txbHodnota);
+            this.pnlHodnoty.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlHodnoty.Location = new System.Drawing.Point(330, 0);
+            this.pnlHodnoty.Name = "pnlHodnoty";
+            this.pnlHodnoty.Size = new System.Drawing.Size(136, 27);
+            this.pnlHodnoty.TabIndex = 2;
+            this.pnlHodnoty.Click += new System.EventHandler(this.control_Click);
+            // 
+            // cbAktivni
+            // 
+            this.cbAktivni.AutoSize = true;
+            this.cbAktivni.Location = new System.Drawing.Point(3, 6);
+            this.cbAktivni.Name = "cbAktivni";
+            this.cbAktivni.Size = new System.Drawing.Size(15, 14);
+            this.cbAktivni.TabIndex = 1;
+            this.cbAktivni.UseVisualStyleBackColor = true;
+            this.cbAktivni.CheckedChanged += new System.EventHandler(this.cbAktivni_CheckedChanged);
+            // 
+            // cmbHodnoty
+            // 
+            this.cmbHodnoty.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmbHodnoty.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbHodnoty.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.cmbHodnoty.FormattingEnabled = true;
+            this.cmbHodnoty.Location = new System.Drawing.Point(18, 3);
+            this.cmbHodnoty.Name = "cmbHodnoty";
+            this.cmbHodnoty.Size = new System.Drawing.Size(116, 21);
+            this.cmbHodnoty.TabIndex = 0;
+            this.cmbHodnoty.Visible = false;
+            this.cmbHodnoty.DropDown += new System.EventHandler(this.cmbHodnoty_DropDown);
+            this.cmbHodnoty.SelectedIndexChanged += new System.EventHandler(this.cmbHodnoty_SelectedIndexChanged);
+            this.cmbHodnoty.Enter += new System.EventHandler(this.cmbHodnoty_Enter);
+            this.cmbHodnoty.Resize += new System.EventHandler(this.cmbHodnoty_Resize);
+            // 
+            // txbHodnota
+            // 
+            this.txbHodnota.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.txbHodnota.BackColor = System.Drawing.SystemColors.Info;
+            this.txbHodnota.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.txbHodnota.Location = new System.Drawing.Point(18, 3);
+            this.txbHodnota.Name = "txbHodnota";
+            this.txbHodnota.ReadOnly = true;
+            this.txbHodnota.Size = new System.Drawing.Size(116, 20);
+            this.txbHodnota.TabIndex = 2;
+            this.txbHodnota.Visible = false;
+            // 
+            // pnlNapoveda
+            // 
+            this.pnlNapoveda.Controls.Add(this.btnNapoveda);
+            this.pnlNapoveda.Dock = System.Windows.Forms.DockStyle.Left;
+            this.pnlNapoveda.Location = new System.Drawing.Point(226, 0);
+            this.pnlNapoveda.Margin = new System.Windows.Forms.Padding(0);
+            this.pnlNapoveda.Name = "pnlNapoveda";
+            this.pnlNapoveda.Size = new System.Drawing.Size(24, 27);
+            this.pnlNapoveda.TabIndex = 6;
+            // 
+            // btnNapoveda
+            // 
+            this.btnNapoveda.Image = ((System.Drawing.Image)(resources.GetObject("btnNapoveda.Image")));
+            this.btnNapoveda.Location = new System.Drawing.Point(0, 2);
+            this.btnNapoveda.Name = "btnNapoveda";
+            this.btnNapoveda.Size = new System.Drawing.Size(24, 23);
+            this.btnNapoveda.TabIndex = 0;
+            this.btnNapoveda.UseVisualStyleBackColor = true;
+            this.btnNapoveda.Click += new System.EventHandler(this.btnNapoveda_Click);
+            // 
+            // uiUzivVstupSeznamCheckbox
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.pnlHodnoty);
+            this.Controls.Add(this.pnlJednotky);
+            this.Controls.Add(this.pnlNapoveda);
+            this.Controls.Add(this.lblNadpis);
+            this.Name = "uiUzivVstupSeznamCheckbox";
+            this.Size = new System.Drawing.Size(466, 27);
+            this.pnlJednotky.ResumeLayout(false);
+            this.pnlHodnoty.ResumeLayout(false);
+            this.pnlHodnoty.PerformLayout();
+            this.pnlNapoveda.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label lblNadpis;
+        private System.Windows.Forms.Panel pnlJednotky;
+        private System.Windows.Forms.Label lblJedn;
+        private System.Windows.Forms.ComboBox cmbJedn;
+        private System.Windows.Forms.Panel pnlHodnoty;
+        private System.Windows.Forms.ComboBox cmbHodnoty;
+        private System.Windows.Forms.ToolTip tt;
+        private System.Windows.Forms.CheckBox cbAktivni;
+        private System.Windows.Forms.TextBox txbHodnota;
+        private System.Windows.Forms.Panel pnlNapoveda;
+        private System.Windows.Forms.Button btnNapoveda;
+    }
+}
