@@ -1,0 +1,132 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using System.Windows.Forms;
+using SetupBradelix;
+using SetupBradelix.Properties;
+using Xunit;
+
+namespace Tests
+{
+    public class SetupTests
+    {
+        static SetupTests()
+        {
+            // Registry writes go to scratch stores (Mono keeps HKCU under HOME, HKLM under MONO_REGISTRY_PATH).
+            string tmp = Path.Combine(Path.GetTempPath(), "setuptests_" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("HOME", Path.Combine(tmp, "home"));
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(tmp, "registry"));
+            Directory.CreateDirectory(Path.Combine(tmp, "home"));
+            Directory.CreateDirectory(Path.Combine(tmp, "registry"));
+
+            // SharpZipLib is not copied beside the exe: the setup's own resolver serves it from the resource.
+            MethodInfo resolver = typeof(Program).GetMethod("CurrentDomain_AssemblyResolve", BindingFlags.NonPublic | BindingFlags.Static);
+            AppDomain.CurrentDomain.AssemblyResolve += (ResolveEventHandler)Delegate.CreateDelegate(typeof(ResolveEventHandler), resolver);
+        }
+
+        private static string Nainstaluj(string jazyk)
+        {
+            string tmp = Path.Combine(Path.GetTempPath(), "setuptests_" + Guid.NewGuid().ToString("N"));
+            string program = Path.Combine(tmp, "program");
+            Directory.CreateDirectory(Path.Combine(program, "Data", "Slovnik"));
+            File.WriteAllText(Path.Combine(program, "bradelix.exe"), "exe");
+            File.WriteAllText(Path.Combine(program, "evriVan.dll"), "dll");
+            File.WriteAllText(Path.Combine(program, "Data", "Slovnik", "slovnikApp.txt"), "slovnik");
+            ZipFile.CreateFromDirectory(program, Path.Combine(tmp, "bradelix.zip"));
+
+            string adresar = Path.Combine(tmp, "Bradelix");
+            frmAplikace.Instaluj(Path.Combine(tmp, "bradelix.zip"), adresar, jazyk);
+            return adresar;
+        }
+
+        [Fact]
+        public void Instalace_RozbaliArchivAsociujeMnsAUloziJazyk()
+        {
+            string adresar = Nainstaluj("NJ");
+
+            Assert.Equal("exe", File.ReadAllText(Path.Combine(adresar, "bradelix.exe")));
+            Assert.Equal("slovnik", File.ReadAllText(Path.Combine(adresar, "Data", "Slovnik", "slovnikApp.txt")));
+            Assert.True(File.Exists(Path.Combine(adresar, "Uninstall.exe")));
+            Assert.True(Global.OveritAsociaciPripony(".mns"));
+            string jazyk = null;
+            Assert.True(Nastaveni.NactiUdajLM("jazyk", ref jazyk));
+            Assert.Equal("NJ", jazyk);
+        }
+
+        [Fact]
+        public void Odinstalace_NechaCiziSouboryASlozkuSmazeAzPrazdnou()
+        {
+            string adresar = Nainstaluj("CJ");
+            File.WriteAllText(Path.Combine(adresar, "projekt.mns"), "uzivatel");
+
+            frmAplikace.Odinstaluj(adresar);
+            Assert.False(File.Exists(Path.Combine(adresar, "bradelix.exe")));
+            Assert.False(File.Exists(Path.Combine(adresar, "Uninstall.exe")));
+            Assert.False(Directory.Exists(Path.Combine(adresar, "Data")));
+            Assert.True(File.Exists(Path.Combine(adresar, "projekt.mns")));
+
+            File.Delete(Path.Combine(adresar, "projekt.mns"));
+            frmAplikace.Odinstaluj(adresar);
+            Assert.False(Directory.Exists(adresar));
+        }
+
+        [Fact]
+        public void Formular_JazykyVPoradiZahlaviAPrekladPriZmene()
+        {
+            Nastaveni.UlozUdajLM("jazyk", "FJ");
+            using (frmAplikace frm = new frmAplikace())
+            {
+                ComboBox cmb = (ComboBox)frm.Controls["cmbJazyk"];
+                string zkratky = "";
+                foreach (CmbItemJazyk polozka in cmb.Items)
+                    zkratky += polozka.Zkratka + " ";
+                Assert.Equal("CJ AJ NJ FJ ", zkratky);
+                Assert.Equal("Français", cmb.Text);
+                Assert.Equal("Annuler", frm.Controls["btnZrusit"].Text);
+
+                cmb.SelectedIndex = 0;
+                Assert.Equal("Bradelix KISS®™ - instalace", frm.Text);
+                Assert.Equal("Zrušit", frm.Controls["btnZrusit"].Text);
+                Assert.Equal("Verze v015.04.25 (2025-04-28)", frm.Controls["lblVerze"].Text);
+            }
+        }
+
+        [Fact]
+        public void Slovnik_ZdrojSeNactePouzeSCrLf()
+        {
+            ArrayList chyby;
+            Slovnik slovnik = new Slovnik();
+            Assert.True(slovnik.OtevriSlovnik(Resources.slovnikApp, out chyby));
+            Assert.Empty(chyby);
+
+            Assert.False(slovnik.OtevriSlovnik(Resources.slovnikApp.Replace("\r\n", "\n"), out chyby));
+            Assert.Contains("druhém řádku", (string)chyby[0]);
+        }
+
+        [Fact]
+        public void Slovnik_KratkyRadekPreskociAKlicZustaneBezPrekladu()
+        {
+            ArrayList chyby;
+            Slovnik slovnik = new Slovnik();
+            Assert.True(slovnik.OtevriSlovnik("4\r\nklic\tCJ\tAJ\tNJ\tFJ\r\n**\tpoznamka\r\nbtnZrusit.Text\tZrušit\r\nlblJazyk.Text\ta\tb\tc\td\r\n", out chyby));
+            Assert.Equal(new object[] { "Řádka č.4: nemá požadovaný počet částí." }, chyby.ToArray());
+            Assert.False(slovnik.ExistujePreklad("btnZrusit.Text", "CJ"));
+            Assert.Equal("btnZrusit.Text", slovnik.PrelozSlovo("btnZrusit.Text", "CJ"));
+            Assert.Equal("c", slovnik.PrelozSlovo("lblJazyk.Text", "NJ"));
+            Assert.Equal("lblJazyk.Text", slovnik.PrelozSlovo("lblJazyk.Text", "RJ"));
+        }
+
+        [Theory]
+        [InlineData("0\r\nklic\tCJ\r\n")]
+        [InlineData("3\r\nklic\tCJ\tAJ\r\n")]
+        [InlineData("2\r\nklic\tCJ\tCJ\r\n")]
+        public void Slovnik_SpatneZahlaviOdmitne(string text)
+        {
+            ArrayList chyby;
+            Assert.False(new Slovnik().OtevriSlovnik(text, out chyby));
+            Assert.Single(chyby);
+        }
+    }
+}
