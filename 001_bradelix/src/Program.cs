@@ -3,8 +3,6 @@ namespace bradelix
 	using System;
 	using System.Windows.Forms;
 
-	using vkl.KalkulaceKNProdukty;
-
 	internal static class Program
 	{
 		[STAThread]

@@ -65,10 +65,10 @@ namespace bradelix
             System.Threading.Thread.CurrentThread.CurrentCulture = ci;
             
             // cesta exe souboru
-            m_CestaExeSouboru = System.Windows.Forms.Application.ExecutablePath.Substring(0, System.Windows.Forms.Application.ExecutablePath.LastIndexOf("\\") + 1);
+            m_CestaExeSouboru = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + Path.DirectorySeparatorChar;
                  
             // nacteni zmen ze souboru
-            NactiZmeny(m_CestaExeSouboru + "Data\\Strom\\zmeny.txt", ref m_mapaZmen);
+            NactiZmeny(Path.Combine(m_CestaExeSouboru, "Data", "Strom", "zmeny.txt"), ref m_mapaZmen);
 
             // vytvorim slovnik pro preklady
             m_prekladac = new Slovnik();
@@ -76,7 +76,7 @@ namespace bradelix
             
             // Every UI text is looked up through m_prekladac, so the form cannot work without the
             // dictionary.
-            if (!m_prekladac.OtevriSlovnik(m_CestaExeSouboru + "Data\\Slovnik\\slovnikApp.txt", ref chyby))
+            if (!m_prekladac.OtevriSlovnik(Path.Combine(m_CestaExeSouboru, "Data", "Slovnik", "slovnikApp.txt"), out chyby))
             {
                 MessageBox.Show(this, "Nepodařilo se otevřít slovník pro překlady. Aplikace bude ukončena." , "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 System.Windows.Forms.Application.Exit();
@@ -637,7 +637,7 @@ namespace bradelix
             // Returns null when Data\INI is missing. Errors from creation or dictionary setup are
             // shown, but the editor is still returned.
             string jmenoINI = "vklCAD.ini";
-            string adresarINI = this.m_CestaExeSouboru + "Data\\INI";
+            string adresarINI = Path.Combine(this.m_CestaExeSouboru, "Data", "INI");
 
             //pokud neexistuje ini adresar - ukoncim metodu
             if (Directory.Exists(adresarINI) == false)
@@ -649,7 +649,7 @@ namespace bradelix
             Chyby chyby = new Chyby();
 
             //vytvoření objektu
-            evriVanEditor vklEditor = evriVanEditor.VytvoritObjekt(this.m_CestaExeSouboru, this.m_CestaExeSouboru + "Data\\INI\\" + jmenoINI, ref chyby);
+            evriVanEditor vklEditor = evriVanEditor.VytvoritObjekt(this.m_CestaExeSouboru, Path.Combine(adresarINI, jmenoINI), ref chyby);
 
             if (chyby.SeznamChyb.Count > 0)
             {
@@ -666,13 +666,13 @@ namespace bradelix
 
             //nastavení parametrů
             TypDatabaze typDatabaze = TypDatabaze.mdb;
-            string kCATALOGPATH = this.m_CestaExeSouboru + "Data\\Komponenty";
+            string kCATALOGPATH = Path.Combine(this.m_CestaExeSouboru, "Data", "Komponenty");
             ((evriVanView)vklEditor).TypDB = typDatabaze;
             ((evriVanView)vklEditor).CestaTabulkyKnihovna = kCATALOGPATH;
             // m_jazykAplikace already holds the validated stored language here, because the
             // constructor sets it before calling this.
             string jazyk = m_jazykAplikace;
-            string CESTA_SLOVNIKA = this.m_CestaExeSouboru + "Data\\Komponenty\\SDILENE\\slovnik.txt";
+            string CESTA_SLOVNIKA = Path.Combine(this.m_CestaExeSouboru, "Data", "Komponenty", "SDILENE", "slovnik.txt");
             ((evriVanView)vklEditor).SlovnikVybranyJazyk = jazyk;
             ((evriVanView)vklEditor).SlovnikCesta = CESTA_SLOVNIKA;
 

@@ -42,7 +42,7 @@ namespace bradelix
 
             // CestaExeSouboru must end with a path separator, since it is joined by plain
             // concatenation.
-            string cesta = aplikace.CestaExeSouboru + @"Data\Komponenty\SDILENE\logo.png";
+            string cesta = System.IO.Path.Combine(aplikace.CestaExeSouboru, "Data", "Komponenty", "SDILENE", "logo.png");
             uiLogo.NastavitNahledBezListy(cesta);
 
             uiVCK.Visible = false;
@@ -98,7 +98,7 @@ namespace bradelix
                     uiDlazdiceKapitoly dlazdice = new uiDlazdiceKapitoly();
                     // For example, Tag "A12" gives CestaExeSouboru + "Data\Strom\A12.png". A null
                     // Tag throws here.
-                    string cestaFoto = aplikace.CestaExeSouboru + @"Data\Strom\" + nodeDil.Tag.ToString() + ".png";
+                    string cestaFoto = System.IO.Path.Combine(aplikace.CestaExeSouboru, "Data", "Strom", nodeDil.Tag.ToString() + ".png");
                     dlazdice.NastavVzhled(cestaFoto, nodeDil.Text, null, nodeDil);
                     dlazdice.OdpovedKliknuti += new OdpovedKliknutiEventHandler(uiStred_OdpovedKliknuti);
                     flKapitola.Controls.Add(dlazdice);

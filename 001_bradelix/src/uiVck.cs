@@ -466,11 +466,11 @@ namespace bradelix
                 string vysledek = aplikace.m_vklEditor.VratVystupniParametr("INFO_OBRAZEK").VratitVysledekJakoRetezec();
                 if (bCelou == true)
                 {
-                    cesta = aplikace.CestaExeSouboru + "Data\\Komponenty\\" + vysledek;
+                    cesta = Path.Combine(aplikace.CestaExeSouboru, "Data", "Komponenty", vysledek);
                 }
                 else
                 {
-                    cesta = "Data\\Komponenty\\" + vysledek;
+                    cesta = Path.Combine("Data", "Komponenty", vysledek);
                 }
                 return cesta;
             }
@@ -490,7 +490,7 @@ namespace bradelix
                 if (p1 != null)
                 {
                     string vysledek = p1.VratitVysledekJakoRetezec();
-                    cesta = aplikace.CestaExeSouboru + "Data\\Komponenty\\" + vysledek;
+                    cesta = Path.Combine(aplikace.CestaExeSouboru, "Data", "Komponenty", vysledek);
                 }
                 return cesta;
             }
@@ -505,7 +505,7 @@ namespace bradelix
             try
             {
                 string vysledek = aplikace.m_vklEditor.VratVystupniParametr("INFO_CAD").VratitVysledekJakoRetezec();
-                return aplikace.CestaExeSouboru + "Data\\Komponenty\\" + vysledek;
+                return Path.Combine(aplikace.CestaExeSouboru, "Data", "Komponenty", vysledek);
             }
             catch
             {

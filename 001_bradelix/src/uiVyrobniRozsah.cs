@@ -116,7 +116,7 @@ namespace bradelix
 			}
 
 			// načtu tabulku produktů, kteří přidávat do stromu
-			string cestaTabulkaStromu = this.aplikace.CestaExeSouboru + "Data\\Strom\\rozsah.txt";
+			string cestaTabulkaStromu = Path.Combine(this.aplikace.CestaExeSouboru, "Data", "Strom", "rozsah.txt");
 			Tabulka tab = new Tabulka(1, cestaTabulkaStromu);
 			// If the table cannot be opened, the tree keeps just the chapter nodes and the map
 			// stays empty.
@@ -313,7 +313,7 @@ namespace bradelix
 			else
 			{
 				// kapitola
-				string cestaFotoProdukty = this.aplikace.CestaExeSouboru + "Data\\Komponenty\\SDILENE\\logo.png";
+				string cestaFotoProdukty = Path.Combine(this.aplikace.CestaExeSouboru, "Data", "Komponenty", "SDILENE", "logo.png");
 				uiUzivVstupPanelNahledChyby1.NastavitChyby(new Chyby());
 				uiUzivVstupPanelNahledChyby1.NastavitNahledBezListy(cestaFotoProdukty);
 

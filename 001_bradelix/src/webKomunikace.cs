@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.IO;
 using System.Threading;
+using evriVan;
 
 namespace bradelix
 {
@@ -13,7 +14,7 @@ namespace bradelix
 	{
 		public frmAplikace aplikace;
 
-		private const string URL_WEB = "https://www.vendor-portal.example/service_https.php";
+		internal const string URL_WEB = "https://www.vendor-portal.example/service_https.php";
 
 		private const string RES_OK		= "success";
 		private const string RES_FAIL		= "error";
@@ -145,7 +146,7 @@ namespace bradelix
 			System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 			try
 			{
-				HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(new System.Uri(URL_WEB));
+				HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(new System.Uri(Properties.Settings.Default.UrlWeb));
 				webRequest.ContentType = "text/plain; charset=utf-8";
 				webRequest.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip");
 				webRequest.AutomaticDecompression = System.Net.DecompressionMethods.GZip;

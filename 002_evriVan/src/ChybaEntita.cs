@@ -1,4 +1,3 @@
-using solderoExterniFunkce;
 
 namespace evriVan
 {
@@ -7,7 +6,7 @@ namespace evriVan
         private ChybaEntita() { }
 
         public ChybaEntita(RezimVystupu rezimVystupu,
-            string popis, TypChyby typ, Uzel uzel,Entita entita, Parametr par)
+            string popis, TypChyby typ, Uzel uzel,Entita entita, Parametr par = null)
         {
             m_rezimVystupu = rezimVystupu;
             m_popis = popis;

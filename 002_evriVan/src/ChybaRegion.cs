@@ -1,4 +1,3 @@
-using solderoExterniFunkce;
 
 namespace evriVan
 {

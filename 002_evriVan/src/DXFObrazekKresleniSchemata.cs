@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using solderoExterniFunkce;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using solderoProjekt;
 
 #endregion
 
@@ -642,7 +641,7 @@ public class DXFSoubory
                     continue;
                 }
 
-                dx.ZkonkretizujDxfSpecial(new ArrayList(), solderoProjekt.Global.ToDouble(dxf.ParametrPosunX.VratitVysledekJakoRetezec()), solderoProjekt.Global.ToDouble(dxf.ParametrPosunY.VratitVysledekJakoRetezec()), solderoProjekt.Global.ToDouble(dxf.ParametrRotace.VratitVysledekJakoRetezec()), hash, uzel.Strom.CadView.Slovnik, uzel.Strom.CadView.SlovnikVybranyJazyk);
+                dx.ZkonkretizujDxfSpecial(new ArrayList(), Global.ToDouble(dxf.ParametrPosunX.VratitVysledekJakoRetezec()), Global.ToDouble(dxf.ParametrPosunY.VratitVysledekJakoRetezec()), Global.ToDouble(dxf.ParametrRotace.VratitVysledekJakoRetezec()), hash, uzel.Strom.CadView.Slovnik, uzel.Strom.CadView.SlovnikVybranyJazyk);
 
                 poleEntitDxf.Add(dx.VratTransformovaneEntity());
                 uzel.Strom.CadView.NovaUdalost(UdalostProjekt.ePrubehVystupInfo, "Tvorba souboru '" + dxf.VyslednaCesta() + "' ze šablony '" + dxf.CestaVcADVKnihovne() + "'");
@@ -695,11 +694,11 @@ public class DXFSoubory
             List<EntitaMatice> matice = new List<EntitaMatice>();
 
             // napolohování sestavy podle zadané pozice a následně podle jejího parametrického natočení
-            if (solderoProjekt.Global.ToDouble(dxf.ParametrPosunX.Vysledek) != 0 || solderoProjekt.Global.ToDouble(dxf.ParametrPosunY.Vysledek) != 0 || solderoProjekt.Global.ToDouble(dxf.ParametrRotace.Vysledek) != 0)
+            if (Global.ToDouble(dxf.ParametrPosunX.Vysledek) != 0 || Global.ToDouble(dxf.ParametrPosunY.Vysledek) != 0 || Global.ToDouble(dxf.ParametrRotace.Vysledek) != 0)
             {
-                Parametr px = Parametr.VytvorParametrKonstanta(solderoProjekt.Global.ToDouble(dxf.ParametrPosunX.Vysledek));
-                Parametr py = Parametr.VytvorParametrKonstanta(solderoProjekt.Global.ToDouble(dxf.ParametrPosunY.Vysledek));
-                Parametr r = Parametr.VytvorParametrKonstanta(solderoProjekt.Global.ToDouble(dxf.ParametrRotace.Vysledek));
+                Parametr px = Parametr.VytvorParametrKonstanta(Global.ToDouble(dxf.ParametrPosunX.Vysledek));
+                Parametr py = Parametr.VytvorParametrKonstanta(Global.ToDouble(dxf.ParametrPosunY.Vysledek));
+                Parametr r = Parametr.VytvorParametrKonstanta(Global.ToDouble(dxf.ParametrRotace.Vysledek));
 
                 matice.Insert(0, new EntitaMatice(px, py, r, true, Parametr.VytvorPlatnouPodminkuPlatnosti(), ""));
             }

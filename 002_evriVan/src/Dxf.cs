@@ -326,7 +326,7 @@ namespace evriVan
         /// Return : -1 keine Graphik in der DXF-Datei <br />
         /// Sonst start im DXF-String <br />
         /// </summary>
-        private int PocatekSekceEntitDxf(ref string strSoubor)
+        internal int PocatekSekceEntitDxf(ref string strSoubor)
         {
             string retezecEntit = "ENTITIES\r\n";
             int start = strSoubor.IndexOf(retezecEntit, 0);
@@ -348,7 +348,7 @@ namespace evriVan
         /// Return: -1 wenn kein Ausstieg gefunden wurde <br />
         /// Sonst letztes Zeichen des Ausstiegs <br />
         /// </summary>
-        private int KonecSekceEntitDxf(ref string strSoubor, int startSekce)
+        internal int KonecSekceEntitDxf(ref string strSoubor, int startSekce)
         {
             // Searched from the section start, so an ENDSEC before the ENTITIES section is not
             // found.

@@ -163,9 +163,8 @@ namespace evriVan
                         mapa.Add(nazevKlice, cadSoubor.Prirazeni[nazevKlice].VratitVysledekJakoRetezec());
                     }
 
-                   // The Dxf object is disposed when this block ends, including on the early error
-                   // return.
-                   using (Dxf dxfSoubor = new Dxf(uzel.Strom.CadView.CestaCADKnihovna + "\\" + cadSoubor.CestaVcADVKnihovne(), 0))
+                   // Dxf holds no open file (reading closes its own stream), so nothing is disposed.
+                   Dxf dxfSoubor = new Dxf(uzel.Strom.CadView.CestaCADKnihovna + "\\" + cadSoubor.CestaVcADVKnihovne(), 0);
                     {
                         string popisChyby = "";
                         //otevřu soubor pro vyhledání bloků. Jinak má uvnitř v sekci entit jen blok                        

@@ -4,17 +4,11 @@ using System.Text;
 using Microsoft.Win32;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using vklDataTE;
-using vklObrObrazce;
-using vklObrCAD;
 using ZedGraph;
-using vklObrPohled;
 using System.Reflection;
 using System.Reflection.Emit;
 using vklExterniFunkce;
 using Microsoft.Office.Interop.Excel;
-using vklOvl;
-using Graph = vklObrObrazce.Graph;
 
 // ReSharper disable LocalizableElement
 

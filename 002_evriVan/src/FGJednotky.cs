@@ -85,6 +85,9 @@ namespace evriVan
             m_mapaJednotek.Add("a", "ar");
             m_mapaJednotek.Add("ha", "ha");
             m_mapaJednotek.Add("ac", "akr");
+            // The main program stores "sqin" and "sqft" (frmAplikace.m_mapaJednPlochy).
+            m_mapaJednotek.Add("sqin", "sqin");
+            m_mapaJednotek.Add("sqft", "sqft");
 
             // The keys here must match those of m_mapaJednotek so that every listed unit has a
             // description.
@@ -97,6 +100,8 @@ namespace evriVan
             m_mapaPopisu.Add("a", "ar");
             m_mapaPopisu.Add("ha", "hektar");
             m_mapaPopisu.Add("ac", "akr");
+            m_mapaPopisu.Add("sqin", "čtverečný palec");
+            m_mapaPopisu.Add("sqft", "čtverečná stopa");
         }
         // -------------
         public System.Collections.ArrayList NazvyJednotek
@@ -180,6 +185,7 @@ namespace evriVan
             // The lookup turns a display key into an internal code, e.g. "sq in" becomes "sqin",
             // "a" becomes "ar" and "ac" becomes "akr". The branches compare only these codes.
             string nova = ((String)m_mapaJednotek[puvodniJednotka]);
+            if (nova == orig) return (puvodniHodnota);
 
             if (nova == "dm2" && orig == "m2") return (dm2tom2(puvodniHodnota));
             if (nova == "m2" && orig == "dm2") return (m2todm2(puvodniHodnota));
@@ -285,10 +291,9 @@ namespace evriVan
                 // becomes 4.
                 if (jednotka == "cm2") return (Math.Round(hodnota, 0));
                 if (jednotka == "mm2") return (Math.Round(hodnota, 0));
-                // These tests use the display keys ("sq in", "sq ft"), not the internal codes used
-                // in VratHodnotu.
-                if (jednotka == "sq in") return (Math.Round(hodnota, 2));
-                if (jednotka == "sq ft") return (Math.Round(hodnota, 3));
+                // Both the display keys ("sq in", "sq ft") and the host's codes match.
+                if (jednotka == "sq in" || jednotka == "sqin") return (Math.Round(hodnota, 2));
+                if (jednotka == "sq ft" || jednotka == "sqft") return (Math.Round(hodnota, 3));
             }
             return (Global.Zaokrouhleni(hodnota));
         }

@@ -29,7 +29,8 @@ namespace evriVan
             if (excAplikace != null)
             {
                 excAplikace.Quit();
-                Marshal.ReleaseComObject(excAplikace);
+                if (Marshal.IsComObject(excAplikace))
+                    Marshal.ReleaseComObject(excAplikace);
             }
 
             // Collect, wait for finalizers, then collect again. The first pass queues the
@@ -67,6 +68,26 @@ namespace evriVan
             }
 
             return bVysledek;
+        }
+
+        /// <summary>
+        /// Stáhne soubor z webu. Při chybě vrací false a výjimku v chyba.
+        /// </summary>
+        public static bool DownloadSouborZWebu(string url, string cilovySoubor, ref Exception chyba)
+        {
+            try
+            {
+                using (System.Net.WebClient klient = new System.Net.WebClient())
+                {
+                    klient.DownloadFile(url, cilovySoubor);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                chyba = ex;
+                return false;
+            }
         }
 
         /// <summary>

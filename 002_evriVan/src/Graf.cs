@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using ZedGraph;
-using evriVan.Chyby;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -348,8 +347,8 @@ namespace evriVan
             vrat["Dole ve středu"] = LegendPos.BottomCenter;
             vrat["Dole úplně vlevo"] = LegendPos.BottomFlushLeft;
 
-            vrat["Uvnitř dole vlevo"] = LegendPos.InsideBottomLeft;
-            vrat["Uvnitř dole vpravo"] = LegendPos.InsideBottomRight;
+            vrat["Uvnitř dole vlevo"] = LegendPos.InsideBotLeft;
+            vrat["Uvnitř dole vpravo"] = LegendPos.InsideBotRight;
             vrat["Uvnitř nahoře vlevo"] = LegendPos.InsideTopLeft;
             vrat["Uvnitř nahoře vpravo"] = LegendPos.InsideTopRight;
             vrat["Úplně vlevo nahoře"] = LegendPos.Float;
@@ -1221,7 +1220,7 @@ namespace evriVan
         /// Returns the evaluated X result only when it is an array. A scalar or null result gives
         /// null.
         /// </summary>
-        public Array VratPoleXObjektu(GrafObjekt gf, Chyby.ChybyBlok chybyBlok)
+        public Array VratPoleXObjektu(GrafObjekt gf, ChybyBlok chybyBlok)
         {
             if (gf.ParSouradniceX.Vysledek is Array)
                 return (Array)gf.ParSouradniceX.Vysledek;
@@ -1229,7 +1228,7 @@ namespace evriVan
                 return null;
         }
 
-        public Array VratPoleYObj(GrafObjekt gf, Chyby.ChybyBlok chybyBlok)
+        public Array VratPoleYObj(GrafObjekt gf, ChybyBlok chybyBlok)
         {
             if (gf.ParSouradniceY.Vysledek is Array)
                 return (Array)gf.ParSouradniceY.Vysledek;
@@ -1241,7 +1240,7 @@ namespace evriVan
         /// Only a boxed double counts. An int, float or null result returns 0, which cannot be told
         /// apart from a real zero.
         /// </summary>
-        public double VratSouradniceXObjektu(GrafObjekt gf, Chyby.ChybyBlok chybyBlok)
+        public double VratSouradniceXObjektu(GrafObjekt gf, ChybyBlok chybyBlok)
         {
             if (gf.ParSouradniceX.Vysledek is double)
                 return (double)gf.ParSouradniceX.Vysledek;
@@ -1249,7 +1248,7 @@ namespace evriVan
                 return 0;
         }
 
-        public double VratSouradniceYObjektu(GrafObjekt gf, Chyby.ChybyBlok chybyBlok)
+        public double VratSouradniceYObjektu(GrafObjekt gf, ChybyBlok chybyBlok)
         {
             if (gf.ParSouradniceY.Vysledek is double)
                 return (double)gf.ParSouradniceY.Vysledek;
@@ -1257,7 +1256,7 @@ namespace evriVan
                 return 0;
         }
 
-        public string VratNazevObj(GrafObjekt gf, Chyby.ChybyBlok chybyBlok)
+        public string VratNazevObj(GrafObjekt gf, ChybyBlok chybyBlok)
         {
             return gf.ParNazev.VratitVysledekJakoRetezec();
         }
@@ -1266,29 +1265,29 @@ namespace evriVan
         /// True only when the condition evaluated to a bool true. A null or any other type counts
         /// as not met.
         /// </summary>
-        public bool VratPodminkuPlatnosti(GrafObjekt gf, Chyby.ChybyBlok chybyBlok)
+        public bool VratPodminkuPlatnosti(GrafObjekt gf, ChybyBlok chybyBlok)
         {
             return (gf.Podminka.Vysledek is bool && (bool)gf.Podminka.Vysledek);
         }
 
 
 
-        public string VratNazevOsyX(Chyby.ChybyBlok chybyBlok)
+        public string VratNazevOsyX(ChybyBlok chybyBlok)
         {
             return m_parOsaXNazev.VratitVysledekJakoRetezec();
         }
 
-        public string VratNazevOsyY(Chyby.ChybyBlok chybyBlok)
+        public string VratNazevOsyY(ChybyBlok chybyBlok)
         {
             return m_parOsaYNazev.VratitVysledekJakoRetezec();
         }
 
-        public string VratNazevOsyY2(Chyby.ChybyBlok chybyBlok)
+        public string VratNazevOsyY2(ChybyBlok chybyBlok)
         {
             return m_parOsaY2Nazev.VratitVysledekJakoRetezec();
         }
 
-        public string VratNazevGrafu(Chyby.ChybyBlok chybyBlok)
+        public string VratNazevGrafu(ChybyBlok chybyBlok)
         {
             return m_parNazevGrafu.VratitVysledekJakoRetezec();
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 
-using solderoExterniFunkce;
 
 namespace evriVan
 {
@@ -39,9 +38,10 @@ namespace evriVan
             // "torr", so the key and value must stay paired this way.
             m_mapaJednotek.Add("Torr", "torr");
             m_mapaJednotek.Add("psi", "psi"); //     psi = libry na čtvereční palec
-            // The key keeps the space and the value drops it. Callers must pass "mm H2O" exactly,
-            // because "mmH2O" is not a key.
+            // The key keeps the space and the value drops it. The main program stores "mmH2O"
+            // (frmAplikace.m_mapaJednTlaku), so that spelling is a key as well.
             m_mapaJednotek.Add("mm H2O", "mmH2O"); // ekvivalent tlaku vodního sloupce
+            m_mapaJednotek.Add("mmH2O", "mmH2O");
             // mmHg keeps its own name but is converted with the same factor as torr everywhere
             // below.
             m_mapaJednotek.Add("mmHg", "mmHg");
@@ -67,6 +67,7 @@ namespace evriVan
             m_mapaPopisu.Add("Torr", "mm rtuťového sloupce");
             m_mapaPopisu.Add("psi", "libra na čtv. palec");
             m_mapaPopisu.Add("mm H2O", "mm vodního sloupce");
+            m_mapaPopisu.Add("mmH2O", "mm vodního sloupce");
             m_mapaPopisu.Add("mmHg", "mm rtuťového sloupce");
             m_mapaPopisu.Add("mbar", "milibar");
             m_mapaPopisu.Add("inH2O", "inch vodního sloupce");
@@ -191,6 +192,9 @@ namespace evriVan
             novaJednotka = (string)m_mapaJednotek[novaJednotka];
             // From here on every comparison uses canonical names only.
             puvodniJednotka = (string)m_mapaJednotek[puvodniJednotka];
+            // "mm H2O" and "mmH2O" share one canonical name.
+            if (puvodniJednotka == novaJednotka)
+                return puvodniHodnota;
 
             // PŮVODNÍ JEDNOTKA PASCAL
             if (puvodniJednotka == "Pa" && novaJednotka == "MPa")
@@ -1104,8 +1108,8 @@ namespace evriVan
 
             if (zpusob == ZpusobZaokrouhlovaniUzivVstupy.BRADELIX)
             {
-                // Raw display names are compared here, not canonical ones. "Torr" and "mm H2O"
-                // match, but "torr", "mmH2O", "kp/m2" and "Pa" fall through to whole numbers.
+                // Raw display names are compared here, not canonical ones. "Torr", "mm H2O" and
+                // "mmH2O" match, but "torr", "kp/m2" and "Pa" fall through to whole numbers.
                 if (jednotka == "MPa")
                 {
                     // Math.Round rounds midpoints to even by default: 0.0000025 rounded to 6
@@ -1130,7 +1134,7 @@ namespace evriVan
                 {
                     return Math.Round(hodnota, 3);
                 }
-                else if (jednotka == "mm H2O" || jednotka == "mmHg")
+                else if (jednotka == "mm H2O" || jednotka == "mmH2O" || jednotka == "mmHg")
                 {
                     return Math.Round(hodnota, 1);
                 }

@@ -119,9 +119,9 @@ namespace evriVan
         public Parametr(TypParametru typParametru,
                              string nazev,
                              string vzorec,
-                             string komentar,
-                             bool bJeVerejny,
-                             bool bJeKonstanta)
+                             string komentar = "",
+                             bool bJeVerejny = false,
+                             bool bJeKonstanta = false)
         {
             this.m_nazev = nazev;
             this.m_typParametru = typParametru;

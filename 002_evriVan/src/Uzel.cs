@@ -14,7 +14,8 @@ namespace evriVan
     /// </summary>
     public enum TypUzlu
     {
-        eNeurcen, eDil, eSestava, ePropojeni
+        eNeurcen, eDil, eSestava, ePropojeni, eVypocetni,
+        eKoren = eNeurcen, eKorenovySoubor = eNeurcen // kořen stromu je uzel eNeurcen
     }
 
     /// <summary>

@@ -37,7 +37,7 @@ namespace evriVan
             get => 
                 this.m_misto;
             set => 
-                (this.m_misto = value);
+                this.m_misto = value;
         }
 
         public TypVyskytu TypVyskytu
@@ -45,7 +45,7 @@ namespace evriVan
             get => 
                 this.m_typVyskytu;
             set => 
-                (this.m_typVyskytu = value);
+                this.m_typVyskytu = value;
         }
 
         /// <summary>

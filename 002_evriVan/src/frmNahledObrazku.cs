@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using solderoExterniFunkce;
 
 namespace evriVan {
 	// okno zobrazuje náhled obrázku
@@ -27,6 +26,11 @@ namespace evriVan {
 				pbNahled.Image = img;
             } catch { }
             this.Size = new Size(DEFAULT_MAX_W, DEFAULT_MAX_H);
+        }
+
+        // Hlavní program předává své okno jako vlastníka náhledu.
+        public frmNahledObrazku(string cestaNahled, Form vlastnik) : this(cestaNahled) {
+            this.Owner = vlastnik;
         }
 
         private void frmNahledObrazku_Load(object sender, EventArgs e) {

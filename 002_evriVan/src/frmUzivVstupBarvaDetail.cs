@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using solderoExterniFunkce;
 
 namespace evriVan {
     // okno zobrazuje zadanou barvu a její popis

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using mibeRex; 
 
 
 namespace evriVan
@@ -88,7 +87,7 @@ namespace evriVan
         {
             // A click on the heading shows the preview only in InternetExplorer help mode, while
             // the help button always shows it.
-            if (m_uzel.Strom.CadView.UzivatelskeVstupyZpusobNapovedy == UzivatelskeVstupyZpusobNapovedyEnum.InternetExplorer)
+            if (m_uzel.Strom.CadView.UzivatelskeVstupyZpusobNapovedy == UzivatelskeVstupyZpusobNapovedy.InternetExplorer)
                 this.ZobrazitNahled();
 
             lblNadpis.Select();

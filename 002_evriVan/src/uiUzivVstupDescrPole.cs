@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using solderoStromSDK;
-using evriVan.control;
 
 namespace evriVan
 {
@@ -36,16 +34,16 @@ namespace evriVan
             m_parametr = parametr;
             m_strom = strom;
 
-            CadSoubor vlastnikIdCelku, vlastnikModul;
-            string vlastnikSablona;
-            string vlastnikRegionSablona;
-            Priloha vlastnikPriloha;
-            Entita vlastnikEntita;
-            SchemataRegion vlastnikSchemataRegion;
+            CadSoubor vlastnikIdCelku = null, vlastnikModul = null;
+            string vlastnikSablona = null;
+            string vlastnikRegionSablona = null;
+            Priloha vlastnikPriloha = null;
+            Entita vlastnikEntita = null;
+            SchemataRegion vlastnikSchemataRegion = null;
 
             // Only m_uzel is kept; the other owner outputs are discarded.
-            m_strom.VypocetParametru.NajitVlastnikaParametru(parametr, out m_uzel, out vlastnikIdCelku, out vlastnikModul, out vlastnikSablona,
-                out vlastnikRegionSablona, out vlastnikPriloha, out vlastnikEntita, out vlastnikSchemataRegion);
+            m_strom.VypocetParametru.NajitVlastnikaParametru(parametr, ref m_uzel, ref vlastnikIdCelku, ref vlastnikModul, ref vlastnikSablona,
+                ref vlastnikRegionSablona, ref vlastnikPriloha, ref vlastnikEntita, ref vlastnikSchemataRegion);
         }
 
         public void NastavitVlastnosti(string popis, bool bViditelnost, int skupina, string nahled, object[] defaultHodnota, bool bRezervaJednotky, int pocetPoli)

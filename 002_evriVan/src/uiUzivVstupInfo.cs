@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using solderoExterniFunkce;
 using System.Collections;
 
 namespace evriVan
@@ -663,7 +662,7 @@ namespace evriVan
         public double VratHodnotu(string novaJednotka, string puvodniJednotka, double puvodniHodnota)
         {
             // With conversions turned off every result is 0, even for equal units.
-            if (!jednotky.PrevodyPovoleny)
+            if (!jednotky.bO)
             {
                 return 0;
             }

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using solderoSpolecne;
 
 namespace evriVan
 {

@@ -297,7 +297,7 @@ namespace evriVan
                 m_bStart = false;
                 if (bViditelnost && m_posledniNastavenaHodnota != null)
                 {
-                    if (!NastavitIndexyPodleRetezce(m_posledniNastavenaHodnota, tabulkaPrvni.OsaX, tabulkaPrvni.OsaY))
+                    if (!NastavitIndexyPodleRetezce(Convert.ToString(m_posledniNastavenaHodnota), tabulkaPrvni.OsaX, tabulkaPrvni.OsaY))
                     {
                         m_columnIndexSel = m_rowIndexSel = 0;
                     }

@@ -12,5 +12,13 @@ namespace bradelix.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute(global::bradelix.webKomunikace.URL_WEB)]
+        public string UrlWeb {
+            get {
+                return ((string)(this["UrlWeb"]));
+            }
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 // popis: je použito šifrování AES-256 CipherMode CBC, kód je upravený ze stránek msdn
 
-namespace bradelix
+namespace evriVan
 {
     public class Sifrovani
     {

@@ -1,0 +1,176 @@
+using System;
+using System.Collections;
+using System.Configuration;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using bradelix;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// bradelix support classes (issue 9): settings and init file, the vendor service through the
+    /// stand-in, and paths under Mono.
+    /// </summary>
+    public class PodporaTests : IDisposable
+    {
+        const BindingFlags Skryte = BindingFlags.NonPublic | BindingFlags.Instance;
+        static readonly string s_scratch = Path.Combine(Path.GetTempPath(), "brsupport_" + Guid.NewGuid().ToString("N"));
+
+        static PodporaTests()
+        {
+            // Mono's registry store goes to scratch folders (before the first registry access).
+            Directory.CreateDirectory(s_scratch);
+            Environment.SetEnvironmentVariable("HOME", s_scratch);
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(s_scratch, "registry"));
+            // Mono reads HOME once, and the test host has opened the registry before any test runs,
+            // so Mono's stores are pointed at the scratch folders themselves and its open keys dropped.
+            Type klice = typeof(Microsoft.Win32.RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler");
+            if (klice != null)
+            {
+                const BindingFlags staticke = BindingFlags.NonPublic | BindingFlags.Static;
+                Hashtable otevrene = (Hashtable)klice.GetField("key_to_handler", staticke).GetValue(null);
+                lock (otevrene)
+                {
+                    klice.GetField("user_store", staticke).SetValue(null, Path.Combine(s_scratch, ".mono", "registry"));
+                    klice.GetField("machine_store", staticke).SetValue(null, Path.Combine(s_scratch, "registry"));
+                    otevrene.Clear();
+                    ((Hashtable)klice.GetField("dir_to_handler", staticke).GetValue(null)).Clear();
+                }
+            }
+        }
+
+        SluzbaDodavatele.Sluzba m_sluzba;
+
+        public void Dispose()
+        {
+            if (m_sluzba != null)
+                m_sluzba.Zastavit();
+        }
+
+        /// <summary>
+        /// Starts the stand-in on a free loopback port with the given version list and points the
+        /// program's setting at it.
+        /// </summary>
+        void SpustitSluzbu(string seznamVerzi)
+        {
+            string cesta = Path.Combine(s_scratch, Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(cesta, seznamVerzi);
+            TcpListener volny = new TcpListener(IPAddress.Loopback, 0);
+            volny.Start();
+            int port = ((IPEndPoint)volny.LocalEndpoint).Port;
+            volny.Stop();
+            m_sluzba = new SluzbaDodavatele.Sluzba(port, cesta);
+            m_sluzba.Spustit();
+
+            ApplicationSettingsBase nastaveni = (ApplicationSettingsBase)typeof(webKomunikace).Assembly
+                .GetType("bradelix.Properties.Settings").GetProperty("Default").GetValue(null);
+            nastaveni["UrlWeb"] = String.Format("http://127.0.0.1:{0}/service_https.php", port);
+        }
+
+        /// <summary>
+        /// The main window's state that webKomunikace and the panels read, without its constructor.
+        /// </summary>
+        static frmAplikace Aplikace(string cestaExe)
+        {
+            frmAplikace app = (frmAplikace)FormatterServices.GetUninitializedObject(typeof(frmAplikace));
+            GC.SuppressFinalize(app);
+            app.m_prekladac = new evriVan.Slovnik();
+            app.m_jazykAplikace = "AJ";
+            typeof(frmAplikace).GetField("m_CestaExeSouboru", Skryte).SetValue(app, cestaExe);
+            return app;
+        }
+
+        [Fact]
+        public void Nastaveni_CteUlozeneAInitSouborTamIZpet()
+        {
+            string hodnota = "";
+            Nastaveni.UlozUdaj("jednTlak", "kPa");
+            Nastaveni.NactiUdaj("jednTlak", ref hodnota);
+            Assert.Equal("kPa", hodnota);
+
+            // -modinstal: each stored value also goes into the init file, one line per key.
+            string init = Path.Combine(Path.GetDirectoryName(typeof(Nastaveni).Assembly.Location), "bradelix_init.txt");
+            File.Delete(init);
+            Nastaveni.bUkladatRegDoInit = true;
+            try
+            {
+                Nastaveni.UlozUdaj("jazyk", "NJ");
+                Nastaveni.UlozUdaj("jazyk", "CJ");
+            }
+            finally
+            {
+                Nastaveni.bUkladatRegDoInit = false;
+            }
+            Assert.Equal(new[] { "jazyk\tCJ" }, File.ReadAllLines(init));
+
+            // Normal start: the init file's values go back into the registry, licence values never.
+            try
+            {
+                Nastaveni.UlozUdaj("jazyk", "AJ");
+                File.AppendAllText(init, "kod\t636000000000000000\n");
+                Nastaveni.NacistInitSoubor();
+                Nastaveni.NactiUdaj("jazyk", ref hodnota);
+                Assert.Equal("CJ", hodnota);
+                string kod = "";
+                Nastaveni.NactiUdaj("kod", ref kod);
+                Assert.Equal("", kod);
+            }
+            finally
+            {
+                File.Delete(init);
+            }
+        }
+
+        [Fact]
+        public void KontrolaVerse_VraciJenNovejsiVerzeSluzby()
+        {
+            SpustitSluzbu("14\tstarsi\n16\tnovejsi\n");
+            DataTable verze = new DataTable();
+
+            bool aktualni = new webKomunikace(Aplikace("")).KontrolaNaNoveVerseNaWebu("v015.04.25", ref verze);
+
+            Assert.False(aktualni);
+            Assert.Equal(1, verze.Rows.Count);
+            Assert.Equal("16", verze.Rows[0]["verz_cislo"]);
+            Assert.Equal("novejsi", verze.Rows[0]["verz_popis"]);
+        }
+
+        [Fact]
+        public void Registrace_OdmitnutaSluzbouDojdeKVolajicimu()
+        {
+            SpustitSluzbu("");
+            string popis;
+
+            bool ok = new webKomunikace(Aplikace("")).ProvedRegistraci("1", "123", "Jan", "Firma", "jan@example.com", false, out popis);
+
+            Assert.False(ok);
+            Assert.Equal(SluzbaDodavatele.Sluzba.E_ODMITNUTO, popis);
+        }
+
+        [Fact]
+        public void CestaObrazkuPodkapitoly_SeNajdePodMonem()
+        {
+            string exe = Path.Combine(s_scratch, "exe") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(Path.Combine(exe, "Data", "Strom"));
+            using (Bitmap obr = new Bitmap(4, 4))
+                obr.Save(Path.Combine(exe, "Data", "Strom", "AN.png"), System.Drawing.Imaging.ImageFormat.Png);
+            TreeNode kapitola = new TreeNode("DE");
+            kapitola.Nodes.Add("AN").Tag = "AN";
+
+            uiStred stred = new uiStred();
+            typeof(uiStred).GetField("aplikace", Skryte).SetValue(stred, Aplikace(exe));
+            stred.NastavPanelKapitol(kapitola);
+
+            FlowLayoutPanel dlazdice = (FlowLayoutPanel)typeof(uiStred).GetField("flKapitola", Skryte).GetValue(stred);
+            PictureBox obrazek = (PictureBox)typeof(uiDlazdiceKapitoly).GetField("pbObrazek", Skryte).GetValue(dlazdice.Controls[0]);
+            Assert.NotNull(obrazek.Image);
+        }
+    }
+}

@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using evriVan;
+using vklExterniFunkce;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// External calculation found by the solver in a copy of this assembly.
+    /// </summary>
+    public static class ResitelExterniFunkce
+    {
+        [vklFunkce(Nazev = "Plocha", Popis = "a * b", Autor = "test")]
+        [return: vklReturn(Nazev = "S", Popis = "plocha")]
+        public static double Plocha([vklParametr(Nazev = "a", Popis = "")] double a, [vklParametr(Nazev = "b", Popis = "")] double b)
+        {
+            return a * b;
+        }
+    }
+
+    /// <summary>
+    /// The formula solver through VypocetParametruStromu on a tree built in the test
+    /// (new .vck, parameters inserted into the root, user-input rows without visualisation).
+    /// </summary>
+    public class ResitelTests : IDisposable
+    {
+        private readonly string m_adresar;
+        private readonly evriVanEditor m_editor;
+        private readonly Strom m_strom;
+
+        public ResitelTests()
+        {
+            m_adresar = Path.Combine(Path.GetTempPath(), "resitel" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_adresar);
+            // The library starts only from a folder holding one of its host programs.
+            string exe = AppDomain.CurrentDomain.BaseDirectory;
+            if (!exe.EndsWith(Path.DirectorySeparatorChar.ToString())) exe += Path.DirectorySeparatorChar;
+            if (!File.Exists(exe + "bradelix.exe")) File.WriteAllBytes(exe + "bradelix.exe", new byte[0]);
+            Chyby chyby = new Chyby();
+            m_editor = evriVanEditor.VytvoritObjekt(exe, Path.Combine(m_adresar, "chybi.ini"), ref chyby);
+            m_editor.UzVstupyVizualizace = false;
+            evriVanView.DostupnostTabulky = true;
+            m_editor.NovySouborVck(Path.Combine(m_adresar, "test.vck"));
+            m_strom = m_editor.Strom;
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(m_adresar, true); } catch { }
+        }
+
+        private Parametr Pridat(string nazev, string vzorec)
+        {
+            Parametr p = new Parametr(TypParametru.eParametr, nazev, vzorec, "", false, false);
+            m_strom.Koren.Parametry.VlozitParametrPred(p, null);
+            return p;
+        }
+
+        /// <summary>Solves one queued parameter again with a new formula; errors go to the list.</summary>
+        private Chyby Zmenit(Parametr p, string vzorec)
+        {
+            Chyby chyby = new Chyby();
+            m_strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(p, vzorec, chyby);
+            return chyby;
+        }
+
+        [Fact]
+        public void AritmetikaPrioritaSpojovaniPodminky()
+        {
+            Parametr a = Pridat("A", "1 + 2 * 3 - 4 / 2");
+            Assert.Equal(5.0, a.Vysledek);
+            Assert.Equal(12.0, Pridat("B", "(A + 1) * 2").Vysledek);
+            Assert.Equal(-3.0, Pridat("C", "-A + 2").Vysledek);
+            Assert.Equal(2.5E-07, Pridat("E", "2.5E-07").Vysledek);
+            Assert.Equal("x5", Pridat("D", "\"x\" + A").Vysledek);
+            Assert.Equal(5.0, Pridat("N", "\"2,5\" * 2").Vysledek);
+            Assert.Equal(true, Pridat("P", "A > 3 && !(A == 4) || err(\"nedosazeno\")").Vysledek);
+            Assert.Equal("", Pridat("Prazdny", "  ").Vysledek);
+
+            Parametr x = Pridat("X", "if(A, 1, 2)");
+            Assert.True(x.NespoctenChyba);
+            Chyby chyby = Zmenit(x, "A / (A - 5)");
+            Assert.True(x.NespoctenChyba);
+            Assert.Null(x.Vysledek);
+            Assert.Contains("nulou", chyby.SeznamChyb.Count > 0 ? ((Chyba)chyby.SeznamChyb[0]).Popis : "");
+            Assert.False(Zmenit(x, "A + \"a\" == \"5a\"").PocetChyb() > 0);
+            Assert.Equal(true, x.Vysledek);
+
+            // a validity condition must give a bool
+            Parametr podminka = m_strom.Koren.PodminkaPlatnosti;
+            Zmenit(podminka, "A + 1");
+            Assert.True(podminka.NespoctenChyba);
+            Zmenit(podminka, "A >= 5");
+            Assert.Equal(true, podminka.Vysledek);
+            Assert.False(podminka.NespoctenChyba);
+        }
+
+        [Fact]
+        public void ProtokolPriznaku()
+        {
+            Parametr a = Pridat("A", "1 +");
+            Assert.True(a.NespoctenChyba);
+            Assert.False(a.Nespocten || a.NelzeSpocitatChybaVPouzitemPar);
+            Assert.Null(a.Vysledek);
+
+            Parametr b = Pridat("B", "A * 2");
+            Assert.True(b.NelzeSpocitatChybaVPouzitemPar);
+            Assert.False(b.Nespocten || b.NespoctenChyba);
+            Assert.Equal(0, Zmenit(b, "A * 2").PocetChyb());
+
+            Parametr c = Pridat("C", "5");
+            Parametr e = Pridat("E", "if(C > 3, err(\"C je moc velké\"), C)");
+            Assert.True(e.bObsahujeFunkciErr);
+            Assert.True(e.NespoctenChyba);
+            Assert.Equal("C je moc velké", e.Vysledek);
+            Assert.Equal("C je moc velké", e.VratitVysledekJakoRetezec());
+
+            Parametr n = Pridat("Neznamy", "Nikde + 1");
+            Assert.True(n.NespoctenChyba);
+
+            c.Nespocten = true;
+            Parametr d = Pridat("D", "C + 1");
+            Assert.True(d.Nespocten);
+            Assert.False(d.NespoctenChyba || d.NelzeSpocitatChybaVPouzitemPar);
+
+            c.Nespocten = false;
+            Assert.Equal(0, Zmenit(d, "C + 1").PocetChyb());
+            Assert.Equal(6.0, d.Vysledek);
+            Assert.True(d.JeParametrKompletneSpocten());
+        }
+
+        [Fact]
+        public void PrejmenovaniANahrazeniSPocitanimReferenci()
+        {
+            Parametr a = Pridat("A", "2");
+            Parametr s = Pridat("Sirka", "3");
+            Parametr b = Pridat("B", "A + A * 2");
+            Parametr c = Pridat("C", "\"A\" + A");
+            Assert.Equal(3, a.PocetReferenci);
+            Assert.Equal(2, b.NazvyPouzitychParametru["A"]);
+
+            Chyby chyby = new Chyby();
+            Assert.True(m_strom.Koren.Parametry.UpravitParametrNazev(a, "Delka", chyby));
+            Assert.Equal("Delka + Delka * 2", b.Vzorec);
+            Assert.Equal("\"A\" + Delka", c.Vzorec);
+            Assert.Equal(2, b.NazvyPouzitychParametru["Delka"]);
+            Assert.False(b.NazvyPouzitychParametru.ContainsKey("A"));
+            Assert.Equal(3, a.PocetReferenci);
+
+            Assert.True(m_strom.NahraditParametrJinym("Delka", "Sirka", chyby));
+            Assert.Equal("Sirka + Sirka * 2", b.Vzorec);
+            Assert.Equal("\"A\" + Sirka", c.Vzorec);
+            Assert.Equal(0, a.PocetReferenci);
+            Assert.Equal(3, s.PocetReferenci);
+            Assert.Equal(9.0, b.Vysledek);
+            Assert.Equal("A3", c.Vysledek);
+        }
+
+        [Fact]
+        public void RetezecKonstantyJeIdempotentni()
+        {
+            VypocetParametruStromu v = m_strom.VypocetParametru;
+            Assert.Equal("250", v.UpravitVzorecPodleNastaveniKonstanty("250", true));
+            Assert.Equal("2.5", v.UpravitVzorecPodleNastaveniKonstanty("2,5", true));
+            Assert.Equal("\"abc\"", v.UpravitVzorecPodleNastaveniKonstanty("abc", true));
+            Assert.Equal("true", v.UpravitVzorecPodleNastaveniKonstanty("True", true));
+            Assert.Equal("A + 1", v.UpravitVzorecPodleNastaveniKonstanty("A + 1", false));
+            foreach (string text in new[] { "250", "-1.5E-07", "2,5", "abc", "True", "\"x\"", "a\"b", "{1, \"a\"}", "A + 1", "\\U+2205", "" })
+            {
+                string jednou = v.UpravitVzorecPodleNastaveniKonstanty(text, true);
+                Assert.Equal(jednou, v.UpravitVzorecPodleNastaveniKonstanty(jednou, true));
+                Parametr p = v.SpocitatHodnotuVzorce(jednou, new Dictionary<string, Parametr>(), new ChybyBlok());
+                Assert.NotNull(p);
+            }
+            Assert.Equal("a\"b", v.SpocitatHodnotuVzorce(v.UpravitVzorecPodleNastaveniKonstanty("a\"b", true),
+                new Dictionary<string, Parametr>(), new ChybyBlok()).Vysledek);
+        }
+
+        [Fact]
+        public void UzivatelskyVstupVytvoriRadekDrziHodnotuAZnovuPouzijeRadek()
+        {
+            const string vzorec = "SEZNAM(\"Materiál\", true, 2, \"\", \"ocel\", \"\", {\"ocel\", \"hliník\", \"měď\"})";
+            Parametr m = new Parametr(TypParametru.eParametr, "M", vzorec, "", false, false);
+            // load placeholder as Parametr.Nacitani makes it
+            m.KontrolkaUzivatelskyVstup = new uiUzivVstup("hliník", null);
+            m.KontrolkaUzivatelskyVstup.Parametr = m;
+            m_strom.Koren.Parametry.VlozitParametrPred(m, null);
+
+            uiUzivVstup radek = m.KontrolkaUzivatelskyVstup;
+            Assert.IsType<uiUzivVstupSeznam>(radek);
+            Assert.Equal(2, radek.Skupina);
+            Assert.Equal("hliník", m.Vysledek);
+
+            Assert.Equal(0, Zmenit(m, vzorec).PocetChyb());
+            Assert.Same(radek, m.KontrolkaUzivatelskyVstup);
+            Assert.Equal("hliník", m.Vysledek);
+
+            List<uiUzivVstup> radky = new List<uiUzivVstup>();
+            m_strom.VypocetParametru.NajitUzivatelskeVstupyVPoradiVyhodnoceni(radky);
+            Assert.Contains(radek, radky);
+
+            // no placeholder: the default; two inputs in one formula: an error
+            Parametr c = Pridat("Ch", "CHECKBOX(\"Volba\", true, 1, \"\", 1)");
+            Assert.IsType<uiUzivVstupCheckbox>(c.KontrolkaUzivatelskyVstup);
+            Assert.Equal(true, c.Vysledek);
+            Assert.True(Zmenit(c, "CHECKBOX(\"a\", true, 1, \"\", 1) && CHECKBOX(\"b\", true, 1, \"\", 0)").PocetChyb() > 0);
+            Assert.True(c.NespoctenChyba);
+
+            // the formula no longer asks the user: the row goes
+            Zmenit(m, "3");
+            Assert.Null(m.KontrolkaUzivatelskyVstup);
+            Assert.Equal(3.0, m.Vysledek);
+        }
+
+        [Fact]
+        public void TabulkaVeVsechRezimech()
+        {
+            string soubor = Path.Combine(m_adresar, "tab.txt");
+            File.WriteAllText(soubor, "D\tB\r\nPrůměr\tHodnota\r\n** poznámka\r\n10\t100\r\n20\t200\r\n30\t300\r\n", Encoding.Unicode);
+            Pridat("Tab", "\"" + soubor + "\"");
+
+            Assert.Equal("200", Pridat("Presne", "tab(Tab, \"B\", 20)").Vysledek);
+            Assert.Equal("200", Pridat("Vyssi", "tab(Tab, \"B\", 12, major)").Vysledek);
+            Assert.Equal("100", Pridat("Nizsi", "tab(Tab, \"B\", 12, less)").Vysledek);
+            Assert.Equal("120", Pridat("Inter", "tab(Tab, \"B\", 12, inter)").Vysledek);
+            Assert.Equal(240.0, Pridat("Pocet", "Inter * 2").Vysledek);
+            Assert.Equal(new object[] { "200", "300" }, Pridat("Vyber", "tabvyber(Tab, \"B\", {\"D\", \">=\", 15})").Vysledek);
+
+            Parametr chybi = Pridat("Chybi", "tab(Tab, \"B\", 12)");
+            Assert.True(chybi.NespoctenChyba);
+            Assert.True(Pridat("Mimo", "tab(Tab, \"B\", 40, inter)").NespoctenChyba);
+            Assert.True(Pridat("Soubor", "tab(\"" + soubor + ".x\", \"B\", 10)").NespoctenChyba);
+        }
+
+        [Fact]
+        public void ExterniVypocet()
+        {
+            // ExterniVypocet joins the library folder and the file with '\'.
+            string knihovna = Path.Combine(m_adresar, "lib");
+            File.Copy(typeof(ResitelExterniFunkce).Assembly.Location, knihovna + "\\ext.dll");
+            m_editor.CestaExterniVypoctyKnihovna = knihovna;
+            m_strom.ExterniVypocty.NovyExterniVypocet("Plocha", "", "ext.dll", "Plocha", ExterniVypocetTyp.eDLL, -1);
+
+            Pridat("A", "3");
+            Parametr s = Pridat("S", "Plocha(A, \"2,5\") + 1");
+            Assert.Equal(new[] { "A" }, s.NazvyPouzitychParametru.Keys);
+            Assert.Equal(8.5, s.Vysledek);
+            Assert.True(Pridat("Spatne", "Plocha(A)").NespoctenChyba);
+            Assert.True(Pridat("Nezname", "Objem(A)").NespoctenChyba);
+        }
+    }
+}

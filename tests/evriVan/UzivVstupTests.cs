@@ -1,0 +1,146 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using evriVan;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Input rows through a loaded configuration: the placeholder of Parametr, the solver's INPUT row
+    /// and evriVanView's replay and save of user inputs.
+    /// </summary>
+    public class UzivVstupTests : IDisposable
+    {
+        // The view can only be made by a factory or by inheritance.
+        private class View : evriVanView
+        {
+            public View() : base() { }
+        }
+
+        private const string VzorecDelka = "INPUT(\"Delka\", true, 1, \"\", \"100\", \"mm\", \"100\", \"DELKA\", {\"mm\", \"m\"}, \"mm\")";
+
+        private readonly string m_adresar;
+
+        public UzivVstupTests()
+        {
+            // Lower case: the tree keeps its folder in lower case.
+            m_adresar = Path.Combine(Path.GetTempPath(), "uzivvstup" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_adresar);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(m_adresar, true); } catch { }
+        }
+
+        private View OtevritProjekt(string hodnota, string jednotka, string prekladM)
+        {
+            List<string> radky = new List<string>();
+            radky.AddRange(new[] { "[STROM]", "0\teKoren\t0", "[KONEC_STROM]", "[UZEL]", "ID\t0", "NAZEV\tP01", "KOMENTAR\t",
+                "PODM_PLATNOSTI_NAZEV\tP_0_koren", "PODM_PLATNOSTI\ttrue", "PODM_PLATNOSTI_KOMENTAR\t", "CADSOUBORY", "KONEC_CADSOUBORY" });
+            radky.AddRange(Skupina("eParametr", Parametr("DELKA", "eParametr", VzorecDelka, hodnota, jednotka)));
+            foreach (string typ in new[] { "eVlastnost", "eVstupniParamVerejny", "eVstupniParamKonstanta" })
+                radky.AddRange(Skupina(typ));
+            radky.AddRange(Skupina("eVystupniParametr", Parametr("VYSTUP", "eVystupniParametr", "DELKA", null, null)));
+            radky.Add("[KONEC_UZEL]");
+
+            string cesta = Path.Combine(m_adresar, "p01.vck");
+            StringBuilder obsah = new StringBuilder();
+            foreach (string r in radky)
+                obsah.Append(Sifrovani.ZasifrujRetezec(r)).Append("\r\n");
+            File.WriteAllText(cesta, obsah.ToString(), Encoding.Unicode);
+
+            View view = new View();
+            if (prekladM != null)
+            {
+                string slovnik = Path.Combine(m_adresar, "slovnik.txt");
+                File.WriteAllText(slovnik, "1\r\nKLIC\tAJ\r\nm\t" + prekladM + "\r\n", Encoding.Unicode);
+                ArrayList chybySlovniku;
+                Assert.True(view.Slovnik.OtevriSlovnik(slovnik, out chybySlovniku));
+                view.SlovnikVybranyJazyk = "AJ";
+            }
+
+            Chyby chyby = new Chyby();
+            Assert.True(view.OtevritSouborVck(cesta, ref chyby), "project did not open");
+            return view;
+        }
+
+        private static IEnumerable<string> Skupina(string typ, params string[] parametry)
+        {
+            List<string> r = new List<string> { "[SKUPINA_PAR]", "TYP_SKUPINY\t" + typ, "[PARAMETRY]" };
+            r.AddRange(parametry);
+            r.AddRange(new[] { "[KONEC_PARAMETRY]", "[KONEC_SKUPINA_PAR]" });
+            return r;
+        }
+
+        private static string[] Parametr(string nazev, string typ, string vzorec, string hodnota, string jednotka)
+        {
+            List<string> r = new List<string> { "[PARAMETR]", "NAZEV\t" + nazev, "TYP\t" + typ, "VZOREC\t" + vzorec,
+                "JE_KONSTANTA\t0", "JE_VEREJNY\t0", "KOMENTAR\t" };
+            if (hodnota != null)
+                r.AddRange(new[] { "UV_TYP\tINPUT", "UV_HODNOTA\t" + hodnota, "UV_JEDNOTKA\t" + jednotka });
+            r.Add("[KONEC_PARAMETR]");
+            return r.ToArray();
+        }
+
+        private static uiUzivVstup Radek(View view)
+        {
+            List<uiUzivVstup> radky = view.UzivVstupZiskatEditovaci();
+            Assert.Single(radky);
+            return radky[0];
+        }
+
+        private static double Vystup(View view)
+        {
+            return Global.ToDouble(view.VratVystupniParametr("VYSTUP").Vysledek);
+        }
+
+        [Fact]
+        public void UlozenaHodnotaAJednotkaProjdouZastupcemDoRadku()
+        {
+            View view = OtevritProjekt("2.5", "m", null);
+
+            uiUzivVstup radek = Radek(view);
+            Assert.IsType<uiUzivVstupInput>(radek);
+            Assert.Equal("m", radek.PosledniNastavenaJednotka);
+            Assert.Equal(2.5, Global.ToDouble(radek.VratHodnotuProUlozeniDoSouboru()));
+            // The formula gets the value in the default unit.
+            Assert.Equal(2500, Vystup(view));
+        }
+
+        [Fact]
+        public void ZmenaHodnotyVyvolaUdalostJednou()
+        {
+            View view = OtevritProjekt("2.5", "m", null);
+            uiUzivVstup radek = Radek(view);
+            int pocet = 0;
+            radek.ZmenaHodnotyEvent += (uv, chyby) => { Assert.Same(radek, uv); pocet++; };
+
+            ArrayList data = new ArrayList { radek.Strom.NazevStromu(false) + "\tDELKA\t3\tm" };
+            Assert.True(view.UzivVstupNacistHodnotyZRetezce(data, new Chyby()));
+
+            Assert.Equal(1, pocet);
+            Assert.Equal(3000, Vystup(view));
+        }
+
+        [Fact]
+        public void KomboJednotekVratiKlicPrelozeneJednotky()
+        {
+            View view = OtevritProjekt(null, null, "metre");
+            uiUzivVstup radek = Radek(view);
+            Assert.Equal("mm", radek.PosledniNastavenaJednotka);
+
+            // The replay selects "metre" in the unit combo; the row must read it back as "m".
+            string strom = radek.Strom.NazevStromu(false);
+            Assert.True(view.UzivVstupNacistHodnotyZRetezce(new ArrayList { strom + "\tDELKA\t0.4\tm" }, new Chyby()));
+
+            Assert.Equal("m", radek.PosledniNastavenaJednotka);
+            Assert.Equal(400, Vystup(view));
+            ArrayList ulozeno = view.UzivVstupUlozitHodnotyDoRetezce();
+            Assert.Equal(strom + "\tDELKA\t0.4\tm", (string)ulozeno[0]);
+        }
+    }
+}
