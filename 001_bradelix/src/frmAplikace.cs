@@ -65,7 +65,7 @@ namespace bradelix
             System.Threading.Thread.CurrentThread.CurrentCulture = ci;
             
             // cesta exe souboru
-            m_CestaExeSouboru = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + Path.DirectorySeparatorChar;
+            m_CestaExeSouboru = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                  
             // nacteni zmen ze souboru
             NactiZmeny(Path.Combine(m_CestaExeSouboru, "Data", "Strom", "zmeny.txt"), ref m_mapaZmen);

@@ -455,7 +455,7 @@ namespace evriVan
             {
                 cs = (CadSoubor)platneCadSoubory[i];
 
-                cestaVAdresari = cestaDoCADknihovny + "\\" + cs.CestaVcADVKnihovne();
+                cestaVAdresari = Path.Combine(cestaDoCADknihovny, cs.CestaVcADVKnihovne());
 
                 //zjistím, zda existuje tento soubor v CAD knihovně
                 if (!File.Exists(cestaVAdresari))
@@ -661,7 +661,7 @@ namespace evriVan
                     // A FileInfo is built only to check the path. Its constructor throws on
                     // characters or formats that are not allowed in a path, and the object itself
                     // is discarded.
-                    string cestaVProjektu = uzel.Strom.CadView.CestaCADPracAdresar + "\\" + cs.CestaNaRidiciTabulku();
+                    string cestaVProjektu = Path.Combine(uzel.Strom.CadView.CestaCADPracAdresar, cs.CestaNaRidiciTabulku());
 
                     //kontroulije, jestli je cesta na tabulku platná.
                     try
@@ -676,7 +676,7 @@ namespace evriVan
                 }
 
                 //kontroluji, zda je cesta v pořádku
-                string cestaVPrac = uzel.Strom.CadView.CestaCADPracAdresar + "\\" + cs.VyslednaCesta();
+                string cestaVPrac = Path.Combine(uzel.Strom.CadView.CestaCADPracAdresar, cs.VyslednaCesta());
 
                 // The result path is checked for every file in the selected usages, whatever its
                 // validity condition says.
@@ -845,7 +845,7 @@ namespace evriVan
 
                     for (int j = 0; j < jednotliveAdr.Length - 1; j++)
                     {
-                        cestaZatim += "\\";
+                        cestaZatim += Path.DirectorySeparatorChar;
                         cestaZatim += jednotliveAdr[j];
 
                         // Only folders created in this call are recorded, so already existing ones
@@ -930,9 +930,9 @@ namespace evriVan
                         {
                             // If the target already exists, nothing is copied and no key is added,
                             // but the file is still listed in provedeneAkce below.
-                            if (!File.Exists(pracovniAdresar + "\\" + vyslednaCesta))
+                            if (!File.Exists(Path.Combine(pracovniAdresar, vyslednaCesta)))
                             {
-                                File.Copy(cestaDoCadKnihovny + "\\" + cs.CestaVcADVKnihovne(), pracovniAdresar + "\\" + vyslednaCesta);
+                                File.Copy(Path.Combine(cestaDoCadKnihovny, cs.CestaVcADVKnihovne()), Path.Combine(pracovniAdresar, vyslednaCesta));
                                 mapaJizVygenerovanychSablonVykresu.Add(cs.CestaVcADVKnihovne(), null);
                             }
                         }
@@ -974,7 +974,7 @@ namespace evriVan
                         // File.Copy is called without overwrite, so an existing target or a
                         // missing library file throws. The exception is reported, and the file
                         // gets no further processing and no entry in provedeneAkce.
-                        File.Copy(cestaDoCadKnihovny + "\\" + cs.CestaVcADVKnihovne(), pracovniAdresar + "\\" + cs.VyslednaCesta());
+                        File.Copy(Path.Combine(cestaDoCadKnihovny, cs.CestaVcADVKnihovne()), Path.Combine(pracovniAdresar, cs.VyslednaCesta()));
                     }
                     catch(System.Exception ex)
                     {
@@ -986,7 +986,7 @@ namespace evriVan
                     //Pro CAD soubory typy blok budu nastavovat hodnoty proměnných
                     if (cs.TypPracCadSouboru == TypPracovnihoCadSouboru.eBlok)
                     {
-                        FileInfo info = new FileInfo(cestaDoCadKnihovny + "\\" + cs.CestaVcADVKnihovne());
+                        FileInfo info = new FileInfo(Path.Combine(cestaDoCadKnihovny, cs.CestaVcADVKnihovne()));
 
 
                         //pokud je to SE soubor a má zadaná přiřazení
@@ -1000,7 +1000,7 @@ namespace evriVan
                                 uzel.Strom.CadView.NovaUdalost(evriVan.UdalostProjekt.ePrubehVystupInfo, "Tvorba souboru '" + cs.VyslednaCesta() + "'"); 
 
                                 //otevřu CAD soubor
-								solderoSEOvladac.SEDokument dokument = new solderoSEOvladac.SEDokument(pracovniAdresar + "\\" + cs.VyslednaCesta());
+								solderoSEOvladac.SEDokument dokument = new solderoSEOvladac.SEDokument(Path.Combine(pracovniAdresar, cs.VyslednaCesta()));
 
                                 //načtu přiřazení
                                 Hashtable mapaPrirazeni = new Hashtable();
@@ -1034,7 +1034,7 @@ namespace evriVan
                         }
 
                         //vložím informaci o dalším souboru k tvoření
-                        provedeneAkce.Add(new VystupPolozka(cs, pracovniAdresar + "\\" + cs.VyslednaCesta(), uzel));
+                        provedeneAkce.Add(new VystupPolozka(cs, Path.Combine(pracovniAdresar, cs.VyslednaCesta()), uzel));
                     }
 
                     //Pro CAD soubory typu XLS budu nastavovat hodnoty proměnných v XLSu
@@ -1049,7 +1049,7 @@ namespace evriVan
                         }
                         else
                         {
-                            jsXls soubor2D = new jsXls(pracovniAdresar + "\\" + cs.VyslednaCesta());
+                            jsXls soubor2D = new jsXls(Path.Combine(pracovniAdresar, cs.VyslednaCesta()));
                             if (!soubor2D.Otevri(excApp, ""))
                             {
                                 ChybaCadSoubor chyba = new ChybaCadSoubor(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se otevřít soubor: " + pracovniAdresar + "\\" + cs.VyslednaCesta(), TypChyby.eChyba, uzel, cs);
@@ -1079,7 +1079,7 @@ namespace evriVan
                                     // The file is closed and listed only when filling and saving
                                     // both succeed. On any earlier failure the copied workbook
                                     // stays in the work folder without an entry.
-                                    if (!sablony.Uloz(soubor2D, pracovniAdresar + "\\" + cs.VyslednaCesta()))
+                                    if (!sablony.Uloz(soubor2D, Path.Combine(pracovniAdresar, cs.VyslednaCesta())))
                                     {
                                         ChybaCadSoubor chyba = new ChybaCadSoubor(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se uložit zkonkretizovanou šablonu do souboru: " + pracovniAdresar + "\\" + cs.VyslednaCesta() + ". " + chybaZkonkret, TypChyby.eChyba, uzel, cs);
                                         chyby.ZapisChybu(chyba);
@@ -1090,7 +1090,7 @@ namespace evriVan
                                         soubor2D.Zavri();
 
                                         //vložím informaci o dalším souboru k tvoření
-                                        provedeneAkce.Add(new VystupPolozka(cs, pracovniAdresar + "\\" + cs.VyslednaCesta(), uzel));
+                                        provedeneAkce.Add(new VystupPolozka(cs, Path.Combine(pracovniAdresar, cs.VyslednaCesta()), uzel));
                                     }
                                 }
                             }

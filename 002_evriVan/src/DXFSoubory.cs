@@ -366,7 +366,7 @@ public class DXFSoubory
         {
             dxf = (CadSoubor)this.m_poleDXFSouboru[i];
 
-            cesta = cestaDoCADknihovny + "\\" + dxf.CestaVcADVKnihovne();
+            cesta = Path.Combine(cestaDoCADknihovny, dxf.CestaVcADVKnihovne());
             if (System.IO.File.Exists(cesta) == false)
             {
                 ChybaDXFSoubor chDXF = new ChybaDXFSoubor(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': V CAD knihovně neexistuje tato DXF šablona: " + cesta, TypChyby.eVarovani, uzel, dxf);
@@ -511,7 +511,7 @@ public class DXFSoubory
                     {
                         // The FileInfo is built only so its constructor throws on characters that
                         // are invalid in a path. The instance itself is not used.
-                        System.IO.FileInfo fi = new System.IO.FileInfo(uzel.Strom.CadView.CestaCADPracAdresar + "\\" + dxf.VyslednaCesta());
+                        System.IO.FileInfo fi = new System.IO.FileInfo(Path.Combine(uzel.Strom.CadView.CestaCADPracAdresar, dxf.VyslednaCesta()));
                     }
                     catch
                     {
@@ -544,7 +544,7 @@ public class DXFSoubory
             cesta = pracovniAdresar;
             for (int j = 0; j < castiCesty.Length - 1; j++)
             {
-                cesta += "\\";
+                cesta += Path.DirectorySeparatorChar;
                 cesta += castiCesty[j];
                 if (Directory.Exists(cesta) == false)
                 {
@@ -584,7 +584,7 @@ public class DXFSoubory
                 }
             }
 
-            cesta = pracovniAdresar + "\\" + cadSoubor.VyslednaCesta();
+            cesta = Path.Combine(pracovniAdresar, cadSoubor.VyslednaCesta());
             // The output is recorded before the write, so it stays in provedeneAkce even when
             // saving fails below.
             provedeneAkce.Add(new VystupPolozka(cadSoubor, cesta, uzel));
@@ -632,7 +632,7 @@ public class DXFSoubory
                 foreach (string kljmc in dxf.Prirazeni.Keys)
                     hash.Add(kljmc, dxf.Prirazeni[kljmc].VratitVysledekJakoRetezec());
 
-                Dxf dx = new Dxf(cestaDoCadKnihovny + "\\" + dxf.CestaVcADVKnihovne(), 0L);
+                Dxf dx = new Dxf(Path.Combine(cestaDoCadKnihovny, dxf.CestaVcADVKnihovne()), 0L);
                 string ch = "";
                 if (dx.OtevriDxf(out ch) == false)
                 {
@@ -667,7 +667,7 @@ public class DXFSoubory
 
             evriVanView vcd = null;
 
-            string cadSoubor = (cestaDoCadKnihovny + "\\" + dxf.CestaVcADVKnihovne()).ToLower();
+            string cadSoubor = (Path.Combine(cestaDoCadKnihovny, dxf.CestaVcADVKnihovne())).ToLower();
             if (mapaOtevrenychVCD.ContainsKey(cadSoubor))
                 vcd = mapaOtevrenychVCD[cadSoubor];
             else

@@ -15,7 +15,8 @@ namespace evriVan
     /// <summary>Místo aplikace, kde vznikla událost nebo chyba.</summary>
     public enum MistoAplikace
     {
-        eNeurceno, eNic, eVse, eObecne, eStrom, eKonfigurace, eNastaveniProgramu, eUzivatelskeVstupy,
+        // eNic i eVse jako rozsah hledání znamenají celou aplikaci (Uzel.HledatText testuje eNic, Strom hladiny eVse).
+        eNeurceno, eNic, eVse = eNic, eObecne, eStrom, eKonfigurace, eNastaveniProgramu, eUzivatelskeVstupy,
         eDBUnikatnichCisel, eGrafy, eKonfCAD_3D, eKonfDXF, eKonfNastaveniUzlu, eKonfPrilohy,
         eKonfSchemataDefiniceBloku, eKonfSchemataEntity, eKonfSchemataNastaveni, eKonfSchemataRegiony,
         eKonfVazbyPropojeniStruktur, eKonfVazbyVstupniParametry, eKonfVazbyVystupniParametry,

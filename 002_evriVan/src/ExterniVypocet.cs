@@ -164,7 +164,7 @@ namespace evriVan
         public ExterniVypocetFunkce NajitFunkci(evriVanView cadView, string funkceNazev)
         {
             // m_cesta is relative to the external-calculation library folder of the view.
-            string plnaCesta = cadView.CestaExterniVypoctyKnihovna + @"\" + m_cesta;
+            string plnaCesta = System.IO.Path.Combine(cadView.CestaExterniVypoctyKnihovna, m_cesta);
             ExterniVypocetFunkce funkce = null;
             if (m_externiVypocetTyp == ExterniVypocetTyp.eDLL)
             {
@@ -188,7 +188,7 @@ namespace evriVan
             else if (m_externiVypocetTyp == ExterniVypocetTyp.eVCK)
             {
                 Chyby chyby = new Chyby();
-                List<ExterniVypocetFunkce> seznamFunkci = ExterniVypocetFunkce.NacistFunkceZVCK(cadView.CestaExterniVypoctyKnihovna + @"\" + m_cesta, cadView, chyby);
+                List<ExterniVypocetFunkce> seznamFunkci = ExterniVypocetFunkce.NacistFunkceZVCK(System.IO.Path.Combine(cadView.CestaExterniVypoctyKnihovna, m_cesta), cadView, chyby);
                 // Any error aborts the lookup, not only critical ones.
                 if(chyby.PocetKritickychChyb() > 0 || chyby.PocetChyb() > 0)
                 {
@@ -213,12 +213,12 @@ namespace evriVan
         public object SpustitFunkci(evriVanView cadView, object[] parametry)
         {
             object vysledek = null;
-            string plnaCesta = cadView.CestaExterniVypoctyKnihovna + @"\" + m_cesta;
+            string plnaCesta = System.IO.Path.Combine(cadView.CestaExterniVypoctyKnihovna, m_cesta);
             if (m_externiVypocetTyp == ExterniVypocetTyp.eDLL)
             {
                 try
                 {
-                    Assembly assembly = Assembly.LoadFile(cadView.CestaExterniVypoctyKnihovna + @"\" + m_cesta);
+                    Assembly assembly = Assembly.LoadFile(System.IO.Path.Combine(cadView.CestaExterniVypoctyKnihovna, m_cesta));
 
                     if (assembly == null)
                     {
@@ -294,7 +294,7 @@ namespace evriVan
                     throw new Exception("Volání externího stromu  '" + m_nazev + "' nemá žádné parametry. Musí obsahovat alespoň parametr s vybraným návratovým parametrem.");
                 }
                 Chyby chyby = new Chyby();
-                Strom strom = cadView.VratStromProExterniVypocet(cadView.CestaExterniVypoctyKnihovna + @"\" + m_cesta, chyby);
+                Strom strom = cadView.VratStromProExterniVypocet(System.IO.Path.Combine(cadView.CestaExterniVypoctyKnihovna, m_cesta), chyby);
                 string cChyby = "";
                 foreach (Chyba chyba in chyby.SeznamChyb)
                 {

@@ -531,10 +531,10 @@ namespace evriVan
             string strCesta = System.IO.Path.GetDirectoryName(cesta);
             // Only a root directory such as "C:\" already ends in a separator and is returned as
             // is. Any other directory gets one appended: "C:\a\b.txt" gives "C:\a\".
-            if (strCesta[strCesta.Length - 1] == '\\')
+            if (strCesta[strCesta.Length - 1] == Path.DirectorySeparatorChar)
                 return strCesta;
 
-            return strCesta + "\\";
+            return strCesta + Path.DirectorySeparatorChar;
         }
 
         /// <summary>

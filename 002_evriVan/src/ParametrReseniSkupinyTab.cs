@@ -136,7 +136,7 @@ namespace evriVan
                 if (tabulka != null)
                 {
                     //nastavuju výsledek tohoto parametru, aby odkazoval na cestu k platné tabulce
-                    m_vysledek = m_skupinaTabulek.ObjektVsechSkupin.Uzel.Strom.CadView.CestaTabulkyKnihovna + "\\" + tabulka.CestaKTabulceVKnihovne;
+                    m_vysledek = System.IO.Path.Combine(m_skupinaTabulek.ObjektVsechSkupin.Uzel.Strom.CadView.CestaTabulkyKnihovna, tabulka.CestaKTabulceVKnihovne);
                 }
             }
         }

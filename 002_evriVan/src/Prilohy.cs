@@ -261,7 +261,7 @@ namespace evriVan {
                 Priloha p = (Priloha)m_polePriloh[iP];
 
                 //A) Kontrola, zda přílohy existují v knihovně
-                string existujeleVKnihovne = cestaDoKnihovny + "\\" + p.CestaVKnihovne();
+                string existujeleVKnihovne = Path.Combine(cestaDoKnihovny, p.CestaVKnihovne());
                 // A missing library file is written only as a warning, but it still makes the
                 // result false.
                 if (!File.Exists(existujeleVKnihovne)) {
@@ -302,7 +302,7 @@ namespace evriVan {
                 }
 
                 //D) Cílová cesta nesmí obsahovat neplatnou syntaxi
-                string celaVlSoucelVyslCesta = uzel.Strom.CadView.CestaKnihovnaPrilohPracAdresar + "\\" + p.VyslednaCesta();
+                string celaVlSoucelVyslCesta = Path.Combine(uzel.Strom.CadView.CestaKnihovnaPrilohPracAdresar, p.VyslednaCesta());
                 FileInfo info;
                 try {
                     info = new FileInfo(celaVlSoucelVyslCesta);
@@ -328,7 +328,7 @@ namespace evriVan {
                 if (p.PodminkaPlatnosti.HodnotaJakoBoolean() == true) {
                     // Targets that resolve outside the working folder, for example through "..",
                     // create nothing here.
-                    if (!JeCestaUvnitrAdresare(pracovniAdresar, pracovniAdresar + "\\" + p.VyslednaCesta())) {
+                    if (!JeCestaUvnitrAdresare(pracovniAdresar, Path.Combine(pracovniAdresar, p.VyslednaCesta()))) {
                         continue;
                     }
                     string[] polePodadr = p.VyslednaCesta().Split(new string[] { "\\" }, StringSplitOptions.None);
@@ -336,7 +336,7 @@ namespace evriVan {
                     // The last segment is the file name, so "docs\2D\a.dwg" creates "docs" and
                     // then "docs\2D".
                     for (int iPA = 0; iPA < polePodadr.Length - 1; iPA++) {
-                        cesta = cesta + "\\";
+                        cesta = cesta + Path.DirectorySeparatorChar;
                         cesta = cesta + polePodadr[iPA];
 
                         // Stops at the first step that leaves the working folder.
@@ -368,8 +368,8 @@ namespace evriVan {
                 if (p.PodminkaPlatnosti.HodnotaJakoBoolean() == true) {
                     // Source and target must both stay inside their own folders after ".." is
                     // resolved. Otherwise an error is written and the file is skipped.
-                    if (!JeCestaUvnitrAdresare(cestaDoKnihovny, cestaDoKnihovny + "\\" + p.CestaVKnihovne()) ||
-                        !JeCestaUvnitrAdresare(pracovniAdresar, pracovniAdresar + "\\" + p.VyslednaCesta())) {
+                    if (!JeCestaUvnitrAdresare(cestaDoKnihovny, Path.Combine(cestaDoKnihovny, p.CestaVKnihovne())) ||
+                        !JeCestaUvnitrAdresare(pracovniAdresar, Path.Combine(pracovniAdresar, p.VyslednaCesta()))) {
                         ChybaPriloha cm = new ChybaPriloha(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se vykopírovat soubor: " + cestaDoKnihovny + "\\" + p.CestaVKnihovne() + ". Cesta přílohy vede mimo svůj adresář.", TypChyby.eChyba, uzel, p);
                         chyby.ZapisChybu(cm);
                         continue;
@@ -378,8 +378,8 @@ namespace evriVan {
                         // File.Copy does not overwrite. An existing target, a missing source or a
                         // missing folder throws, and this is written as an error. Only successful
                         // copies go into provedeneAkce.
-                        File.Copy(cestaDoKnihovny + "\\" + p.CestaVKnihovne(), pracovniAdresar + "\\" + p.VyslednaCesta());
-                        provedeneAkce.Add(new VystupPolozkaPriloha(p, pracovniAdresar + "\\" + p.VyslednaCesta(), uzel));
+                        File.Copy(Path.Combine(cestaDoKnihovny, p.CestaVKnihovne()), Path.Combine(pracovniAdresar, p.VyslednaCesta()));
+                        provedeneAkce.Add(new VystupPolozkaPriloha(p, Path.Combine(pracovniAdresar, p.VyslednaCesta()), uzel));
                     } catch(Exception ex) {
                         ChybaPriloha cs = new ChybaPriloha(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se vykopírovat soubor: " + cestaDoKnihovny + "\\" + p.CestaVKnihovne() + ". " + ex.Message, TypChyby.eChyba, uzel, p);
                         chyby.ZapisChybu(cs);
@@ -401,7 +401,7 @@ namespace evriVan {
         /// </summary>
         private static bool JeCestaUvnitrAdresare(string zaklad, string cesta) {
             try {
-                string koren = Path.GetFullPath(zaklad + "\\");
+                string koren = Path.GetFullPath(zaklad + Path.DirectorySeparatorChar);
                 string cela = Path.GetFullPath(cesta);
                 return cela.StartsWith(koren, StringComparison.OrdinalIgnoreCase);
             } catch {

@@ -159,6 +159,27 @@ namespace evriVan
         /// </summary>
         public bool VyresParametr(Parametr par, bool bAktualizovatProjektPriZmeneVzorce)
         {
+            // Kontrolka nebo externí výpočet může spustit přepočet, který tento řešitel použije
+            // uprostřed jiného vzorce - stav rozpracovaného vzorce se proto obnoví.
+            Parametr parPuvodni = m_par;
+            bool bBezUcinkuPuvodni = m_bBezVedlejsichUcinku, bUzivVstupPuvodni = m_bUzivVstupPouzit, bErrPuvodni = m_bErrDosazeno;
+            Hashtable tabulkyPuvodni = m_tabulky;
+            try
+            {
+                return Vyresit(par);
+            }
+            finally
+            {
+                m_par = parPuvodni;
+                m_bBezVedlejsichUcinku = bBezUcinkuPuvodni;
+                m_bUzivVstupPouzit = bUzivVstupPuvodni;
+                m_bErrDosazeno = bErrPuvodni;
+                m_tabulky = tabulkyPuvodni;
+            }
+        }
+
+        private bool Vyresit(Parametr par)
+        {
             m_chyby.SmazatChyby();
             if (JeBezVzorce(par))
             {

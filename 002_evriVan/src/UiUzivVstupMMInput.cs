@@ -1169,9 +1169,9 @@ namespace evriVan
 				hodnota = ZiskatAktualniHodnotuProUlozeni();
 				jedn = ZiskatAktualniJednProUlozeni();
 			}
-			// Five tab-separated fields in this order: tree name, parameter name, unit, value, and
+			// Five tab-separated fields in this order: tree name, parameter name, value, unit, and
 			// user-entered flag "1" or "0".
-			return m_strom.NazevStromu(false) + "\t" + m_parametr.Nazev + "\t" + jedn + "\t" + hodnota + "\t" + (m_bZadanoUzivatelem ? "1" : "0");
+			return m_strom.NazevStromu(false) + "\t" + m_parametr.Nazev + "\t" + hodnota + "\t" + jedn + "\t" + (m_bZadanoUzivatelem ? "1" : "0");
 		}
 
 		private void AktualizovatToolTipNUD()	//nemůže být jen v .Enter a .LostFocus, protože když mezi tím text utne a je přerušovaný (začíná třeba „3,0 456876376125476587“), tak se to nastaví jen pokud dojde ke ztrátě fokusu, jinak je na kontrolce ikona chyby nebo okamžitě hláška
@@ -1250,6 +1250,7 @@ namespace evriVan
 		private void AktualizovatZobrazeniNadpisu()
 		{
 			//měří se dle výchozího fontu; pokud se nadpis nevejde, použije se menší font
+			if (m_vychoziFont == null) return; // Mono autoscales the row inside InitializeComponent, before the font is kept
 			if (TextRenderer.MeasureText(lblNadpis.Text, m_vychoziFont).Width > lblNadpis.Width)
 			{
 				lblNadpis.Font = m_fontMensi;

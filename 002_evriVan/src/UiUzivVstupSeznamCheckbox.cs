@@ -774,6 +774,7 @@ namespace evriVan
         {
             // Measured with the default font every time so the label can switch back once it is
             // wide enough again.
+            if (m_vychoziFont == null) return; // Mono autoscales the row inside InitializeComponent, before the font is kept
             if (TextRenderer.MeasureText(lblNadpis.Text, m_vychoziFont).Width > lblNadpis.Width)
             {
                 lblNadpis.Font = m_fontMensi;

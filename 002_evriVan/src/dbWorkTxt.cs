@@ -61,7 +61,7 @@ namespace evriVan
                 jmenoDb = plosiny[i].ToString();
                 novaDb = new dbJednaDatabaze(TypDatabaze.eTxt);
                 // Any database that cannot be opened stops loading of the whole list.
-                if (novaDb.OtevriDatabazi(m_adresarSdaty + "\\" + jmenoDb, ref chyby) == false)
+                if (novaDb.OtevriDatabazi(Path.Combine(m_adresarSdaty, jmenoDb), ref chyby) == false)
                 {
                     return false;
                 }
@@ -226,7 +226,7 @@ namespace evriVan
         {
             dbJednaDatabaze novaDb = new dbJednaDatabaze(TypDatabaze.eTxt);
             // Opening the file first both checks it and supplies the name used as the map key.
-            if (novaDb.OtevriDatabazi(m_adresarSdaty + "\\" + cestaKsouboruDb, ref chyby) == false)
+            if (novaDb.OtevriDatabazi(Path.Combine(m_adresarSdaty, cestaKsouboruDb), ref chyby) == false)
             {
                 return false;
             }

@@ -1428,10 +1428,10 @@ namespace evriVan
          #region mapping.txt
          try
          {
-            // The file name is joined to cilovyAdresar with a backslash. The four files are
+            // The four files are
             // written one after another, and the first failure returns false, leaving files
             // already written in place.
-            string cilovyMapSoubor = cilovyAdresar + "\\mapping.txt";
+            string cilovyMapSoubor = Path.Combine(cilovyAdresar, "mapping.txt");
 
             // Windows code page 1250, and any existing file is overwritten.
             using (StreamWriter sw = new StreamWriter(cilovyMapSoubor, false, Encoding.GetEncoding(1250)))
@@ -1445,7 +1445,7 @@ namespace evriVan
                {
                   if (p.CadSouborModel != null)
                   {
-                     string adresar = cilovyAdresar + "\\" + Path.GetDirectoryName(p.CadSouborModel.VyslednaCesta());
+                     string adresar = Path.Combine(cilovyAdresar, Path.GetDirectoryName(p.CadSouborModel.VyslednaCesta()));
                      if (!adresarePodkladu.ContainsKey(adresar.ToLower()))
                      {
                         adresarePodkladu.Add(adresar.ToLower(), adresar);
@@ -1453,7 +1453,7 @@ namespace evriVan
                   }
                   if (p.CadSouborVykres != null)
                   {
-                     string adresar = cilovyAdresar + "\\" + Path.GetDirectoryName(p.CadSouborVykres.VyslednaCesta());
+                     string adresar = Path.Combine(cilovyAdresar, Path.GetDirectoryName(p.CadSouborVykres.VyslednaCesta()));
                      if (!adresarePodkladu.ContainsKey(adresar.ToLower()))
                      {
                         adresarePodkladu.Add(adresar.ToLower(), adresar);
@@ -1479,7 +1479,7 @@ namespace evriVan
          #region seznam_vykresu.txt
          try
          {
-            string cilovyMapSoubor = cilovyAdresar + "\\seznam_vykresu.txt";
+            string cilovyMapSoubor = Path.Combine(cilovyAdresar, "seznam_vykresu.txt");
 
             using (StreamWriter sw = new StreamWriter(cilovyMapSoubor, false, Encoding.GetEncoding(1250)))
             {
@@ -1499,7 +1499,7 @@ namespace evriVan
          #region search.txt
          try
          {
-            string cilovyMapSoubor = cilovyAdresar + "\\search.txt";
+            string cilovyMapSoubor = Path.Combine(cilovyAdresar, "search.txt");
 
             using (StreamWriter sw = new StreamWriter(cilovyMapSoubor, false, Encoding.GetEncoding(1250)))
             {
@@ -1521,7 +1521,7 @@ namespace evriVan
          #region hlavni_sestava.txt
          try
          {
-            string cilovyMapSoubor = cilovyAdresar + "\\hlavni_sestava.txt";
+            string cilovyMapSoubor = Path.Combine(cilovyAdresar, "hlavni_sestava.txt");
 
             using (StreamWriter sw = new StreamWriter(cilovyMapSoubor, false, Encoding.GetEncoding(1250)))
             {
@@ -1773,16 +1773,17 @@ namespace evriVan
       /// <returns>Pokud je true, je zápis dobrý.</returns>
       public static bool UlozitMalouSchranku(string cesta)
       {
-         // Each save runs only if the previous one succeeded.
+         // Each save runs only if the previous one succeeded. The first one starts the file and
+         // the others are appended, in the order NacistMalouSchrankuZeSouboru reads them.
          if (!SchrankaMalaParametry.UlozitDoSouboru(cesta, false))
          {
             return false;
          }
-         if (!SchrankaMalaVlastnosti.UlozitDoSouboru(cesta, false))
+         if (!SchrankaMalaVlastnosti.UlozitDoSouboru(cesta, true))
          {
             return false;
          }
-         if (!SchrankaMalaParametry.UlozitDoSouboru(cesta, false))
+         if (!SchrankaMalaCADSoubory.UlozitDoSouboru(cesta, true))
          {
             return false;
          }

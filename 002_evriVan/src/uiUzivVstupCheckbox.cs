@@ -68,6 +68,7 @@ namespace evriVan
         {
             // Measured with the default font, not the current one, so the caption grows back once
             // the label is wide enough again.
+            if (m_vychoziFont == null) return; // Mono autoscales the row inside InitializeComponent, before the font is kept
             if (TextRenderer.MeasureText(this.lblNadpis.Text, this.m_vychoziFont).Width > this.lblNadpis.Width)
             {
                 this.lblNadpis.Font = this.m_fontMensi;

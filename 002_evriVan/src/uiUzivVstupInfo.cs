@@ -406,6 +406,7 @@ namespace evriVan
         private void AktualizovatZobrazeniNadpisu()
         {
             // Measured with the default font, so the caption returns to it once it fits again.
+            if (m_vychoziFont == null) return; // Mono autoscales the row inside InitializeComponent, before the font is kept
             if (TextRenderer.MeasureText(lblNadpis.Text, m_vychoziFont).Width > lblNadpis.Width)
             {
                 lblNadpis.Font = m_fontMensi;

@@ -199,6 +199,7 @@ namespace evriVan
 
         private void AktualizovatZobrazeniNadpisu()
         {
+            if (m_vychoziFont == null) return; // Mono autoscales the row inside InitializeComponent, before the font is kept
             if (TextRenderer.MeasureText(this.lblNadpis.Text, m_vychoziFont).Width > this.lblNadpis.Width)
                 lblNadpis.Font = m_fontMensi;
             else

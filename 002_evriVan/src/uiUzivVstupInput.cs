@@ -385,6 +385,7 @@ namespace evriVan
 		{
 			// Measured with the default font, not the current one, so the caption switches back
 			// once there is room again.
+			if (m_vychoziFont == null) return; // Mono autoscales the row inside InitializeComponent, before the font is kept
 			if (TextRenderer.MeasureText(lblNadpis.Text, m_vychoziFont).Width > lblNadpis.Width)
 				lblNadpis.Font = m_fontMensi;
 			else

@@ -453,12 +453,12 @@ namespace evriVan
         {
             string hodnota = "";
 
-            // Line format: tree name, parameter name, unit and the values joined by '|', each
-            // followed by a tab, for example "T\tP\tmm\t1|2|3\t".
+            // Line format: tree name, parameter name, the values joined by '|' and unit, each
+            // followed by a tab, for example "T\tP\t1|2|3\tmm\t".
             if (PosledniNastavenaHodnota is Array)
                 hodnota = VratPoleJakoRetezec((Array) PosledniNastavenaHodnota);
 
-            return m_strom.NazevStromu(false) + "\t" + m_parametr.Nazev + "\t" + m_posledniNastavenaJedn + "\t" + hodnota + "\t";
+            return m_strom.NazevStromu(false) + "\t" + m_parametr.Nazev + "\t" + hodnota + "\t" + m_posledniNastavenaJedn + "\t";
         }
 
 
@@ -543,6 +543,7 @@ namespace evriVan
         {
             // Always measured in the default font, so switching to the smaller font cannot flip
             // the choice back.
+            if (m_vychoziFont == null) return; // Mono autoscales the row inside InitializeComponent, before the font is kept
             if ((TextRenderer.MeasureText(lblNadpis.Text, m_vychoziFont)).Width > lblNadpis.Width)
             {
                 lblNadpis.Font = m_fontMensi;

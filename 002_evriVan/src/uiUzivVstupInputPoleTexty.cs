@@ -448,6 +448,7 @@ namespace evriVan
         {
             // Measuring with the default font, not the current one, lets the title switch back
             // once the label is wide enough again.
+            if (m_vychoziFont == null) return; // Mono autoscales the row inside InitializeComponent, before the font is kept
             if (TextRenderer.MeasureText(lblNadpis.Text, m_vychoziFont).Width > lblNadpis.Width)
             {
                 lblNadpis.Font = m_fontMensi;

@@ -436,6 +436,7 @@ namespace evriVan
         {
             // Measured with the default font rather than the current one, so the caption can
             // switch back once it fits again.
+            if (m_vychoziFont == null) return; // Mono autoscales the row inside InitializeComponent, before the font is kept
             if(TextRenderer.MeasureText(this.lblNadpis.Text, this.m_vychoziFont).Width > lblNadpis.Width)
             {
                 lblNadpis.Font = m_fontMensi;

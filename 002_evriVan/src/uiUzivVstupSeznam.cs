@@ -657,6 +657,7 @@ namespace evriVan
 
             // The width is always measured in the default font, so the title returns to it once
             // the label is wide enough again.
+            if (m_vychoziFont == null) return; // Mono autoscales the row inside InitializeComponent, before the font is kept
             if (TextRenderer.MeasureText(lblNadpis.Text, m_vychoziFont).Width > lblNadpis.Width)
             {
                 lblNadpis.Font = m_fontMensi;

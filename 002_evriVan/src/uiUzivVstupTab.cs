@@ -590,11 +590,11 @@ namespace evriVan
                     pomOsaY = ((UzivVstupTabStranaData)m_tabulky[0]).OsaX[m_columnIndexSel] + "|" + ((UzivVstupTabStranaData)m_tabulky[0]).OsaY[m_rowIndexSel];
                 }
             }            
-            // Fields are tab-separated: tree name, parameter name, unit, the cell as
-            // "Xlabel|Ylabel", and an empty last field. The cell is written by its labels, so a
+            // Fields are tab-separated: tree name, parameter name, the cell as
+            // "Xlabel|Ylabel", unit, and an empty last field. The cell is written by its labels, so a
             // reload finds it by name rather than by position. The field is left empty when either
             // index is out of range.
-            return m_strom.NazevStromu(false) + "\t" + m_parametr.Nazev + "\t" + m_posledniNastavenaJedn + "\t" + pomOsaY
+            return m_strom.NazevStromu(false) + "\t" + m_parametr.Nazev + "\t" + pomOsaY + "\t" + m_posledniNastavenaJedn
                 + "\t" + "";            
         }
         private void txbHodnota_Enter(object sender, EventArgs e)

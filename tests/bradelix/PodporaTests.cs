@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Configuration;
 using System.Data;
 using System.Drawing;
@@ -25,25 +24,8 @@ namespace Tests
 
         static PodporaTests()
         {
-            // Mono's registry store goes to scratch folders (before the first registry access).
+            // the registry stores are scratch folders already (test.runsettings)
             Directory.CreateDirectory(s_scratch);
-            Environment.SetEnvironmentVariable("HOME", s_scratch);
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(s_scratch, "registry"));
-            // Mono reads HOME once, and the test host has opened the registry before any test runs,
-            // so Mono's stores are pointed at the scratch folders themselves and its open keys dropped.
-            Type klice = typeof(Microsoft.Win32.RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler");
-            if (klice != null)
-            {
-                const BindingFlags staticke = BindingFlags.NonPublic | BindingFlags.Static;
-                Hashtable otevrene = (Hashtable)klice.GetField("key_to_handler", staticke).GetValue(null);
-                lock (otevrene)
-                {
-                    klice.GetField("user_store", staticke).SetValue(null, Path.Combine(s_scratch, ".mono", "registry"));
-                    klice.GetField("machine_store", staticke).SetValue(null, Path.Combine(s_scratch, "registry"));
-                    otevrene.Clear();
-                    ((Hashtable)klice.GetField("dir_to_handler", staticke).GetValue(null)).Clear();
-                }
-            }
         }
 
         SluzbaDodavatele.Sluzba m_sluzba;

@@ -42,6 +42,7 @@ namespace Tests
             Chyby chyby = new Chyby();
             m_editor = evriVanEditor.VytvoritObjekt(exe, Path.Combine(m_adresar, "chybi.ini"), ref chyby);
             m_editor.UzVstupyVizualizace = false;
+            m_editor.SlovnikVybranyJazyk = "CZ";
             evriVanView.DostupnostTabulky = true;
             m_editor.NovySouborVck(Path.Combine(m_adresar, "test.vck"));
             m_strom = m_editor.Strom;
@@ -182,7 +183,7 @@ namespace Tests
         [Fact]
         public void UzivatelskyVstupVytvoriRadekDrziHodnotuAZnovuPouzijeRadek()
         {
-            const string vzorec = "SEZNAM(\"Materiál\", true, 2, \"\", \"ocel\", \"\", {\"ocel\", \"hliník\", \"měď\"})";
+            const string vzorec = "ROZBSEZNAM(\"Materiál\", true, 2, \"\", \"ocel\", {\"kovy\", \"ocel\", \"hliník\"}, {0, 1, 1}, 1, {{\"Kovy\", \"Ocel\", \"Hliník\"}})";
             Parametr m = new Parametr(TypParametru.eParametr, "M", vzorec, "", false, false);
             // load placeholder as Parametr.Nacitani makes it
             m.KontrolkaUzivatelskyVstup = new uiUzivVstup("hliník", null);
@@ -190,7 +191,7 @@ namespace Tests
             m_strom.Koren.Parametry.VlozitParametrPred(m, null);
 
             uiUzivVstup radek = m.KontrolkaUzivatelskyVstup;
-            Assert.IsType<uiUzivVstupSeznam>(radek);
+            Assert.IsType<uiUzivVstupRozbSeznam>(radek);
             Assert.Equal(2, radek.Skupina);
             Assert.Equal("hliník", m.Vysledek);
 
@@ -203,10 +204,10 @@ namespace Tests
             Assert.Contains(radek, radky);
 
             // no placeholder: the default; two inputs in one formula: an error
-            Parametr c = Pridat("Ch", "CHECKBOX(\"Volba\", true, 1, \"\", 1)");
-            Assert.IsType<uiUzivVstupCheckbox>(c.KontrolkaUzivatelskyVstup);
-            Assert.Equal(true, c.Vysledek);
-            Assert.True(Zmenit(c, "CHECKBOX(\"a\", true, 1, \"\", 1) && CHECKBOX(\"b\", true, 1, \"\", 0)").PocetChyb() > 0);
+            Parametr c = Pridat("Ch", "DESCRPOLE(\"Rozměry\", true, 1, \"\", {1, 2}, 0, 2)");
+            Assert.IsType<uiUzivVstupDescrPole>(c.KontrolkaUzivatelskyVstup);
+            Assert.Equal(new object[] { 1.0, 2.0 }, c.Vysledek);
+            Assert.True(Zmenit(c, "DESCR(\"a\", true, 1, \"\", 1) + DESCR(\"b\", true, 1, \"\", 2)").PocetChyb() > 0);
             Assert.True(c.NespoctenChyba);
 
             // the formula no longer asks the user: the row goes

@@ -44,7 +44,7 @@ namespace Tests
             radky.AddRange(Skupina("eParametr", Parametr("DELKA", "eParametr", VzorecDelka, hodnota, jednotka)));
             foreach (string typ in new[] { "eVlastnost", "eVstupniParamVerejny", "eVstupniParamKonstanta" })
                 radky.AddRange(Skupina(typ));
-            radky.AddRange(Skupina("eVystupniParametr", Parametr("VYSTUP", "eVystupniParametr", "DELKA", null, null)));
+            radky.AddRange(Skupina("eVystupniParametr", Parametr("DELKA", "eVystupniParametr", "DELKA", null, null)));
             radky.Add("[KONEC_UZEL]");
 
             string cesta = Path.Combine(m_adresar, "p01.vck");
@@ -95,7 +95,7 @@ namespace Tests
 
         private static double Vystup(View view)
         {
-            return Global.ToDouble(view.VratVystupniParametr("VYSTUP").Vysledek);
+            return Global.ToDouble(view.VratVystupniParametr("DELKA").Vysledek);
         }
 
         [Fact]

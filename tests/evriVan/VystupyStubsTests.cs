@@ -116,10 +116,9 @@ namespace Tests
         [Fact]
         public void ExterniFunkceZDllSeNajdeASpusti()
         {
-            // Knihovna se skládá jako "adresář\soubor"; pod Linuxem je to jméno souboru v m_adresar.
             string knihovna = Path.Combine(m_adresar, "knihovna");
             Directory.CreateDirectory(knihovna);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExterniVypocetVzor.dll"), knihovna + @"\" + "vzor.dll");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExterniVypocetVzor.dll"), Path.Combine(knihovna, "vzor.dll"));
             Pohled pohled = new Pohled();
             pohled.CestaExterniVypoctyKnihovna = knihovna;
             ExterniVypocet vypocet = new ExterniVypocet();

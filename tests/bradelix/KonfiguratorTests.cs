@@ -1,0 +1,188 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using bradelix;
+using evriVan;
+using Microsoft.Win32;
+using Xunit;
+using Nastaveni = bradelix.Nastaveni;
+using Global = evriVan.Global;
+using Timer = System.Windows.Forms.Timer;
+
+namespace Tests
+{
+    /// <summary>
+    /// The configurator (issue 11): the main window as Program.Main makes it once the licence
+    /// check has passed, products picked in the range tree and shown by uiVck in its two views.
+    /// Data set: P01 (MASKA 1, input DELKA) and P02 (MASKA 2, input RADA).
+    /// </summary>
+    public class KonfiguratorTests : IDisposable
+    {
+        readonly frmAplikace m_aplikace;
+        readonly Timer m_dialogy = new Timer();
+        readonly List<string> m_hlaseni = new List<string>();
+
+        public KonfiguratorTests()
+        {
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").Close();
+            Nastaveni.UlozUdaj("verse", "v015.04.25");
+
+            // Modal windows: the start notice is closed, the part dialog confirmed, anything else
+            // (message boxes) closed and noted.
+            m_dialogy.Interval = 100;
+            m_dialogy.Tick += delegate
+            {
+                foreach (Form okno in new ArrayList(Application.OpenForms))
+                {
+                    if (okno.InvokeRequired || !okno.Modal) continue;
+                    if (okno is frmSlozkaProjektu)
+                    {
+                        ((Button)okno.Controls.Find("btnOK", true)[0]).PerformClick();
+                        continue;
+                    }
+                    if (!(okno is frmKonecHlaseni)) m_hlaseni.Add(okno.GetType().Name + ": " + okno.Text);
+                    okno.Close();
+                }
+            };
+            m_dialogy.Start();
+
+            m_aplikace = new frmAplikace();
+            m_aplikace.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            m_aplikace.Dispose();
+            m_dialogy.Stop();
+        }
+
+        T Prvek<T>(Control kde, string nazev) where T : Control
+        {
+            return (T)kde.Controls.Find(nazev, true)[0];
+        }
+
+        uiVck Konfigurator { get { return Prvek<uiVck>(m_aplikace.StredniPanel, "uiVCK"); } }
+
+        string Nadpis { get { return Prvek<Control>(Konfigurator, "panelNadpis").Controls["lblNadpis"].Text; } }
+
+        string Vystup(string nazev)
+        {
+            return m_aplikace.m_vklEditor.VratVystupniParametr(nazev).VratitVysledekJakoRetezec();
+        }
+
+        /// <summary>The product picked in the range tree, as a user's click does.</summary>
+        NodeProdukt Vybrat(string kod)
+        {
+            NodeProdukt produkt = m_aplikace.VratNodeProduktuDleKodu(kod);
+            m_aplikace.PanelVyrobnihoRozsahu.VyberNodeStromu(produkt);
+            Application.DoEvents();
+            return produkt;
+        }
+
+        /// <summary>The input row of a parameter in the visible view.</summary>
+        uiUzivVstup Vstup(string pohled, string parametr)
+        {
+            uiUzivVstupPanel panel = Prvek<uiUzivVstupPanel>(Prvek<Control>(Konfigurator, pohled), "uiVstupy");
+            foreach (uiUzivVstup uv in panel.VratAktualniSeznamVstupu())
+                if (uv.Parametr.Nazev == parametr) return uv;
+            return null;
+        }
+
+        void Zadat(string pohled, string parametr, string hodnota)
+        {
+            uiUzivVstup uv = Vstup(pohled, parametr);
+            Assert.True(uv.SimulovatZadaniUzivVstupu(hodnota, uv.PosledniNastavenaJednotka, true, new Chyby()));
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void Produkty_MaskaVybiraPohledSeVstupyKonfigurace()
+        {
+            Vybrat("P01");
+            Control pohled1 = Prvek<Control>(Konfigurator, "uiVCKvzhled11");
+            Control pohled2 = Prvek<Control>(Konfigurator, "uiVCKvzhled21");
+            Assert.True(pohled1.Visible);
+            Assert.False(pohled2.Visible);
+            Assert.NotNull(Vstup("uiVCKvzhled11", "DELKA"));
+            Assert.Equal("P01-400-1000", Vystup("INFO_ORDER"));
+            Assert.EndsWith(": P01-400-1000", Nadpis);
+
+            Vybrat("P02");
+            Assert.False(pohled1.Visible);
+            Assert.True(pohled2.Visible);
+            Assert.NotNull(Vstup("uiVCKvzhled21", "RADA"));
+            Assert.Equal("P02-R300", Vystup("INFO_ORDER"));
+            Assert.EndsWith(": P02-R300", Nadpis);
+            Assert.Empty(m_hlaseni);
+        }
+
+        [Fact]
+        public void Jednotky_ProgramuDostaneKonfiguraceJakoVerejneVstupy()
+        {
+            string puvodni = Nastaveni.m_jednPrutok;
+            Nastaveni.m_jednPrutok = "lmin";
+            try
+            {
+                Vybrat("P01");
+            }
+            finally
+            {
+                Nastaveni.m_jednPrutok = puvodni;
+            }
+            Assert.EndsWith(" l/min", Vystup("PRN_PRUTOK"));
+        }
+
+        [Fact]
+        public void ZmenaVstupu_PrepocitaINFO_ORDERINadpis()
+        {
+            Vybrat("P01");
+            Zadat("uiVCKvzhled11", "DELKA", "1500");
+
+            Assert.Equal("P01-400-1500", Vystup("INFO_ORDER"));
+            Assert.EndsWith(": P01-400-1500", Nadpis);
+        }
+
+        [Fact]
+        public void UlozeneVstupy_DilVProjektuUkazeSveHodnotyZnovu()
+        {
+            NodeProdukt p01 = Vybrat("P01");
+            Zadat("uiVCKvzhled11", "DELKA", "1500");
+            string rozmery = Vystup("PRN_ROZMERY");
+            string tlak = Vystup("PRN_TLAKZTRATA");
+
+            Konfigurator.VlozitProduktDoProjektu();
+            Application.DoEvents();
+            NodeDil dil = (NodeDil)m_aplikace.Projekt.VratSelectedNode();
+            Vybrat("P02");
+
+            // the project panel shows a part this way when it is clicked
+            m_aplikace.StredniPanel.NastavSelector(p01, false, dil);
+            Application.DoEvents();
+
+            Assert.Equal("P01-400-1500", Vystup("INFO_ORDER"));
+            Assert.Equal(rozmery, Vystup("PRN_ROZMERY"));
+            Assert.Equal(tlak, Vystup("PRN_TLAKZTRATA"));
+            Assert.Equal(1500.0, Global.ToDouble(Vstup("uiVCKvzhled11", "DELKA").PosledniNastavenaHodnota));
+            Assert.Empty(m_hlaseni);
+        }
+
+        [Fact]
+        public void Reset_VraciVychoziHodnoty()
+        {
+            Vybrat("P02");
+            Zadat("uiVCKvzhled21", "RADA", "R600");
+            Assert.Equal("P02-R600", Vystup("INFO_ORDER"));
+
+            ((ToolStrip)Prvek<Control>(Konfigurator, "toolStrip1")).Items["tsReset"].PerformClick();
+            Application.DoEvents();
+
+            Assert.Equal("P02-R300", Vystup("INFO_ORDER"));
+            Assert.EndsWith(": P02-R300", Nadpis);
+            Assert.Equal("R300", "" + Vstup("uiVCKvzhled21", "RADA").PosledniNastavenaHodnota);
+            Assert.Empty(m_hlaseni);
+        }
+    }
+}

@@ -1,0 +1,280 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using bradelix;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The project panel uiProjekt (issue 12) in the main window, created as Program.Main does once its
+    /// licence and version checks have passed. Modal dialogs are answered by a timer.
+    /// </summary>
+    public class ProjektTests : IDisposable
+    {
+        const BindingFlags Skryte = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        readonly frmAplikace m_app;
+        readonly List<string> m_hlasky = new List<string>();
+
+        public ProjektTests()
+        {
+            // what the installed program finds on the machine: the Uninstall key (IsSoftwareInstalled),
+            // the history already seen, default units
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").Dispose();
+            Nastaveni.UlozUdaj("verse", "v015.04.25");
+            Nastaveni.UlozUdaj("jazyk", "CJ");
+            Nastaveni.UlozUdaj("jednPrutok", "m3h");
+            Nastaveni.m_nazev = Nastaveni.m_projektant = Nastaveni.m_vedProjektu = Nastaveni.m_zakaznik = Nastaveni.m_poznamka = "";
+            m_app = Spustit(() => new frmAplikace());
+        }
+
+        public void Dispose()
+        {
+            m_app.Dispose();
+        }
+
+        uiProjekt Projekt
+        {
+            get { return m_app.Projekt; }
+        }
+
+        /// <summary>
+        /// Runs the action; meanwhile each tick hands an open modal window to obsluha, or closes it
+        /// (message boxes are recorded in m_hlasky).
+        /// </summary>
+        T Spustit<T>(Func<T> akce, Func<Form, bool> obsluha = null)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 300;
+            timer.Tick += delegate
+            {
+                foreach (Form okno in new ArrayList(Application.OpenForms))
+                {
+                    if (!okno.Modal || !okno.Visible) continue;
+                    if (obsluha != null && obsluha(okno)) continue;
+                    m_hlasky.Add(okno.GetType().Name + ": " + okno.Text);
+                    okno.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                return akce();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        void Spustit(Action akce, Func<Form, bool> obsluha = null)
+        {
+            Spustit<object>(() => { akce(); return null; }, obsluha);
+        }
+
+        static void Handler(object cil, string nazev)
+        {
+            cil.GetType().GetMethod(nazev, Skryte).Invoke(cil, new object[] { cil, EventArgs.Empty });
+        }
+
+        static T Prvek<T>(Control okno, string nazev) where T : Control
+        {
+            return (T)okno.Controls.Find(nazev, true)[0];
+        }
+
+        /// <summary>
+        /// Fills frmSlozkaProjektu (folder or part) and confirms it.
+        /// </summary>
+        static Func<Form, bool> VyplnitSlozku(string nazev, string pozice, int pocet)
+        {
+            return okno =>
+            {
+                if (!(okno is frmSlozkaProjektu)) return false;
+                Prvek<TextBox>(okno, "txtNazev").Text = nazev;
+                Prvek<TextBox>(okno, "txtPozice").Text = pozice;
+                Prvek<TextBox>(okno, "txtPocetKusu").Text = pocet.ToString();
+                Prvek<Button>(okno, "btnOK").PerformClick();
+                return true;
+            };
+        }
+
+        /// <summary>
+        /// The user's way to a part: the product chosen in the range tree shows its configuration,
+        /// "Insert" asks for position and count and puts the part under the project's selected node.
+        /// </summary>
+        NodeDil VlozitDil(string kod, string pozice, int pocet)
+        {
+            NodeProdukt produkt = m_app.VratNodeProduktuDleKodu(kod);
+            Spustit(() => m_app.StredniPanel.NastavSelector(produkt, true, null));
+            uiVck vck = (uiVck)typeof(uiStred).GetField("uiVCK", Skryte).GetValue(m_app.StredniPanel);
+            Spustit(() => vck.VlozitProduktDoProjektu(), VyplnitSlozku("", pozice, pocet));
+            return (NodeDil)Projekt.VratSelectedNode();
+        }
+
+        /// <summary>
+        /// Project: folder "Vzduchotechnika" holding P01 (A1, 3 pcs), and P01 (B2) under the root.
+        /// </summary>
+        void SestavitProjekt()
+        {
+            Projekt.OznacKorenStromu();
+            Spustit(() => Handler(Projekt, "tsNovaSlozka_Click"), VyplnitSlozku("Vzduchotechnika", "", 1));
+            VlozitDil("P01", "A1", 3);
+            Projekt.OznacKorenStromu();
+            VlozitDil("P01", "B2", 1);
+            Assert.Empty(m_hlasky);
+        }
+
+        TreeNode Koren()
+        {
+            return ((TreeNode)Projekt.VratSelectedNode()).TreeView.Nodes[0];
+        }
+
+        /// <summary>
+        /// The tree as text: every node with its depth and text; parts with all their public values.
+        /// </summary>
+        string Strom()
+        {
+            StringBuilder sb = new StringBuilder();
+            ArrayList uzly = new ArrayList();
+            uzly.Add(Koren());
+            while (uzly.Count > 0)
+            {
+                TreeNode uzel = (TreeNode)uzly[0];
+                uzly.RemoveAt(0);
+                uzly.InsertRange(0, uzel.Nodes);
+                sb.Append(uzel.Level).Append(' ').Append(uzel.Text).Append('\n');
+                if (!(uzel is NodeDil)) continue;
+                foreach (PropertyInfo p in typeof(NodeDil).GetProperties())
+                {
+                    if (p.DeclaringType != typeof(NodeDil)) continue;
+                    object hodnota = p.GetValue(uzel);
+                    if (hodnota is NodeProdukt) hodnota = ((NodeProdukt)hodnota).Kod;
+                    if (hodnota is ArrayList) hodnota = "[" + string.Join("|", ((ArrayList)hodnota).ToArray()) + "]";
+                    sb.Append("  ").Append(p.Name).Append('=').Append(hodnota).Append('\n');
+                }
+            }
+            return sb.ToString();
+        }
+
+        [Fact]
+        public void Projekt_UlozenyAZnovuOtevrenyMaStejnyStromAHodnoty()
+        {
+            SestavitProjekt();
+            Nastaveni.m_nazev = "Hala 2";
+            Nastaveni.m_zakaznik = "Lorberia";
+            Nastaveni.m_poznamka = "řádek 1\r\nřádek\t2 | \\";
+            Projekt.PojmenovaniProjektu(Nastaveni.m_nazev);
+            string pred = Strom();
+            Assert.Contains("1 Vzduchotechnika\n2 A1 - 3x ", pred);
+            Assert.Contains("  Prutok=", pred);
+
+            // as frmAplikace.Save writes it
+            string cesta = Path.Combine(Path.GetTempPath(), "projekt_" + Guid.NewGuid().ToString("N") + ".mns");
+            using (StreamWriter writer = new StreamWriter(cesta, false, Encoding.Unicode))
+            {
+                writer.Write(Projekt.VratInfoProUlozeni());
+            }
+            Spustit(() => Handler(m_app, "tsAppNovy_Click"));
+            Assert.Equal("", Nastaveni.m_zakaznik);
+
+            // as tsAppOpen_Click does after its dialog: read, recalculate, select the root
+            Spustit(() => Projekt.OtevritSoubor(cesta));
+            File.Delete(cesta);
+            Assert.Equal(pred, Strom());
+            Spustit(() =>
+            {
+                Projekt.AktualizovatProjektDleNastaveniAplikace();
+                Projekt.OznacKorenStromu();
+            });
+
+            Assert.Single(m_hlasky);
+            Assert.Equal(pred, Strom());
+            Assert.Equal("Lorberia", Nastaveni.m_zakaznik);
+            Assert.Equal("řádek 1\r\nřádek\t2 | \\", Nastaveni.m_poznamka);
+            Assert.True(Projekt.ProjektNastaven());
+        }
+
+        [Fact]
+        public void Novy_VyprazdniProjektPoDotazuNaUlozeni()
+        {
+            SestavitProjekt();
+            Assert.True(Projekt.ObsahujeStromDil(null));
+
+            Spustit(() => Handler(m_app, "tsAppNovy_Click"));
+
+            Assert.Single(m_hlasky);
+            Assert.False(Projekt.ObsahujeStromDil(null));
+            Assert.False(Projekt.ProjektNastaven());
+            Assert.Equal("0 Projekt\n", Strom());
+        }
+
+        [Fact]
+        public void ZmenaJednotek_PrepocteTiskoveHodnotyDilu()
+        {
+            NodeDil dil = VlozitDil("P01", "A1", 1);
+            string prutok = dil.Prutok;
+            string vstupy = string.Join("\n", dil.PoleUzivVstupu.ToArray());
+
+            List<string> kody = new List<string>(m_app.m_mapaJednPrutoku.Keys);
+            Spustit(() => Handler(m_app, "tsbNastaveniProgramu_Click"), okno =>
+            {
+                if (!(okno is frmNastaveni)) return false;
+                Prvek<ComboBox>(okno, "cmbPrutok").SelectedIndex = kody.IndexOf("ls");
+                Prvek<Button>(okno, "btnOK").PerformClick();
+                return true;
+            });
+
+            Assert.Empty(m_hlasky);
+            Assert.Equal("ls", Nastaveni.m_jednPrutok);
+            Assert.NotEqual(prutok, dil.Prutok);
+            Assert.Contains("l/s", dil.Prutok);
+            Assert.Equal(vstupy, string.Join("\n", dil.PoleUzivVstupu.ToArray()));
+        }
+
+        [Fact]
+        public void NahledTisku_RozvrhneStrankySeJmenyDilu()
+        {
+            Assert.True(PrinterSettings.InstalledPrinters.Count > 0, "Mono prints and previews only through a CUPS queue (README, Printing)");
+            SestavitProjekt();
+            bool bSpusten = false;
+            int nahledu = 0;
+            int stranek = -1;
+            StringBuilder text = new StringBuilder();
+            Spustit(() => Handler(m_app, "tsAppPrintPrev_Click"), okno =>
+            {
+                PrintPreviewDialog dialog = okno as PrintPreviewDialog;
+                if (dialog == null) return false;
+                bSpusten = uiProjekt.m_bTiskJizSpusten;
+                uiProjekt.TiskProjektu dokument = (uiProjekt.TiskProjektu)dialog.Document;
+                PreviewPrintController nahled = new PreviewPrintController();
+                dokument.PrintController = nahled;
+                dokument.Print();
+                stranek = nahled.GetPreviewPageInfo().Length;
+                foreach (List<uiProjekt.PolozkaTisku> strana in dokument.Stranky)
+                    foreach (uiProjekt.PolozkaTisku polozka in strana)
+                        text.Append(polozka.Text).Append('\n');
+                nahledu++;
+                dialog.Close();
+                return true;
+            });
+
+            Assert.Empty(m_hlasky);
+            Assert.Equal(1, nahledu);
+            Assert.True(bSpusten);
+            Assert.False(uiProjekt.m_bTiskJizSpusten);
+            Assert.True(stranek >= 1);
+            NodeDil a1 = (NodeDil)Koren().Nodes[0].Nodes[0];
+            NodeDil b2 = (NodeDil)Koren().Nodes[1];
+            Assert.Contains("A1   3x  " + a1.Nazev + "\n" + a1.ObjednavkoveCislo + "\n", text.ToString());
+            Assert.Contains("B2   1x  " + b2.Nazev + "\n", text.ToString());
+            Assert.Contains(a1.Prutok, text.ToString());
+        }
+    }
+}
