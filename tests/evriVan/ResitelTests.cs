@@ -239,9 +239,9 @@ namespace Tests
         [Fact]
         public void ExterniVypocet()
         {
-            // ExterniVypocet joins the library folder and the file with '\'.
             string knihovna = Path.Combine(m_adresar, "lib");
-            File.Copy(typeof(ResitelExterniFunkce).Assembly.Location, knihovna + "\\ext.dll");
+            Directory.CreateDirectory(knihovna);
+            File.Copy(typeof(ResitelExterniFunkce).Assembly.Location, Path.Combine(knihovna, "ext.dll"));
             m_editor.CestaExterniVypoctyKnihovna = knihovna;
             m_strom.ExterniVypocty.NovyExterniVypocet("Plocha", "", "ext.dll", "Plocha", ExterniVypocetTyp.eDLL, -1);
 

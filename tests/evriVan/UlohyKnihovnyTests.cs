@@ -20,6 +20,7 @@ namespace Tests
         private readonly string m_adresar;
         private readonly evriVanEditor m_editor;
         private readonly Strom m_strom;
+        private readonly bool[] m_dostupnost = { evriVanView.DostupnostGrafy, evriVanView.DostupnostDXFDokumenty, evriVanView.DostupnostPriloh, evriVanView.DostupnostGenMapSouboru };
 
         public UlohyKnihovnyTests()
         {
@@ -44,6 +45,10 @@ namespace Tests
 
         public void Dispose()
         {
+            evriVanView.DostupnostGrafy = m_dostupnost[0];
+            evriVanView.DostupnostDXFDokumenty = m_dostupnost[1];
+            evriVanView.DostupnostPriloh = m_dostupnost[2];
+            evriVanView.DostupnostGenMapSouboru = m_dostupnost[3];
             try { Directory.Delete(m_adresar, true); } catch { }
         }
 
@@ -239,6 +244,7 @@ namespace Tests
             Assert.True(m_editor.NacistHodnotyKonstant(soubor, chyby));
             Assert.Equal(300.0, l.Vysledek);
             Assert.Contains(radky, r => r[0] == "L" && r[1] == "250" && r[2] == "300" && r[3] == "LightGreen");
+            Assert.Contains(radky, r => r[0] == "B" && r[1] == "40" && r[2] == "40" && r[3] != "LightGreen");
         }
 
         [Fact]
@@ -250,12 +256,13 @@ namespace Tests
             m_editor.Aktualizovat(new Chyby());
 
             ArrayList text = m_editor.HledatText("DELKA", false, true, null, MistoAplikace.eVse);
-            Assert.NotEmpty(text);
+            Assert.Contains(text.Cast<Vyskyt>(), v => v.Misto.Parametr == l);
             ArrayList podleNazvu = m_editor.NajitParametryPodleNazvu("delka", false, true, null);
             Assert.Same(l, ((Vyskyt)podleNazvu.Cast<object>().Single()).ParametrVyskytu);
             ArrayList pouziti = m_editor.NajitReferenceNaParametrVeVsechStrom("Delka", null);
             Assert.Contains(pouziti.Cast<Vyskyt>(), v => v.TypVyskytu == TypVyskytu.ePouzitiParametru && v.Misto.Uzel == dil);
         }
+
         [Fact]
         public void GrafPanelAKresleniDoGraphics()
         {
@@ -320,6 +327,7 @@ namespace Tests
             Assert.True(obrazek.KresliObrazekPrimoDoDXF(vMeritku, 600, 400, 0, 0, new Hashtable()));
             Assert.Contains("LINE", File.ReadAllText(vMeritku));
         }
+
         [Fact]
         public void VystupyCadXlsDxfPrilohyAMapovani()
         {
@@ -339,7 +347,7 @@ namespace Tests
 
             Pridat(m_strom.Koren.Parametry, "L", "250");
             Uzel sestava = NovyUzel(m_strom.Koren, TypUzlu.eSestava, "Sestava");
-            Uzel deska = UzelSDxf(sestava);
+            UzelSDxf(sestava);
             Chyby chyby = new Chyby();
             CadSoubor model = CadSoubor(sestava, "sestava.asm", "s100.asm", PouzitiCadSouboru.e3Dsestava, TypPracovnihoCadSouboru.eBlok);
             Assert.True(model.NovePrirazeni("DELKA", "L", sestava, chyby), Text(chyby));
