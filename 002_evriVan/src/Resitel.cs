@@ -587,8 +587,8 @@ namespace evriVan
                     }
                     t.Typ = TypTokenu.eCislo;
                     t.Text = vzorec.Substring(zacatek, i - zacatek);
-                    double d = double.Parse(t.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
-                    if (double.IsInfinity(d) && !bTolerantne)
+                    double d;
+                    if ((!double.TryParse(t.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out d) || double.IsInfinity(d)) && !bTolerantne)
                         throw new ResitelStopException("Číslo '" + t.Text + "' je mimo rozsah.", null);
                     t.Hodnota = d;
                 }

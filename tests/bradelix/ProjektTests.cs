@@ -22,6 +22,8 @@ namespace Tests
 
         readonly frmAplikace m_app;
         readonly List<string> m_hlasky = new List<string>();
+        string m_jazyk = "";
+        string m_jednPrutok = "";
 
         public ProjektTests()
         {
@@ -29,6 +31,8 @@ namespace Tests
             // the history already seen, default units
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").Dispose();
             Nastaveni.UlozUdaj("verse", "v015.04.25");
+            Nastaveni.NactiUdaj("jazyk", ref m_jazyk);
+            Nastaveni.NactiUdaj("jednPrutok", ref m_jednPrutok);
             Nastaveni.UlozUdaj("jazyk", "CJ");
             Nastaveni.UlozUdaj("jednPrutok", "m3h");
             Nastaveni.m_nazev = Nastaveni.m_projektant = Nastaveni.m_vedProjektu = Nastaveni.m_zakaznik = Nastaveni.m_poznamka = "";
@@ -38,6 +42,11 @@ namespace Tests
         public void Dispose()
         {
             m_app.Dispose();
+            // the settings other tests start from
+            Nastaveni.UlozUdaj("jazyk", m_jazyk);
+            Nastaveni.UlozUdaj("jednPrutok", m_jednPrutok);
+            Nastaveni.m_jednPrutok = m_jednPrutok.Length > 0 ? m_jednPrutok : "m3h";
+            Nastaveni.m_nazev = Nastaveni.m_projektant = Nastaveni.m_vedProjektu = Nastaveni.m_zakaznik = Nastaveni.m_poznamka = "";
         }
 
         uiProjekt Projekt
@@ -133,7 +142,7 @@ namespace Tests
 
         TreeNode Koren()
         {
-            return ((TreeNode)Projekt.VratSelectedNode()).TreeView.Nodes[0];
+            return Prvek<TreeView>(Projekt, "tvProjekt").Nodes[0];
         }
 
         /// <summary>

@@ -241,6 +241,7 @@ namespace Tests
         {
             string knihovna = Path.Combine(m_adresar, "lib");
             Directory.CreateDirectory(knihovna);
+            Directory.CreateDirectory(knihovna);
             File.Copy(typeof(ResitelExterniFunkce).Assembly.Location, Path.Combine(knihovna, "ext.dll"));
             m_editor.CestaExterniVypoctyKnihovna = knihovna;
             m_strom.ExterniVypocty.NovyExterniVypocet("Plocha", "", "ext.dll", "Plocha", ExterniVypocetTyp.eDLL, -1);
