@@ -24,6 +24,9 @@ namespace Tests
         {
             if (m_sluzba != null)
                 m_sluzba.Zastavit();
+            // the other test classes start from the default flow unit
+            Nastaveni.m_jednPrutok = "m3h";
+            Nastaveni.UlozUdaj("jednPrutok", "m3h");
         }
 
         /// <summary>

@@ -73,9 +73,9 @@ namespace Tests
         public void Nastaveni_CteUlozeneAInitSouborTamIZpet()
         {
             string hodnota = "";
-            Nastaveni.UlozUdaj("jednTlak", "kPa");
+            Nastaveni.UlozUdaj("jednTlak", "Pa");
             Nastaveni.NactiUdaj("jednTlak", ref hodnota);
-            Assert.Equal("kPa", hodnota);
+            Assert.Equal("Pa", hodnota);
 
             // -modinstal: each stored value also goes into the init file, one line per key.
             string init = Path.Combine(Path.GetDirectoryName(typeof(Nastaveni).Assembly.Location), "bradelix_init.txt");
