@@ -40,8 +40,6 @@ namespace bradelix
             flKapitola.Visible = false;
             lblNadpisKapitol.Visible = false;
 
-            // CestaExeSouboru must end with a path separator, since it is joined by plain
-            // concatenation.
             string cesta = System.IO.Path.Combine(aplikace.CestaExeSouboru, "Data", "Komponenty", "SDILENE", "logo.png");
             uiLogo.NastavitNahledBezListy(cesta);
 
@@ -96,7 +94,7 @@ namespace bradelix
                     nodeDil = nodeKapitola.Nodes[i];
 
                     uiDlazdiceKapitoly dlazdice = new uiDlazdiceKapitoly();
-                    // For example, Tag "A12" gives CestaExeSouboru + "Data\Strom\A12.png". A null
+                    // For example, Tag "A12" gives Data/Strom/A12.png in the exe folder. A null
                     // Tag throws here.
                     string cestaFoto = System.IO.Path.Combine(aplikace.CestaExeSouboru, "Data", "Strom", nodeDil.Tag.ToString() + ".png");
                     dlazdice.NastavVzhled(cestaFoto, nodeDil.Text, null, nodeDil);

@@ -356,9 +356,9 @@ namespace evriVan
                 param = VratPoleJakoRetezec((Array)PosledniNastavenaHodnota);
             }
 
-            // A tab-separated record of tree name, parameter name, unit and pipe-joined values,
+            // A tab-separated record of tree name, parameter name, pipe-joined values and unit,
             // with a trailing tab.
-            string s = m_strom.NazevStromu(false) + "\t" + m_parametr.Nazev + "\t" + m_posledniNastavenaJedn + "\t" + param + "\t";
+            string s = m_strom.NazevStromu(false) + "\t" + m_parametr.Nazev + "\t" + param + "\t" + m_posledniNastavenaJedn + "\t";
 
             return s;
         }

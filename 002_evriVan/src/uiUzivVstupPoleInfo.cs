@@ -359,9 +359,9 @@ namespace evriVan
             string hodnota = "";
             if (PosledniNastavenaHodnota is System.Array)
             { hodnota = this.VratPoleJakoRetezec((System.Array)PosledniNastavenaHodnota); }
-            // Tab-separated fields are tree name, parameter, unit, the '|'-joined values, and an
-            // empty last field, e.g. "T\tP\tmm\t1|2.5\t".
-            return string.Format("{0}{1}{2}{3}{4}{5}{6}{7}{8}", this.m_strom.NazevStromu(false), "\t", this.m_parametr.Nazev, "\t", this.m_posledniNastavenaJedn, "\t", hodnota, "\t", "");
+            // Tab-separated fields are tree name, parameter, the '|'-joined values, unit, and an
+            // empty last field, e.g. "T\tP\t1|2.5\tmm\t".
+            return string.Format("{0}{1}{2}{3}{4}{5}{6}{7}{8}", this.m_strom.NazevStromu(false), "\t", this.m_parametr.Nazev, "\t", hodnota, "\t", this.m_posledniNastavenaJedn, "\t", "");
         }
 
         #region "Vlastnosti"

@@ -10,8 +10,21 @@ namespace Tests
     /// The main window on the shipped data set (issue 13), created the way Program.Main creates it
     /// once the licence checks have passed.
     /// </summary>
-    public class AplikaceTests
+    public class AplikaceTests : IDisposable
     {
+        // the stored language each test changes, put back afterwards
+        readonly string m_jazyk = "";
+
+        public AplikaceTests()
+        {
+            Nastaveni.NactiUdaj("jazyk", ref m_jazyk);
+        }
+
+        public void Dispose()
+        {
+            Nastaveni.UlozUdaj("jazyk", m_jazyk);
+        }
+
         const BindingFlags Skryte = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
         static AplikaceTests()

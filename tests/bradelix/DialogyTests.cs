@@ -19,14 +19,24 @@ namespace Tests
     public class DialogyTests : IDisposable
     {
         SluzbaDodavatele.Sluzba m_sluzba;
+        // stored values the tests change, put back afterwards
+        string m_jednPrutok = "", m_kod = "", m_kodreg = "";
+
+        public DialogyTests()
+        {
+            Nastaveni.NactiUdaj("jednPrutok", ref m_jednPrutok);
+            Nastaveni.NactiUdaj("kod", ref m_kod);
+            Nastaveni.NactiUdaj("kodreg", ref m_kodreg);
+        }
 
         public void Dispose()
         {
             if (m_sluzba != null)
                 m_sluzba.Zastavit();
-            // the other test classes start from the default flow unit
-            Nastaveni.m_jednPrutok = "m3h";
-            Nastaveni.UlozUdaj("jednPrutok", "m3h");
+            Nastaveni.m_jednPrutok = m_jednPrutok.Length > 0 ? m_jednPrutok : "m3h";
+            Nastaveni.UlozUdaj("jednPrutok", m_jednPrutok);
+            Nastaveni.UlozUdaj("kod", m_kod);
+            Nastaveni.UlozUdaj("kodreg", m_kodreg);
         }
 
         /// <summary>

@@ -22,9 +22,12 @@ namespace Tests
         readonly frmAplikace m_aplikace;
         readonly Timer m_dialogy = new Timer();
         readonly List<string> m_hlaseni = new List<string>();
+        // the window stores its language at start: put back afterwards
+        string m_jazyk = "";
 
         public KonfiguratorTests()
         {
+            Nastaveni.NactiUdaj("jazyk", ref m_jazyk);
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").Close();
             Nastaveni.UlozUdaj("verse", "v015.04.25");
 
@@ -56,6 +59,7 @@ namespace Tests
         {
             m_aplikace.Dispose();
             m_dialogy.Stop();
+            Nastaveni.UlozUdaj("jazyk", m_jazyk);
         }
 
         T Prvek<T>(Control kde, string nazev) where T : Control

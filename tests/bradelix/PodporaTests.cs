@@ -72,7 +72,9 @@ namespace Tests
         [Fact]
         public void Nastaveni_CteUlozeneAInitSouborTamIZpet()
         {
-            string hodnota = "";
+            string hodnota = "", puvodniTlak = "", puvodniJazyk = "";
+            Nastaveni.NactiUdaj("jednTlak", ref puvodniTlak);
+            Nastaveni.NactiUdaj("jazyk", ref puvodniJazyk);
             Nastaveni.UlozUdaj("jednTlak", "Pa");
             Nastaveni.NactiUdaj("jednTlak", ref hodnota);
             Assert.Equal("Pa", hodnota);
@@ -107,6 +109,8 @@ namespace Tests
             finally
             {
                 File.Delete(init);
+                Nastaveni.UlozUdaj("jednTlak", puvodniTlak);
+                Nastaveni.UlozUdaj("jazyk", puvodniJazyk);
             }
         }
 

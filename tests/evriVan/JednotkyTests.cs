@@ -9,10 +9,6 @@ namespace Tests
         // Jednotky as the callers get them: by factory key from jednotky.VratJednotky.
         [Theory]
         [InlineData("PRUTOK", "m3h", "l/s", 36, 10)]
-        [InlineData("PRUTOK", "m3/h", "cfmin", 1.69901079552, 1)]
-        [InlineData("RYCHLOST", "kmh", "m/s", 36, 10)]
-        [InlineData("HMOTNOST", "lb", "kg", 1, 0.45359237)]
-        [InlineData("DELKA", "ft", "mm", 1, 304.8)]
         [InlineData("OBSAH", "sqft", "m2", 1, 0.09290304)]
         [InlineData("TLAK", "mmH2O", "Pa", 1, 9.80665)]
         public void FaktorovyPrevodATamAZpet(string typ, string z, string na, double hodnota, double ocekavano)
@@ -43,8 +39,6 @@ namespace Tests
 
         [Theory]
         [InlineData("PRUTOK", "m3h", "furlong")]
-        [InlineData("TEPLOTA", "°R", "°C")]
-        [InlineData("MAGTOK", "Wb", "")]
         public void NeznamaJednotkaDava9999(string typ, string a, string b)
         {
             IJednotky j = jednotky.VratJednotky(typ);

@@ -3,24 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using evriVan;
-using vklExterniFunkce;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>
-    /// External calculation found by the solver in a copy of this assembly.
-    /// </summary>
-    public static class ResitelExterniFunkce
-    {
-        [vklFunkce(Nazev = "Plocha", Popis = "a * b", Autor = "test")]
-        [return: vklReturn(Nazev = "S", Popis = "plocha")]
-        public static double Plocha([vklParametr(Nazev = "a", Popis = "")] double a, [vklParametr(Nazev = "b", Popis = "")] double b)
-        {
-            return a * b;
-        }
-    }
-
     /// <summary>
     /// The formula solver through VypocetParametruStromu on a tree built in the test
     /// (new .vck, parameters inserted into the root, user-input rows without visualisation).
@@ -241,10 +227,9 @@ namespace Tests
         {
             string knihovna = Path.Combine(m_adresar, "lib");
             Directory.CreateDirectory(knihovna);
-            Directory.CreateDirectory(knihovna);
-            File.Copy(typeof(ResitelExterniFunkce).Assembly.Location, Path.Combine(knihovna, "ext.dll"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExterniVypocetVzor.dll"), Path.Combine(knihovna, "ext.dll"));
             m_editor.CestaExterniVypoctyKnihovna = knihovna;
-            m_strom.ExterniVypocty.NovyExterniVypocet("Plocha", "", "ext.dll", "Plocha", ExterniVypocetTyp.eDLL, -1);
+            m_strom.ExterniVypocty.NovyExterniVypocet("Plocha", "", "ext.dll", "PLOCHA", ExterniVypocetTyp.eDLL, -1);
 
             Pridat("A", "3");
             Parametr s = Pridat("S", "Plocha(A, \"2,5\") + 1");

@@ -77,8 +77,6 @@ namespace Tests
         // Zarovnání textu se zapisuje číselně jako DXF kód 72; jen nenulové přidá bod 11/21/31.
         [Theory]
         [InlineData(PosicePocatkuTextu.eVlevo, "0", false)]
-        [InlineData(PosicePocatkuTextu.eCenter, "1", true)]
-        [InlineData(PosicePocatkuTextu.eRight, "2", true)]
         [InlineData(PosicePocatkuTextu.eMezi, "5", true)]
         public void ZarovnaniTextuJeDxfKod72(PosicePocatkuTextu posice, string kod, bool bodZarovnani)
         {

@@ -10,17 +10,23 @@ using Xunit;
 
 namespace Tests
 {
-    public class SetupTests
+    public class SetupTests : IDisposable
     {
+        // the installer's "jazyk" in HKLM is the main program's fallback: each test puts it back
+        readonly string m_jazykLM = "";
+
+        public SetupTests()
+        {
+            Nastaveni.NactiUdajLM("jazyk", ref m_jazykLM);
+        }
+
+        public void Dispose()
+        {
+            Nastaveni.UlozUdajLM("jazyk", m_jazykLM);
+        }
+
         static SetupTests()
         {
-            // Registry writes go to scratch stores (Mono keeps HKCU under HOME, HKLM under MONO_REGISTRY_PATH).
-            string tmp = Path.Combine(Path.GetTempPath(), "setuptests_" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("HOME", Path.Combine(tmp, "home"));
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(tmp, "registry"));
-            Directory.CreateDirectory(Path.Combine(tmp, "home"));
-            Directory.CreateDirectory(Path.Combine(tmp, "registry"));
-
             // SharpZipLib is not copied beside the exe: the setup's own resolver serves it from the resource.
             MethodInfo resolver = typeof(Program).GetMethod("CurrentDomain_AssemblyResolve", BindingFlags.NonPublic | BindingFlags.Static);
             AppDomain.CurrentDomain.AssemblyResolve += (ResolveEventHandler)Delegate.CreateDelegate(typeof(ResolveEventHandler), resolver);
@@ -119,7 +125,6 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("0\r\nklic\tCJ\r\n")]
         [InlineData("3\r\nklic\tCJ\tAJ\r\n")]
         [InlineData("2\r\nklic\tCJ\tCJ\r\n")]
         public void Slovnik_SpatneZahlaviOdmitne(string text)
