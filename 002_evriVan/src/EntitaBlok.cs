@@ -96,7 +96,8 @@ namespace evriVan
                     evriVanView schemaVCD = null;
                     // The key is lower-cased so the same library file reached with different
                     // letter case shares one cache entry.
-                    string nazevSouboruVCD = (uzel.Strom.CadView.CestaCADKnihovna + "\\" + cadSoubor.CestaVcADVKnihovne()).ToLower();
+                    string cestaSouboruVCD = System.IO.Path.Combine(uzel.Strom.CadView.CestaCADKnihovna, cadSoubor.CestaVcADVKnihovne());
+                    string nazevSouboruVCD = cestaSouboruVCD.ToLower();
 
                     //má se dát do mapy otevřených souborů
                     if (mapaOtevrenychVCD.ContainsKey(nazevSouboruVCD))
@@ -112,7 +113,7 @@ namespace evriVan
                         schemaVCD = uzel.Strom.CadView.VytvoritKopiiObjektu();
                         // If opening fails, the schema is not added to the cache, so a later block
                         // with the same path tries to open it again.
-                        if (!schemaVCD.OtevritSouborSchemaVCD(nazevSouboruVCD, ref chyby, false))
+                        if (!schemaVCD.OtevritSouborSchemaVCD(cestaSouboruVCD, ref chyby, false))
                         {
                             return retVal;
                         }
@@ -164,7 +165,7 @@ namespace evriVan
                     }
 
                    // Dxf holds no open file (reading closes its own stream), so nothing is disposed.
-                   Dxf dxfSoubor = new Dxf(uzel.Strom.CadView.CestaCADKnihovna + "\\" + cadSoubor.CestaVcADVKnihovne(), 0);
+                   Dxf dxfSoubor = new Dxf(System.IO.Path.Combine(uzel.Strom.CadView.CestaCADKnihovna, cadSoubor.CestaVcADVKnihovne()), 0);
                     {
                         string popisChyby = "";
                         //otevřu soubor pro vyhledání bloků. Jinak má uvnitř v sekci entit jen blok                        

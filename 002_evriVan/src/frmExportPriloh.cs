@@ -433,14 +433,14 @@ namespace evriVan
                             // first. File.Copy does not overwrite, so an existing target file
                             // throws and is listed as an error for that row only, and the loop
                             // goes on.
-                            string cestaFinalni = txbAdresarCil.Text + "\\" + priloha.VyslednaCesta();
+                            string cestaFinalni = Path.Combine(txbAdresarCil.Text, priloha.VyslednaCesta());
 
                             if (!Directory.Exists(Path.GetDirectoryName(cestaFinalni)))
                             {
                                 Directory.CreateDirectory(Path.GetDirectoryName(cestaFinalni));
                             }
 
-                            File.Copy(cestaZdrojKnihovna + "\\" + priloha.CestaVKnihovne(), cestaFinalni);
+                            File.Copy(Path.Combine(cestaZdrojKnihovna, priloha.CestaVKnihovne()), cestaFinalni);
                             dgvr.Cells[clStavStazeni.Index].Value = "OK";
                             dgvr.Cells[clStavStazeni.Index].Style.BackColor = SystemColors.ControlLightLight;
                         }
@@ -645,7 +645,7 @@ namespace evriVan
 
                 Priloha priloha = (Priloha)dgvr.Tag;
 
-                string cestaFinalni = txbAdresarCil.Text + "\\" + priloha.VyslednaCesta();
+                string cestaFinalni = Path.Combine(txbAdresarCil.Text, priloha.VyslednaCesta());
 
                 try
                 {

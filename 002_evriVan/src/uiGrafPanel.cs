@@ -390,9 +390,7 @@ namespace evriVan
                 if (grafSoubor.Podminka.Vysledek is Boolean && (Boolean)grafSoubor.Podminka.Vysledek)
                 {
 
-                    // The file path is the library root joined with the relative path by a
-                    // backslash.
-                    string cesta = this.m_graf.Grafy.Uzel.Strom.CadView.CestaKnihovnaKrivkyGrafu + @"\" + grafSoubor.CestaSoubor;
+                    string cesta = Path.Combine(this.m_graf.Grafy.Uzel.Strom.CadView.CestaKnihovnaKrivkyGrafu, grafSoubor.CestaSoubor);
                     if (!File.Exists(cesta))
                     {
                         chybyBlok.ZapisChybu("Soubor křivek pro grafy " + cesta + " v knihovně neexistuje.", TypChyby.eChyba);
