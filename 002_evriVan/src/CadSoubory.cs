@@ -455,7 +455,7 @@ namespace evriVan
             {
                 cs = (CadSoubor)platneCadSoubory[i];
 
-                cestaVAdresari = Path.Combine(cestaDoCADknihovny, cs.CestaVcADVKnihovne());
+                cestaVAdresari = cestaDoCADknihovny + Path.DirectorySeparatorChar + cs.CestaVcADVKnihovne();
 
                 //zjistím, zda existuje tento soubor v CAD knihovně
                 if (!File.Exists(cestaVAdresari))
@@ -661,7 +661,7 @@ namespace evriVan
                     // A FileInfo is built only to check the path. Its constructor throws on
                     // characters or formats that are not allowed in a path, and the object itself
                     // is discarded.
-                    string cestaVProjektu = Path.Combine(uzel.Strom.CadView.CestaCADPracAdresar, cs.CestaNaRidiciTabulku());
+                    string cestaVProjektu = uzel.Strom.CadView.CestaCADPracAdresar + Path.DirectorySeparatorChar + cs.CestaNaRidiciTabulku();
 
                     //kontroulije, jestli je cesta na tabulku platná.
                     try
@@ -676,7 +676,7 @@ namespace evriVan
                 }
 
                 //kontroluji, zda je cesta v pořádku
-                string cestaVPrac = Path.Combine(uzel.Strom.CadView.CestaCADPracAdresar, cs.VyslednaCesta());
+                string cestaVPrac = uzel.Strom.CadView.CestaCADPracAdresar + Path.DirectorySeparatorChar + cs.VyslednaCesta();
 
                 // The result path is checked for every file in the selected usages, whatever its
                 // validity condition says.

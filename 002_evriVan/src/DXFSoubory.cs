@@ -366,7 +366,7 @@ public class DXFSoubory
         {
             dxf = (CadSoubor)this.m_poleDXFSouboru[i];
 
-            cesta = Path.Combine(cestaDoCADknihovny, dxf.CestaVcADVKnihovne());
+            cesta = cestaDoCADknihovny + Path.DirectorySeparatorChar + dxf.CestaVcADVKnihovne();
             if (System.IO.File.Exists(cesta) == false)
             {
                 ChybaDXFSoubor chDXF = new ChybaDXFSoubor(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': V CAD knihovně neexistuje tato DXF šablona: " + cesta, TypChyby.eVarovani, uzel, dxf);

@@ -302,7 +302,7 @@ namespace evriVan {
                 }
 
                 //D) Cílová cesta nesmí obsahovat neplatnou syntaxi
-                string celaVlSoucelVyslCesta = Path.Combine(uzel.Strom.CadView.CestaKnihovnaPrilohPracAdresar, p.VyslednaCesta());
+                string celaVlSoucelVyslCesta = uzel.Strom.CadView.CestaKnihovnaPrilohPracAdresar + Path.DirectorySeparatorChar + p.VyslednaCesta();
                 FileInfo info;
                 try {
                     info = new FileInfo(celaVlSoucelVyslCesta);
@@ -328,7 +328,7 @@ namespace evriVan {
                 if (p.PodminkaPlatnosti.HodnotaJakoBoolean() == true) {
                     // Targets that resolve outside the working folder, for example through "..",
                     // create nothing here.
-                    if (!JeCestaUvnitrAdresare(pracovniAdresar, Path.Combine(pracovniAdresar, p.VyslednaCesta()))) {
+                    if (!JeCestaUvnitrAdresare(pracovniAdresar, pracovniAdresar + Path.DirectorySeparatorChar + p.VyslednaCesta())) {
                         continue;
                     }
                     string[] polePodadr = p.VyslednaCesta().Split(new string[] { "\\" }, StringSplitOptions.None);
@@ -368,8 +368,8 @@ namespace evriVan {
                 if (p.PodminkaPlatnosti.HodnotaJakoBoolean() == true) {
                     // Source and target must both stay inside their own folders after ".." is
                     // resolved. Otherwise an error is written and the file is skipped.
-                    if (!JeCestaUvnitrAdresare(cestaDoKnihovny, Path.Combine(cestaDoKnihovny, p.CestaVKnihovne())) ||
-                        !JeCestaUvnitrAdresare(pracovniAdresar, Path.Combine(pracovniAdresar, p.VyslednaCesta()))) {
+                    if (!JeCestaUvnitrAdresare(cestaDoKnihovny, cestaDoKnihovny + Path.DirectorySeparatorChar + p.CestaVKnihovne()) ||
+                        !JeCestaUvnitrAdresare(pracovniAdresar, pracovniAdresar + Path.DirectorySeparatorChar + p.VyslednaCesta())) {
                         ChybaPriloha cm = new ChybaPriloha(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se vykopírovat soubor: " + cestaDoKnihovny + "\\" + p.CestaVKnihovne() + ". Cesta přílohy vede mimo svůj adresář.", TypChyby.eChyba, uzel, p);
                         chyby.ZapisChybu(cm);
                         continue;
