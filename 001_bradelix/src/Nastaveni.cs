@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -27,6 +28,20 @@ namespace bradelix
         public static string m_jednRychlost = "";
         public static string m_jednPlocha = "";
         public static string m_jednHmotnost = "";
+
+        /// <summary>
+        /// Jednotky pod klíči, pod kterými se ukládají; konfigurace je dostává jako veřejné vstupy.
+        /// </summary>
+        public static Dictionary<string, string> VratJednotky()
+        {
+            Dictionary<string, string> jednotky = new Dictionary<string, string>();
+            jednotky.Add("jednTlak", m_jednTlak);
+            jednotky.Add("jednPrutok", m_jednPrutok);
+            jednotky.Add("jednRychlost", m_jednRychlost);
+            jednotky.Add("jednPlocha", m_jednPlocha);
+            jednotky.Add("jednHmotnost", m_jednHmotnost);
+            return jednotky;
+        }
 
         // vlastnosti projektu
         public static string m_nazev = "";

@@ -74,11 +74,8 @@ namespace bradelix
             Nastaveni.m_jednPlocha = VratKod(cmbPlocha, aplikace.m_mapaJednPlochy, Nastaveni.m_jednPlocha);
             Nastaveni.m_jednHmotnost = VratKod(cmbHmotnost, aplikace.m_mapaJednHmotnosti, Nastaveni.m_jednHmotnost);
 
-            Nastaveni.UlozUdaj("jednTlak", Nastaveni.m_jednTlak);
-            Nastaveni.UlozUdaj("jednPrutok", Nastaveni.m_jednPrutok);
-            Nastaveni.UlozUdaj("jednRychlost", Nastaveni.m_jednRychlost);
-            Nastaveni.UlozUdaj("jednPlocha", Nastaveni.m_jednPlocha);
-            Nastaveni.UlozUdaj("jednHmotnost", Nastaveni.m_jednHmotnost);
+            foreach (KeyValuePair<string, string> jednotka in Nastaveni.VratJednotky())
+                Nastaveni.UlozUdaj(jednotka.Key, jednotka.Value);
             DialogResult = DialogResult.OK;
         }
 

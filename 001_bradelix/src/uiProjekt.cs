@@ -210,25 +210,10 @@ namespace bradelix
         }
 
         /// <summary>
-        /// Díl, který ještě není ve stromu, nahradí vybraný díl nebo přijde pod vybraný uzel; pak se obnoví
-        /// jeho text.
+        /// Díl, který volající právě vložil do stromu nebo aktualizoval, se ukáže: jeho nadřazený uzel se rozbalí.
         /// </summary>
         public void ZaradAktualizujDilvBOM(NodeDil dil)
         {
-            if (dil.TreeView == null)
-            {
-                TreeNode vybrany = tvProjekt.SelectedNode ?? Koren;
-                if (vybrany is NodeDil)
-                {
-                    vybrany.Parent.Nodes.Insert(vybrany.Index, dil);
-                    vybrany.Remove();
-                }
-                else
-                {
-                    vybrany.Nodes.Add(dil);
-                }
-            }
-            dil.Text = VratPopisNodu(dil);
             if (dil.Parent != null) dil.Parent.Expand();
         }
 
@@ -564,12 +549,7 @@ namespace bradelix
             VratDily(null, dily);
             if (dily.Count == 0) return;
 
-            Dictionary<string, string> jednotky = new Dictionary<string, string>();
-            jednotky.Add("jednTlak", Nastaveni.m_jednTlak);
-            jednotky.Add("jednPrutok", Nastaveni.m_jednPrutok);
-            jednotky.Add("jednRychlost", Nastaveni.m_jednRychlost);
-            jednotky.Add("jednPlocha", Nastaveni.m_jednPlocha);
-            jednotky.Add("jednHmotnost", Nastaveni.m_jednHmotnost);
+            Dictionary<string, string> jednotky = Nastaveni.VratJednotky();
 
             evriVanEditor editor = aplikace.m_vklEditor;
             Chyby chyby = new Chyby();

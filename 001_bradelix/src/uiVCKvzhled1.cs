@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using evriVan;
@@ -48,13 +47,7 @@ namespace bradelix
                 aplikace.m_cestaOtevrenehoVck = cesta;
                 if (aplikace.m_vklEditor.OtevritSouborVck(cesta, ref chyby) == true)
                 {
-                    Dictionary<string, string> jednotky = new Dictionary<string, string>();
-                    jednotky.Add("jednTlak", Nastaveni.m_jednTlak);
-                    jednotky.Add("jednPrutok", Nastaveni.m_jednPrutok);
-                    jednotky.Add("jednRychlost", Nastaveni.m_jednRychlost);
-                    jednotky.Add("jednPlocha", Nastaveni.m_jednPlocha);
-                    jednotky.Add("jednHmotnost", Nastaveni.m_jednHmotnost);
-                    aplikace.m_vklEditor.Aktualizovat(jednotky, chyby);
+                    aplikace.m_vklEditor.Aktualizovat(Nastaveni.VratJednotky(), chyby);
                 }
             }
             uiVstupy.NastavitKontrolky(aplikace.m_vklEditor.UzivVstupZiskatEditovaci());

@@ -415,14 +415,18 @@ namespace evriVan
                 case "+":
                     if (bCisla) return Konecne(da + db);
                     return TextHodnoty(a) + TextHodnoty(b);
+                // Cislo jen ohlásí chybu operandu, který není číslo; hodnoty už jsou v da a db.
                 case "-":
-                    return Konecne(Cislo(a, op) - Cislo(b, op));
+                    if (!bCisla) { Cislo(a, op); Cislo(b, op); }
+                    return Konecne(da - db);
                 case "*":
-                    return Konecne(Cislo(a, op) * Cislo(b, op));
+                    if (!bCisla) { Cislo(a, op); Cislo(b, op); }
+                    return Konecne(da * db);
                 case "/":
-                    double delitel = Cislo(b, op);
-                    if (delitel == 0) throw new ResitelStopException("Dělení nulou ve vzorci '" + m_par.Vzorec + "'.", m_par);
-                    return Konecne(Cislo(a, op) / delitel);
+                    if (!bCisla) Cislo(b, op);
+                    if (db == 0) throw new ResitelStopException("Dělení nulou ve vzorci '" + m_par.Vzorec + "'.", m_par);
+                    if (!bCisla) Cislo(a, op);
+                    return Konecne(da / db);
                 case "==":
                 case "!=":
                     bool bRovno;

@@ -2,7 +2,6 @@
 // Solid Edge is not on this machine: opening only checks that the file exists, every call then
 // reports "done, nothing to report".
 using System.Collections;
-using System.IO;
 
 namespace solderoSEOvladac
 {
@@ -31,10 +30,7 @@ namespace solderoSEOvladac
 
         private bool Otevrit(ArrayList zpravy)
         {
-            if (File.Exists(m_cestaSouboru.Replace('\\', Path.DirectorySeparatorChar)))
-                return true;
-            zpravy.Add("Soubor '" + m_cestaSouboru + "' neexistuje.");
-            return false;
+            return vklSEOvladac.SEAppManager.Otevrit(m_cestaSouboru, zpravy);
         }
     }
 }
