@@ -1,9 +1,6 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
@@ -192,7 +189,7 @@ namespace Tests
         public void LogUdaje_OdmitnutaRegistraceNeulozKodreg()
         {
             frmAplikace app = Aplikace();
-            SpustitSluzbu();
+            m_sluzba = SluzbaVTestu.Spustit("");
             Nastaveni.UlozUdaj("kodreg", "");
             Nastaveni.UlozUdaj("kod", "");
 
@@ -219,24 +216,6 @@ namespace Tests
             string kodreg = "";
             Nastaveni.NactiUdaj("kodreg", ref kodreg);
             Assert.Equal("", kodreg);
-        }
-
-        /// <summary>
-        /// The vendor service's stand-in on a free loopback port; the program's setting points at it.
-        /// </summary>
-        void SpustitSluzbu()
-        {
-            string verze = Path.GetTempFileName();
-            TcpListener volny = new TcpListener(IPAddress.Loopback, 0);
-            volny.Start();
-            int port = ((IPEndPoint)volny.LocalEndpoint).Port;
-            volny.Stop();
-            m_sluzba = new SluzbaDodavatele.Sluzba(port, verze);
-            m_sluzba.Spustit();
-
-            ApplicationSettingsBase nastaveni = (ApplicationSettingsBase)typeof(webKomunikace).Assembly
-                .GetType("bradelix.Properties.Settings").GetProperty("Default").GetValue(null);
-            nastaveni["UrlWeb"] = String.Format("http://127.0.0.1:{0}/service_https.php", port);
         }
     }
 }

@@ -1,10 +1,7 @@
 using System;
-using System.Configuration;
 using System.Data;
 using System.Drawing;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
@@ -34,26 +31,6 @@ namespace Tests
         {
             if (m_sluzba != null)
                 m_sluzba.Zastavit();
-        }
-
-        /// <summary>
-        /// Starts the stand-in on a free loopback port with the given version list and points the
-        /// program's setting at it.
-        /// </summary>
-        void SpustitSluzbu(string seznamVerzi)
-        {
-            string cesta = Path.Combine(s_scratch, Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllText(cesta, seznamVerzi);
-            TcpListener volny = new TcpListener(IPAddress.Loopback, 0);
-            volny.Start();
-            int port = ((IPEndPoint)volny.LocalEndpoint).Port;
-            volny.Stop();
-            m_sluzba = new SluzbaDodavatele.Sluzba(port, cesta);
-            m_sluzba.Spustit();
-
-            ApplicationSettingsBase nastaveni = (ApplicationSettingsBase)typeof(webKomunikace).Assembly
-                .GetType("bradelix.Properties.Settings").GetProperty("Default").GetValue(null);
-            nastaveni["UrlWeb"] = String.Format("http://127.0.0.1:{0}/service_https.php", port);
         }
 
         /// <summary>
@@ -117,7 +94,7 @@ namespace Tests
         [Fact]
         public void KontrolaVerse_VraciJenNovejsiVerzeSluzby()
         {
-            SpustitSluzbu("14\tstarsi\n16\tnovejsi\n");
+            m_sluzba = SluzbaVTestu.Spustit("14\tstarsi\n16\tnovejsi\n");
             DataTable verze = new DataTable();
 
             bool aktualni = new webKomunikace(Aplikace("")).KontrolaNaNoveVerseNaWebu("v015.04.25", ref verze);
@@ -131,7 +108,7 @@ namespace Tests
         [Fact]
         public void Registrace_OdmitnutaSluzbouDojdeKVolajicimu()
         {
-            SpustitSluzbu("");
+            m_sluzba = SluzbaVTestu.Spustit("");
             string popis;
 
             bool ok = new webKomunikace(Aplikace("")).ProvedRegistraci("1", "123", "Jan", "Firma", "jan@example.com", false, out popis);

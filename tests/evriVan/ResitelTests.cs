@@ -11,32 +11,10 @@ namespace Tests
     /// The formula solver through VypocetParametruStromu on a tree built in the test
     /// (new .vck, parameters inserted into the root, user-input rows without visualisation).
     /// </summary>
-    public class ResitelTests : IDisposable
+    public class ResitelTests : NovyStromVTestu
     {
-        private readonly string m_adresar;
-        private readonly evriVanEditor m_editor;
-        private readonly Strom m_strom;
-
-        public ResitelTests()
+        public ResitelTests() : base("resitel", false)
         {
-            m_adresar = Path.Combine(Path.GetTempPath(), "resitel" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(m_adresar);
-            // The library starts only from a folder holding one of its host programs.
-            string exe = AppDomain.CurrentDomain.BaseDirectory;
-            if (!exe.EndsWith(Path.DirectorySeparatorChar.ToString())) exe += Path.DirectorySeparatorChar;
-            if (!File.Exists(exe + "bradelix.exe")) File.WriteAllBytes(exe + "bradelix.exe", new byte[0]);
-            Chyby chyby = new Chyby();
-            m_editor = evriVanEditor.VytvoritObjekt(exe, Path.Combine(m_adresar, "chybi.ini"), ref chyby);
-            m_editor.UzVstupyVizualizace = false;
-            m_editor.SlovnikVybranyJazyk = "CZ";
-            evriVanView.DostupnostTabulky = true;
-            m_editor.NovySouborVck(Path.Combine(m_adresar, "test.vck"));
-            m_strom = m_editor.Strom;
-        }
-
-        public void Dispose()
-        {
-            try { Directory.Delete(m_adresar, true); } catch { }
         }
 
         private Parametr Pridat(string nazev, string vzorec)

@@ -15,41 +15,10 @@ namespace Tests
     /// The library's jobs beyond the configurator, each run once through evriVanEditor /
     /// evriVanView as a host calls it, on a configuration the test builds.
     /// </summary>
-    public class UlohyKnihovnyTests : IDisposable
+    public class UlohyKnihovnyTests : NovyStromVTestu
     {
-        private readonly string m_adresar;
-        private readonly evriVanEditor m_editor;
-        private readonly Strom m_strom;
-        private readonly bool[] m_dostupnost = { evriVanView.DostupnostGrafy, evriVanView.DostupnostDXFDokumenty, evriVanView.DostupnostPriloh, evriVanView.DostupnostGenMapSouboru };
-
-        public UlohyKnihovnyTests()
+        public UlohyKnihovnyTests() : base("ulohy", true)
         {
-            m_adresar = Path.Combine(Path.GetTempPath(), "ulohy" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(m_adresar);
-            // The library starts only from a folder holding one of its host programs (as ResitelTests).
-            string exe = AppDomain.CurrentDomain.BaseDirectory;
-            if (!exe.EndsWith(Path.DirectorySeparatorChar.ToString())) exe += Path.DirectorySeparatorChar;
-            if (!File.Exists(exe + "bradelix.exe")) File.WriteAllBytes(exe + "bradelix.exe", new byte[0]);
-            Chyby chyby = new Chyby();
-            m_editor = evriVanEditor.VytvoritObjekt(exe, Path.Combine(m_adresar, "chybi.ini"), ref chyby);
-            m_editor.UzVstupyVizualizace = false;
-            m_editor.SlovnikVybranyJazyk = "CZ";
-            evriVanView.DostupnostTabulky = true;
-            // The host's INI switches on the features its jobs use.
-            evriVanView.DostupnostGrafy = true;
-            evriVanView.DostupnostDXFDokumenty = true;
-            evriVanView.DostupnostPriloh = true;
-            m_editor.NovySouborVck(Path.Combine(m_adresar, "test.vck"));
-            m_strom = m_editor.Strom;
-        }
-
-        public void Dispose()
-        {
-            evriVanView.DostupnostGrafy = m_dostupnost[0];
-            evriVanView.DostupnostDXFDokumenty = m_dostupnost[1];
-            evriVanView.DostupnostPriloh = m_dostupnost[2];
-            evriVanView.DostupnostGenMapSouboru = m_dostupnost[3];
-            try { Directory.Delete(m_adresar, true); } catch { }
         }
 
         private static Parametr Pridat(SkupinaParametru skupina, string nazev, string vzorec, bool bKonstanta = false)
