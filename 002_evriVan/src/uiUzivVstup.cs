@@ -312,12 +312,6 @@ namespace evriVan
                 MinimumSizeChangedEvent();
         }
 
-        protected void ZobrazitChybyPrepoctu(Chyby chyby)
-        {
-            if (ZobrazitChyby != null)
-                ZobrazitChyby(chyby);
-        }
-
         protected void NastavitPozadi()
         {
             this.BackColor = m_bChyba ? Color.MistyRose : m_barvaPozadi;

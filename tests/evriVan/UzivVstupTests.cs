@@ -9,26 +9,24 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Input rows through a loaded configuration: the placeholder of Parametr, the solver's INPUT row
-    /// and evriVanView's replay and save of user inputs.
+    /// Input rows through a configuration opened by an evriVanEditor made as a host makes it (VytvoritObjekt with the
+    /// shipped INI): the placeholder of Parametr, the solver's INPUT row and evriVanView's replay and save of user inputs.
     /// </summary>
     public class UzivVstupTests : IDisposable
     {
-        // The view can only be made by a factory or by inheritance.
-        private class View : evriVanView
-        {
-            public View() : base() { }
-        }
-
         private const string VzorecDelka = "INPUT(\"Delka\", true, 1, \"\", \"100\", \"mm\", \"100\", \"DELKA\", {\"mm\", \"m\"}, \"mm\")";
 
         private readonly string m_adresar;
+        private readonly string m_exe;
 
         public UzivVstupTests()
         {
             // Lower case: the tree keeps its folder in lower case.
             m_adresar = Path.Combine(Path.GetTempPath(), "uzivvstup" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(m_adresar);
+            // The library starts only from a folder holding one of its host programs: the test output holds bradelix.exe.
+            m_exe = AppDomain.CurrentDomain.BaseDirectory;
+            if (!m_exe.EndsWith(Path.DirectorySeparatorChar.ToString())) m_exe += Path.DirectorySeparatorChar;
         }
 
         public void Dispose()
@@ -36,7 +34,16 @@ namespace Tests
             try { Directory.Delete(m_adresar, true); } catch { }
         }
 
-        private View OtevritProjekt(string hodnota, string jednotka, string prekladM)
+        private evriVanEditor Editor()
+        {
+            Chyby chyby = new Chyby();
+            evriVanEditor editor = evriVanEditor.VytvoritObjekt(m_exe, Path.Combine(m_exe, "Data", "INI", "vklCAD.ini"), ref chyby);
+            Assert.Empty(chyby.SeznamChyb);
+            editor.SlovnikVybranyJazyk = "CZ";
+            return editor;
+        }
+
+        private evriVanEditor OtevritProjekt(string hodnota, string jednotka, string prekladM)
         {
             List<string> radky = new List<string>();
             radky.AddRange(new[] { "[STROM]", "0\teKoren\t0", "[KONEC_STROM]", "[UZEL]", "ID\t0", "NAZEV\tP01", "KOMENTAR\t",
@@ -53,7 +60,7 @@ namespace Tests
                 obsah.Append(Sifrovani.ZasifrujRetezec(r)).Append("\r\n");
             File.WriteAllText(cesta, obsah.ToString(), Encoding.Unicode);
 
-            View view = new View();
+            evriVanEditor view = Editor();
             if (prekladM != null)
             {
                 string slovnik = Path.Combine(m_adresar, "slovnik.txt");
@@ -86,14 +93,14 @@ namespace Tests
             return r.ToArray();
         }
 
-        private static uiUzivVstup Radek(View view)
+        private static uiUzivVstup Radek(evriVanView view)
         {
             List<uiUzivVstup> radky = view.UzivVstupZiskatEditovaci();
             Assert.Single(radky);
             return radky[0];
         }
 
-        private static double Vystup(View view)
+        private static double Vystup(evriVanView view)
         {
             return Global.ToDouble(view.VratVystupniParametr("DELKA").Vysledek);
         }
@@ -101,7 +108,7 @@ namespace Tests
         [Fact]
         public void UlozenaHodnotaAJednotkaProjdouZastupcemDoRadku()
         {
-            View view = OtevritProjekt("2.5", "m", null);
+            evriVanEditor view = OtevritProjekt("2.5", "m", null);
 
             uiUzivVstup radek = Radek(view);
             Assert.IsType<uiUzivVstupInput>(radek);
@@ -114,7 +121,7 @@ namespace Tests
         [Fact]
         public void ZmenaHodnotyVyvolaUdalostJednou()
         {
-            View view = OtevritProjekt("2.5", "m", null);
+            evriVanEditor view = OtevritProjekt("2.5", "m", null);
             uiUzivVstup radek = Radek(view);
             int pocet = 0;
             radek.ZmenaHodnotyEvent += (uv, chyby) => { Assert.Same(radek, uv); pocet++; };
@@ -129,7 +136,7 @@ namespace Tests
         [Fact]
         public void KomboJednotekVratiKlicPrelozeneJednotky()
         {
-            View view = OtevritProjekt(null, null, "metre");
+            evriVanEditor view = OtevritProjekt(null, null, "metre");
             uiUzivVstup radek = Radek(view);
             Assert.Equal("mm", radek.PosledniNastavenaJednotka);
 
