@@ -379,7 +379,7 @@ namespace evriVan
                     if (tabulky.Count == 0)
                         throw new ResitelStopException("Funkce TABULKA musí definovat alespoň jednu tabulku.", m_par);
                     ((uiUzivVstupTab)k).NastavitVlastnosti(popis, bViditelnost, skupina, nahled, Text(a, 4, ""), tabulky, posledni == null ? null : Text(posledni),
-                        Logicka(a, 10, false), a.Count > 11 ? Seznam(a, 11, t, true) : new ArrayList());
+                        Logicka(a, 10, false), a.Count > 11 ? Seznam(a, 11, t, true) : null);
                     break;
                 case "INFO":
                     bool bJednotky = a.Count >= 9;

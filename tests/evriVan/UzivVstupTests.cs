@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Windows.Forms;
 using evriVan;
 using Xunit;
 
@@ -10,7 +11,8 @@ namespace Tests
 {
     /// <summary>
     /// Input rows through a configuration opened by an evriVanEditor made as a host makes it (VytvoritObjekt with the
-    /// shipped INI): the placeholder of Parametr, the solver's INPUT row and evriVanView's replay and save of user inputs.
+    /// shipped INI): the placeholder of Parametr, the solver's input rows, evriVanView's replay and save of user inputs,
+    /// and rows joined in the host's view (bradelix's uiVCKvzhled1) and changed through their controls' own events.
     /// </summary>
     public class UzivVstupTests : IDisposable
     {
@@ -18,6 +20,8 @@ namespace Tests
 
         private readonly string m_adresar;
         private readonly string m_exe;
+        private readonly Form m_okno = new Form();
+        private readonly bradelix.uiVCKvzhled1 m_vzhled = new bradelix.uiVCKvzhled1 { Dock = DockStyle.Fill };
 
         public UzivVstupTests()
         {
@@ -27,10 +31,12 @@ namespace Tests
             // The library starts only from a folder holding one of its host programs: the test output holds bradelix.exe.
             m_exe = AppDomain.CurrentDomain.BaseDirectory;
             if (!m_exe.EndsWith(Path.DirectorySeparatorChar.ToString())) m_exe += Path.DirectorySeparatorChar;
+            m_okno.Controls.Add(m_vzhled);
         }
 
         public void Dispose()
         {
+            m_okno.Dispose();
             try { Directory.Delete(m_adresar, true); } catch { }
         }
 
@@ -43,15 +49,15 @@ namespace Tests
             return editor;
         }
 
-        private evriVanEditor OtevritProjekt(string hodnota, string jednotka, string prekladM)
+        private evriVanEditor OtevritProjekt(string nazev, string vzorec, string hodnota, string jednotka, string prekladM)
         {
             List<string> radky = new List<string>();
             radky.AddRange(new[] { "[STROM]", "0\teKoren\t0", "[KONEC_STROM]", "[UZEL]", "ID\t0", "NAZEV\tP01", "KOMENTAR\t",
                 "PODM_PLATNOSTI_NAZEV\tP_0_koren", "PODM_PLATNOSTI\ttrue", "PODM_PLATNOSTI_KOMENTAR\t", "CADSOUBORY", "KONEC_CADSOUBORY" });
-            radky.AddRange(Skupina("eParametr", Parametr("DELKA", "eParametr", VzorecDelka, hodnota, jednotka)));
+            radky.AddRange(Skupina("eParametr", Parametr(nazev, "eParametr", vzorec, hodnota, jednotka)));
             foreach (string typ in new[] { "eVlastnost", "eVstupniParamVerejny", "eVstupniParamKonstanta" })
                 radky.AddRange(Skupina(typ));
-            radky.AddRange(Skupina("eVystupniParametr", Parametr("DELKA", "eVystupniParametr", "DELKA", null, null)));
+            radky.AddRange(Skupina("eVystupniParametr", Parametr(nazev, "eVystupniParametr", nazev, null, null)));
             radky.Add("[KONEC_UZEL]");
 
             string cesta = Path.Combine(m_adresar, "p01.vck");
@@ -105,10 +111,28 @@ namespace Tests
             return Global.ToDouble(view.VratVystupniParametr("DELKA").Vysledek);
         }
 
+        /// <summary>
+        /// The rows of the open configuration in the input panel of bradelix's uiVCKvzhled1, shown in a window,
+        /// as its NastavVck puts them there; the row of the parameter named.
+        /// </summary>
+        private uiUzivVstup VlozitDoPanelu(evriVanView view, string nazev)
+        {
+            m_okno.Show();
+            uiUzivVstupPanel panel = Prvek<uiUzivVstupPanel>(m_vzhled, "uiVstupy");
+            panel.NastavitKontrolky(view.UzivVstupZiskatEditovaci());
+            Application.DoEvents();
+            return panel.VratAktualniSeznamVstupu().Find(uv => uv.Parametr.Nazev == nazev);
+        }
+
+        private static T Prvek<T>(Control kde, string nazev) where T : Control
+        {
+            return (T)kde.Controls.Find(nazev, true)[0];
+        }
+
         [Fact]
         public void UlozenaHodnotaAJednotkaProjdouZastupcemDoRadku()
         {
-            evriVanEditor view = OtevritProjekt("2.5", "m", null);
+            evriVanEditor view = OtevritProjekt("DELKA", VzorecDelka, "2.5", "m", null);
 
             uiUzivVstup radek = Radek(view);
             Assert.IsType<uiUzivVstupInput>(radek);
@@ -121,7 +145,7 @@ namespace Tests
         [Fact]
         public void ZmenaHodnotyVyvolaUdalostJednou()
         {
-            evriVanEditor view = OtevritProjekt("2.5", "m", null);
+            evriVanEditor view = OtevritProjekt("DELKA", VzorecDelka, "2.5", "m", null);
             uiUzivVstup radek = Radek(view);
             int pocet = 0;
             radek.ZmenaHodnotyEvent += (uv, chyby) => { Assert.Same(radek, uv); pocet++; };
@@ -136,7 +160,7 @@ namespace Tests
         [Fact]
         public void KomboJednotekVratiKlicPrelozeneJednotky()
         {
-            evriVanEditor view = OtevritProjekt(null, null, "metre");
+            evriVanEditor view = OtevritProjekt("DELKA", VzorecDelka, null, null, "metre");
             uiUzivVstup radek = Radek(view);
             Assert.Equal("mm", radek.PosledniNastavenaJednotka);
 
@@ -148,6 +172,22 @@ namespace Tests
             Assert.Equal(400, Vystup(view));
             ArrayList ulozeno = view.UzivVstupUlozitHodnotyDoRetezce();
             Assert.Equal(strom + "\tDELKA\t0.4\tm", (string)ulozeno[0]);
+        }
+
+        [Fact]
+        public void TabulkaBezFormatuSloupcuVybiraBunku()
+        {
+            // Ten arguments: no "pouze pro info", no column formats.
+            evriVanEditor view = OtevritProjekt("BUNKA", "TABULKA(\"Tabulka\", true, 1, \"\", 1, {\"A\", \"B\"}, {\"X\", \"Y\"}, {{0, 0}, {0, 0}}, 0, "
+                + "{{\"T1\", \"\", {{\"a1\", \"b1\"}, {\"a2\", \"b2\"}}}})", null, null, null);
+            uiUzivVstup radek = VlozitDoPanelu(view, "BUNKA");
+            Assert.False(radek.Parametr.NespoctenChyba);
+
+            // The user picks column B of row Y (grid column 0 holds the row captions); the value is {column, row}.
+            DataGridView mrizka = Prvek<DataGridView>(radek, "dgvData");
+            mrizka.CurrentCell = mrizka.Rows[1].Cells[2];
+
+            Assert.Equal(new object[] { 1.0, 1.0 }, (object[])radek.Parametr.Vysledek);
         }
     }
 }
