@@ -831,7 +831,10 @@ namespace evriVan
 				{
 					try
 					{
-						a = Math.Floor(a / System.Convert.ToDecimal(m_krokJedn)) * System.Convert.ToDecimal(m_krokJedn);
+						// Counted with the unrounded step of the shown unit and half of the last shown digit, so a value
+						// shown on the grid stays on it: 100 l/s is 36 steps of 10 m3/h, not 35 of 2.77778 l/s.
+						decimal krok = System.Convert.ToDecimal(m_jednotky == null ? m_krokJedn : m_jednotky.VratHodnotu(m_posledniNastavenaJedn, m_defaultHodnJedn, m_krok));
+						a = Math.Round(Math.Floor((a + 0.5m / (decimal)Math.Pow(10, m_pocetDesMist)) / krok) * krok, m_pocetDesMist);
 					}
 					catch
 					{

@@ -189,5 +189,24 @@ namespace Tests
 
             Assert.Equal(new object[] { 1.0, 1.0 }, (object[])radek.Parametr.Vysledek);
         }
+
+        [Fact]
+        public void KrokVJineJednotceDrziHodnotuNaMrizce()
+        {
+            // P01's flow row: 100 to 5000 m3/h, step 10 m3/h; shown in l/s the step is 2.77778 l/s.
+            evriVanEditor view = Editor();
+            Chyby chyby = new Chyby();
+            Assert.True(view.OtevritSouborVck(Path.Combine(m_exe, "Data", "Komponenty", "P01", "p01.vck"), ref chyby));
+            uiUzivVstup radek = VlozitDoPanelu(view, "PRUTOK");
+            ComboBox jednotky = Prvek<ComboBox>(radek, "cmbJedn");
+            NumericUpDown hodnota = Prvek<NumericUpDown>(radek, "nudHodnota");
+
+            jednotky.SelectedIndex = jednotky.Items.IndexOf("ls");
+            hodnota.Value = 100;
+
+            // 100 l/s is 360 m3/h, 36 steps.
+            Assert.Equal(100m, hodnota.Value);
+            Assert.Equal(360, Global.ToDouble(radek.Parametr.Vysledek), 6);
+        }
     }
 }
