@@ -240,6 +240,9 @@ namespace evriVan
                         // ULOŽIT DATA ŘÁDKU
                         radek.Tag = data;
                     }
+                    // The rebuilt grid selects the row of the value, as a click on it does.
+                    if (m_indexSel >= 0)
+                        dgvData.Rows[m_indexSel].Selected = true;
                 } // konec vizualizace
             }
 
@@ -322,11 +325,14 @@ namespace evriVan
 
             foreach (DataGridViewRow radek in dgvData.Rows)
             {
-                // A null value matches a row whose code is "". Only the grid selection is set
-                // here; m_posledniNastavenaHodnota and ZmenaHodnotyParam are not touched.
+                // A null value matches a row whose code is "". The row is taken as a click on it
+                // takes it.
                 if (((ZaznamTabulka)radek.Tag).HodnotaKod == (hodnota ?? ""))
                 {
                     radek.Selected = true;
+                    m_indexSel = radek.Index;
+                    m_posledniNastavenaHodnota = ((ZaznamTabulka)radek.Tag).HodnotaKod;
+                    ZmenaHodnotyParam();
                     return true;
                 }
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using evriVan;
@@ -207,6 +208,33 @@ namespace Tests
             // 100 l/s is 360 m3/h, 36 steps.
             Assert.Equal(100m, hodnota.Value);
             Assert.Equal(360, Global.ToDouble(radek.Parametr.Vysledek), 6);
+        }
+
+        [Fact]
+        public void RozbalovaciSeznamUlozeniAPrehraniDrziVybranouHodnotu()
+        {
+            string vzorec = "ROZBSEZNAM(\"Varianta\", true, 1, \"\", \"V2\", {\"S1\", \"V1\", \"V2\"}, {\"0\", \"1\", \"1\"}, 1, "
+                + "{{\"Sekce\", \"Varianta 1\", \"Varianta 2\"}})";
+            evriVanEditor view = OtevritProjekt("VARIANTA", vzorec, null, null, null);
+            uiUzivVstup radek = VlozitDoPanelu(view, "VARIANTA");
+            string strom = radek.Strom.NazevStromu(false);
+
+            // The user clicks the row of V1.
+            DataGridView mrizka = Prvek<DataGridView>(radek, "dgvData");
+            mrizka.Rows[1].Selected = true;
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(mrizka, new object[] { new DataGridViewCellEventArgs(0, 1) });
+            Assert.Equal("V1", view.VratVystupniParametr("VARIANTA").Vysledek);
+
+            ArrayList ulozeno = view.UzivVstupUlozitHodnotyDoRetezce();
+            Assert.Equal(strom + "\tVARIANTA\tV1\t", (string)ulozeno[0]);
+
+            // Replayed into the configuration opened again, as uiVck replays a part.
+            Chyby chyby = new Chyby();
+            Assert.True(view.OtevritSouborVck(Path.Combine(m_adresar, "p01.vck"), ref chyby));
+            VlozitDoPanelu(view, "VARIANTA");
+            Assert.True(view.UzivVstupNacistHodnotyZRetezce(ulozeno, chyby));
+            Assert.Equal("V1", view.VratVystupniParametr("VARIANTA").Vysledek);
         }
     }
 }
