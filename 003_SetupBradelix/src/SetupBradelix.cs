@@ -166,8 +166,12 @@ namespace SetupBradelix
         /// <summary>
         /// Folder and file names removed on uninstall; a name not listed here is left on disk.
         /// </summary>
-        public static string[] DEL_ADRESARE = { "Data" };
-        public static string[] DEL_SOUBORY = { "bradelix.exe","ikona_lorberia.ico", "Uninstall.exe", "UninstallBradelix.exe","evriVan.dll", "Microsoft.Office.Interop.Excel.dll", "Microsoft.Vbe.Interop.dll", "office.dll", "uninstall.bat" };
+        public static string[] DEL_ADRESARE = { "Data", "de", "es", "fr", "hu", "it", "ja", "pt", "ru", "sk", "sv", "tr", "zh-CN", "zh-TW" };
+        public static string[] DEL_SOUBORY = { "bradelix.exe","ikona_lorberia.ico", "Uninstall.exe", "UninstallBradelix.exe","evriVan.dll", "Microsoft.Office.Interop.Excel.dll", "Microsoft.Vbe.Interop.dll", "office.dll", "uninstall.bat",
+            "bradelix.exe.config", "ZedGraph.dll", "SEOvladac.dll", "vklExterniFunkce.dll", "System.Resources.Extensions.dll", "System.Memory.dll", "System.Buffers.dll", "System.Numerics.Vectors.dll",
+            "System.Runtime.CompilerServices.Unsafe.dll", "System.Threading.Tasks.Extensions.dll", "System.Text.Encoding.CodePages.dll", "NPOI.Core.dll", "NPOI.OOXML.dll", "NPOI.OpenXml4Net.dll",
+            "NPOI.OpenXmlFormats.dll", "BouncyCastle.Cryptography.dll", "Enums.NET.dll", "ExtendedNumerics.BigDecimal.dll", "ICSharpCode.SharpZipLib.dll", "MathNet.Numerics.dll",
+            "Microsoft.IO.RecyclableMemoryStream.dll", "SixLabors.Fonts.dll", "SixLabors.ImageSharp.dll" };
 
         public const String cVerse = "v015.04.25";
         public const String cDatumPublikace = "2025-04-28";
@@ -178,6 +182,8 @@ namespace SetupBradelix
         {
             try
             {
+                // The current user's hive by itself: under Mono HKEY_USERS lists no profile.
+                Registry.CurrentUser.DeleteSubKeyTree("Software\\Lorberia", false);
                 // Walks every profile loaded under HKEY_USERS, not only the current user, so
                 // settings of other loaded accounts are removed too. A failure on one profile is
                 // swallowed and the loop goes on to the next.

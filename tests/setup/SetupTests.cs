@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.IO.Compression;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SetupBradelix;
@@ -32,18 +32,13 @@ namespace Tests
             AppDomain.CurrentDomain.AssemblyResolve += (ResolveEventHandler)Delegate.CreateDelegate(typeof(ResolveEventHandler), resolver);
         }
 
+        // Installs bradelix.zip as the installer's build makes it (beside SetupBradelix.exe) into a new folder.
         private static string Nainstaluj(string jazyk)
         {
-            string tmp = Path.Combine(Path.GetTempPath(), "setuptests_" + Guid.NewGuid().ToString("N"));
-            string program = Path.Combine(tmp, "program");
-            Directory.CreateDirectory(Path.Combine(program, "Data", "Slovnik"));
-            File.WriteAllText(Path.Combine(program, "bradelix.exe"), "exe");
-            File.WriteAllText(Path.Combine(program, "evriVan.dll"), "dll");
-            File.WriteAllText(Path.Combine(program, "Data", "Slovnik", "slovnikApp.txt"), "slovnik");
-            ZipFile.CreateFromDirectory(program, Path.Combine(tmp, "bradelix.zip"));
-
-            string adresar = Path.Combine(tmp, "Bradelix");
-            frmAplikace.Instaluj(Path.Combine(tmp, "bradelix.zip"), adresar, jazyk);
+            DirectoryInfo vystup = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            string archiv = Path.Combine(vystup.Parent.Parent.Parent.Parent.FullName, "003_SetupBradelix", "bin", vystup.Parent.Name, vystup.Name, "bradelix.zip");
+            string adresar = Path.Combine(Path.GetTempPath(), "setuptests_" + Guid.NewGuid().ToString("N"), "Bradelix");
+            frmAplikace.Instaluj(archiv, adresar, jazyk);
             return adresar;
         }
 
@@ -52,8 +47,8 @@ namespace Tests
         {
             string adresar = Nainstaluj("NJ");
 
-            Assert.Equal("exe", File.ReadAllText(Path.Combine(adresar, "bradelix.exe")));
-            Assert.Equal("slovnik", File.ReadAllText(Path.Combine(adresar, "Data", "Slovnik", "slovnikApp.txt")));
+            Assert.True(File.Exists(Path.Combine(adresar, "bradelix.exe")));
+            Assert.True(File.Exists(Path.Combine(adresar, "Data", "Slovnik", "slovnikApp.txt")));
             Assert.True(File.Exists(Path.Combine(adresar, "Uninstall.exe")));
             Assert.True(Global.OveritAsociaciPripony(".mns"));
             string jazyk = null;
@@ -61,21 +56,23 @@ namespace Tests
             Assert.Equal("NJ", jazyk);
         }
 
+        /// <summary>
+        /// Uninstall removes what the archive installed and the user's settings; the folder goes only when nothing of the
+        /// user's own is left in it.
+        /// </summary>
         [Fact]
-        public void Odinstalace_NechaCiziSouboryASlozkuSmazeAzPrazdnou()
+        public void Odinstalace_SmazeProgramNastaveniASlozkuKromeSouboruUzivatele()
         {
             string adresar = Nainstaluj("CJ");
-            File.WriteAllText(Path.Combine(adresar, "projekt.mns"), "uzivatel");
-
-            frmAplikace.Odinstaluj(adresar);
-            Assert.False(File.Exists(Path.Combine(adresar, "bradelix.exe")));
-            Assert.False(File.Exists(Path.Combine(adresar, "Uninstall.exe")));
-            Assert.False(Directory.Exists(Path.Combine(adresar, "Data")));
-            Assert.True(File.Exists(Path.Combine(adresar, "projekt.mns")));
-
-            File.Delete(Path.Combine(adresar, "projekt.mns"));
+            Nastaveni.UlozUdaj("jazyk", "CJ");
             frmAplikace.Odinstaluj(adresar);
             Assert.False(Directory.Exists(adresar));
+            Assert.Null(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(Nastaveni.c_Klic));
+
+            adresar = Nainstaluj("CJ");
+            File.WriteAllText(Path.Combine(adresar, "projekt.mns"), "uzivatel");
+            frmAplikace.Odinstaluj(adresar);
+            Assert.Equal(new[] { "projekt.mns" }, Directory.GetFileSystemEntries(adresar).Select(Path.GetFileName));
         }
 
         [Fact]
