@@ -174,8 +174,8 @@ namespace evriVan
             // even an unknown unit passes through here.
             if (puvodniJednotka == novaJednotka) return (puvodniHodnota);
 
-            // Keys are the display names ("sq in", not "sqin"). An unknown source or target gives
-            // the sentinel -9999 rather than an exception, so callers must test for it.
+            // Keys are the display names ("sq in") and the host's codes ("sqin"). An unknown source
+            // or target gives the sentinel -9999 rather than an exception, so callers must test for it.
             if (m_mapaJednotek.Contains(puvodniJednotka) == false) return -9999;
             if (m_mapaJednotek.Contains(novaJednotka) == false) return -9999;
             // Despite the names, orig holds the internal code of the target unit (novaJednotka)

@@ -1428,9 +1428,8 @@ namespace evriVan
          #region mapping.txt
          try
          {
-            // The four files are
-            // written one after another, and the first failure returns false, leaving files
-            // already written in place.
+            // The four files are written one after another, and the first failure returns false,
+            // leaving files already written in place.
             string cilovyMapSoubor = Path.Combine(cilovyAdresar, "mapping.txt");
 
             // Windows code page 1250, and any existing file is overwritten.
