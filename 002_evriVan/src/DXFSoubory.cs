@@ -667,9 +667,9 @@ public class DXFSoubory
 
             evriVanView vcd = null;
 
-            string cadSoubor = (Path.Combine(cestaDoCadKnihovny, dxf.CestaVcADVKnihovne())).ToLower();
-            if (mapaOtevrenychVCD.ContainsKey(cadSoubor))
-                vcd = mapaOtevrenychVCD[cadSoubor];
+            string cadSoubor = Path.Combine(cestaDoCadKnihovny, dxf.CestaVcADVKnihovne());
+            if (mapaOtevrenychVCD.ContainsKey(cadSoubor.ToLower()))
+                vcd = mapaOtevrenychVCD[cadSoubor.ToLower()];
             else
             {
                 vcd = uzel.Strom.CadView.VytvoritKopiiObjektu();
@@ -677,7 +677,7 @@ public class DXFSoubory
                 if (!vcd.OtevritSouborSchemaVCD(cadSoubor, ref chyby, false))
                     continue;
 
-                mapaOtevrenychVCD.Add(cadSoubor, vcd);
+                mapaOtevrenychVCD.Add(cadSoubor.ToLower(), vcd);
             }
 
             Dictionary<string, string> prirazeni = new Dictionary<string, string>();

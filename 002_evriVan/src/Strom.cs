@@ -67,8 +67,8 @@ namespace evriVan
         private HladinyVCD m_hladinyVCD;
 
         /// <summary>
-        /// Both path parts are lowercased, so comparisons through JeStromZeStejnehoSouboru and
-        /// CelaCesta are case-insensitive. The root is not created here; every factory assigns
+        /// Both path parts keep their case for file access; JeStromZeStejnehoSouboru and the
+        /// CelaCesta comparisons lower-case them. The root is not created here; every factory assigns
         /// m_koren right after construction.
         /// </summary>
         private Strom(
@@ -79,8 +79,8 @@ namespace evriVan
             CADTyp cadTyp, 
             bool CADvc2DVykresu) 
         {
-            m_absCesta = absCesta.ToLower();
-            m_jmenoSouboru = jmenoSouboru.ToLower(); ;
+            m_absCesta = absCesta;
+            m_jmenoSouboru = jmenoSouboru;
 
             m_propojovaciUzel = propojovaciUzel;
             m_cadView = cadView;
@@ -100,8 +100,8 @@ namespace evriVan
         /// </summary>
         private Strom(string absCesta, string jmenoSouboru, Uzel propojovaciUzel, evriVanView cadView)
         {
-            m_absCesta = absCesta.ToLower();
-            m_jmenoSouboru = jmenoSouboru.ToLower(); ;
+            m_absCesta = absCesta;
+            m_jmenoSouboru = jmenoSouboru;
 
             m_propojovaciUzel = propojovaciUzel;
             m_cadView = cadView;
@@ -172,7 +172,7 @@ namespace evriVan
             }
 
             Strom novyStrom = new Strom(absCesta, jmenoSouboru, null, cadView, cadTyp, CADvc2DVykresu);
-            // The root gets ID 0 and is named after the lowercased file name.
+            // The root gets ID 0 and is named after the file name.
             novyStrom.m_koren = new Uzel(0, TypUzlu.eKoren, novyStrom.m_jmenoSouboru, null, novyStrom);
 
             novyStrom.m_propojovaciUzel = propojovaciUzel; // jinak konstruktor hleda nadrazeny strom a vola Zaradit
@@ -580,7 +580,7 @@ namespace evriVan
                 Strom nadrazenyStrom = nadrazenStrom;
                 while (true)
                 {
-                    if (nadrazenyStrom.CelaCesta == s1.CelaCesta)
+                    if (nadrazenyStrom.CelaCesta.ToLower() == s1.CelaCesta.ToLower())
                     {
                         return false;
                     }
@@ -1804,9 +1804,9 @@ namespace evriVan
 
         public bool JeStromZeStejnehoSouboru(Strom strom)
         {
-            // Names are lowercased. An attached tree's name is relative to the main tree's
+            // Names are compared lowercased. An attached tree's name is relative to the main tree's
             // directory, so every instance of one attached file compares equal.
-            if (strom != null && m_jmenoSouboru == strom.m_jmenoSouboru)
+            if (strom != null && m_jmenoSouboru.ToLower() == strom.m_jmenoSouboru.ToLower())
             {
                 return true;
             }
@@ -2647,7 +2647,7 @@ namespace evriVan
             // writes values into every tree of the project. Cancelling the dialog returns false
             // before anything changes. The result is false when a constant receives no value or a
             // value finds no constant.
-            Dictionary<string, Dictionary<string, string>> nacitanaData = new Dictionary<string, Dictionary<string, string>>();
+            Dictionary<string, Dictionary<string, string>> nacitanaData = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
             string autor = "";
             string datum = "";
             try
@@ -2714,7 +2714,7 @@ namespace evriVan
             }
 
             // Keyed by full path, one instance per file.
-            Hashtable mapaKonstantVeStromech = new Hashtable();
+            Hashtable mapaKonstantVeStromech = new Hashtable(StringComparer.OrdinalIgnoreCase);
             NajdiVsechnyStromy(this, ref mapaKonstantVeStromech);
 
             frmPrehledNacitanychKonstant frm = new frmPrehledNacitanychKonstant(nacitanaData, mapaKonstantVeStromech, autor, datum);

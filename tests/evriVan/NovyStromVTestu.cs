@@ -5,7 +5,7 @@ using evriVan;
 namespace Tests
 {
     /// <summary>
-    /// A new .vck in a scratch folder, opened through evriVanEditor as a host opens it: user-input rows without
+    /// A new .vck in a folder with capitals (Projekty/Sestava.vck) of a scratch folder, opened through evriVanEditor as a host opens it: user-input rows without
     /// visualisation, library tables on, optionally the other features a host's INI switches on. Dispose puts the
     /// library's feature switches back and deletes the folder.
     /// </summary>
@@ -36,7 +36,8 @@ namespace Tests
                 evriVanView.DostupnostDXFDokumenty = true;
                 evriVanView.DostupnostPriloh = true;
             }
-            m_editor.NovySouborVck(Path.Combine(m_adresar, "test.vck"));
+            Directory.CreateDirectory(Path.Combine(m_adresar, "Projekty"));
+            m_editor.NovySouborVck(Path.Combine(m_adresar, "Projekty", "Sestava.vck"));
             m_strom = m_editor.Strom;
         }
 

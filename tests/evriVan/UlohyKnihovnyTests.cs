@@ -36,14 +36,14 @@ namespace Tests
         private Uzel NovyUzel(Uzel rodic, TypUzlu typ, string nazev)
         {
             ArrayList stromy = null;
-            return m_strom.NovyUzel(rodic, DruhVlozeniUzlu.eDovnitr, typ, nazev, null, true, ref stromy, new Chyby());
+            return m_editor.Strom.NovyUzel(rodic, DruhVlozeniUzlu.eDovnitr, typ, nazev, null, true, ref stromy, new Chyby());
         }
 
         /// <summary>A file parameter as the editor makes it: solved at once in the tree's calculation.</summary>
         private Parametr P(string vzorec)
         {
             Parametr p = new Parametr(TypParametru.eParametr, "", vzorec, "", false, false);
-            m_strom.VypocetParametru.ZaraditNovyParametrDoVypoctu(p, false);
+            m_editor.Strom.VypocetParametru.ZaraditNovyParametrDoVypoctu(p, false);
             return p;
         }
 
@@ -128,7 +128,7 @@ namespace Tests
             Assert.True(m_editor.UlozOtevrenyVck(chyby), Text(chyby));
 
             m_editor.ZavritSouborVck();
-            Assert.True(m_editor.OtevritSouborVck(Path.Combine(m_adresar, "test.vck"), ref chyby), Text(chyby));
+            Assert.True(m_editor.OtevritSouborVck(Path.Combine(m_adresar, "Projekty", "Sestava.vck"), ref chyby), Text(chyby));
             Assert.True(chyby.PocetChyb() == 0, Text(chyby));
             Uzel koren = m_editor.Strom.Koren;
             Assert.Single(koren.Nodes);
@@ -138,6 +138,28 @@ namespace Tests
             Parametr d = nacteny.Parametry.Parametry.Cast<Parametr>().Single(p => p.Nazev == "D");
             Assert.Equal("L / 10 + 5", d.Vzorec);
             Assert.Equal(30.0, d.Vysledek);
+        }
+
+        [Fact]
+        public void ObrazekZeSchematuVcd()
+        {
+            // The schema lies in a folder with capitals, as the data set's folders do.
+            Directory.CreateDirectory(Path.Combine(m_adresar, "Knihovna"));
+            m_editor.NovySouborVcd(Path.Combine(m_adresar, "Knihovna", "Schema.vcd"));
+            m_editor.Strom.Koren.SchemataGeometrieEntity.SeznamEntit.Add(new EntitaCara(EntitaBod.BodKartez("0", "0"), EntitaBod.BodKartez("40", "20"),
+                Parametr.VytvorPlatnouPodminkuPlatnosti(), new Parametr(TypParametru.eParametr, "", "\"0\""), "", ""));
+            Chyby chyby = new Chyby();
+            Assert.True(m_editor.UlozStromDoSouboruJakoSchemaVCD(chyby), Text(chyby));
+
+            m_editor.NovySouborVck(Path.Combine(m_adresar, "obraz.vck"));
+            m_editor.CestaCADKnihovna = m_adresar;
+            Uzel dil = NovyUzel(m_editor.Strom.Koren, TypUzlu.eDil, "Deska");
+            dil.DXFSoubory.NovyCadSoubor(CestaNaSouborNastaveni.ePrimo, "Knihovna/Schema.vcd", P("\"\""), CestaNaSouborNastaveni.ePrimo, "deska.dxf", P("\"\""),
+                P("true"), false, false, "", false, PouzitiCadSouboru.eVCDSchema, TypPracovnihoCadSouboru.eDXFDokument,
+                CestaNaSouborNastaveni.eZadna, "", P("\"\""), false, P("\"\""), P("0"), P("0"), P("0"), "VCD1", -1);
+            uiDxfObrazek obrazek = new uiDxfObrazek();
+            Assert.True(m_editor.KreslitObrazek(obrazek, dil.DXFDokumentID, chyby), Text(chyby));
+            Assert.Single(obrazek.m_DxfData.m_poleEntit);
         }
 
         [Fact]
