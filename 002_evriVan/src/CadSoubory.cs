@@ -835,10 +835,10 @@ namespace evriVan
                 //pokud má adresář platnou podmínku, vytvoří se
                 if (cs.PodminkaPlatnosti.HodnotaJakoBoolean())
                 {
-                    // Only '\' separates folders here. The last segment is the file name and is
+                    // '\' and '/' separate folders. The last segment is the file name and is
                     // not created. For "a\b\c.par" this creates work\a and then work\a\b, if they
                     // are missing.
-                    string[] jednotliveAdr = cs.VyslednaCesta().Split('\\');
+                    string[] jednotliveAdr = cs.VyslednaCesta().Split('\\', '/');
 
 
                     string cestaZatim = pracovniAdresar;
@@ -921,7 +921,8 @@ namespace evriVan
                     // template's library name. For example, "out\v1.dft" with template "sab.dft"
                     // becomes "out\sab.dft". String.Replace changes every occurrence of the name
                     // within the path, not only the last segment.
-                    string vyslednaCesta = cs.VyslednaCesta().Replace(new FileInfo(cs.VyslednaCesta()).Name, new FileInfo(cs.CestaVcADVKnihovne()).Name);
+                    string vyslednaCesta = cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar);
+                    vyslednaCesta = vyslednaCesta.Replace(new FileInfo(vyslednaCesta).Name, new FileInfo(cs.CestaVcADVKnihovne()).Name);
 
                     //pokud jiz uzel v tomhle prvku vytvoril, neobtezuju se tim
                     if (!mapaJizVygenerovanychSablonVykresu.ContainsKey(cs.CestaVcADVKnihovne()))
@@ -974,7 +975,7 @@ namespace evriVan
                         // File.Copy is called without overwrite, so an existing target or a
                         // missing library file throws. The exception is reported, and the file
                         // gets no further processing and no entry in provedeneAkce.
-                        File.Copy(Path.Combine(cestaDoCadKnihovny, cs.CestaVcADVKnihovne()), Path.Combine(pracovniAdresar, cs.VyslednaCesta()));
+                        File.Copy(Path.Combine(cestaDoCadKnihovny, cs.CestaVcADVKnihovne()), Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
                     }
                     catch(System.Exception ex)
                     {
@@ -1000,7 +1001,7 @@ namespace evriVan
                                 uzel.Strom.CadView.NovaUdalost(evriVan.UdalostProjekt.ePrubehVystupInfo, "Tvorba souboru '" + cs.VyslednaCesta() + "'"); 
 
                                 //otevřu CAD soubor
-								solderoSEOvladac.SEDokument dokument = new solderoSEOvladac.SEDokument(Path.Combine(pracovniAdresar, cs.VyslednaCesta()));
+								solderoSEOvladac.SEDokument dokument = new solderoSEOvladac.SEDokument(Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
 
                                 //načtu přiřazení
                                 Hashtable mapaPrirazeni = new Hashtable();
@@ -1034,7 +1035,7 @@ namespace evriVan
                         }
 
                         //vložím informaci o dalším souboru k tvoření
-                        provedeneAkce.Add(new VystupPolozka(cs, Path.Combine(pracovniAdresar, cs.VyslednaCesta()), uzel));
+                        provedeneAkce.Add(new VystupPolozka(cs, Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)), uzel));
                     }
 
                     //Pro CAD soubory typu XLS budu nastavovat hodnoty proměnných v XLSu
@@ -1049,7 +1050,7 @@ namespace evriVan
                         }
                         else
                         {
-                            jsXls soubor2D = new jsXls(Path.Combine(pracovniAdresar, cs.VyslednaCesta()));
+                            jsXls soubor2D = new jsXls(Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
                             if (!soubor2D.Otevri(excApp, ""))
                             {
                                 ChybaCadSoubor chyba = new ChybaCadSoubor(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se otevřít soubor: " + pracovniAdresar + "\\" + cs.VyslednaCesta(), TypChyby.eChyba, uzel, cs);
@@ -1079,7 +1080,7 @@ namespace evriVan
                                     // The file is closed and listed only when filling and saving
                                     // both succeed. On any earlier failure the copied workbook
                                     // stays in the work folder without an entry.
-                                    if (!sablony.Uloz(soubor2D, Path.Combine(pracovniAdresar, cs.VyslednaCesta())))
+                                    if (!sablony.Uloz(soubor2D, Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar))))
                                     {
                                         ChybaCadSoubor chyba = new ChybaCadSoubor(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se uložit zkonkretizovanou šablonu do souboru: " + pracovniAdresar + "\\" + cs.VyslednaCesta() + ". " + chybaZkonkret, TypChyby.eChyba, uzel, cs);
                                         chyby.ZapisChybu(chyba);
@@ -1090,7 +1091,7 @@ namespace evriVan
                                         soubor2D.Zavri();
 
                                         //vložím informaci o dalším souboru k tvoření
-                                        provedeneAkce.Add(new VystupPolozka(cs, Path.Combine(pracovniAdresar, cs.VyslednaCesta()), uzel));
+                                        provedeneAkce.Add(new VystupPolozka(cs, Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)), uzel));
                                     }
                                 }
                             }

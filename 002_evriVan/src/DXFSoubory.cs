@@ -584,7 +584,7 @@ public class DXFSoubory
                 }
             }
 
-            cesta = Path.Combine(pracovniAdresar, cadSoubor.VyslednaCesta());
+            cesta = Path.Combine(pracovniAdresar, cadSoubor.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar));
             // The output is recorded before the write, so it stays in provedeneAkce even when
             // saving fails below.
             provedeneAkce.Add(new VystupPolozka(cadSoubor, cesta, uzel));

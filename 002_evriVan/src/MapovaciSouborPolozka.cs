@@ -73,7 +73,7 @@ namespace evriVan
         private string VratRetezecProSoubor(CadSoubor cs)
         {
             // The section header holds only the file name of the result path, without its folder.
-            string txt = "[" + Path.GetFileName(cs.VyslednaCesta()) + "]" + ENDLINE;
+            string txt = "[" + Path.GetFileName(cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)) + "]" + ENDLINE;
             // Each value is trimmed and wrapped in double quotes, one key per line.
             txt += "db_part_no=\"" + m_vlastnost_db_part_no.VratitVysledekJakoRetezec().Trim() + "\"" + ENDLINE;
             txt += "db_part_name=\"" + m_vlastnost_db_part_name.VratitVysledekJakoRetezec().Trim() + "\"" + ENDLINE;
@@ -128,11 +128,11 @@ namespace evriVan
             // Without a model, the first field is empty and only the drawing file name follows.
             if (m_cadSouborModel != null)
             {
-                return Path.GetFileName(m_cadSouborModel.VyslednaCesta()) + "," + m_cadSouborVykres.VyslednaCesta();
+                return Path.GetFileName(m_cadSouborModel.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)) + "," + m_cadSouborVykres.VyslednaCesta();
             }
             else
             {
-                return "," + Path.GetFileName(m_cadSouborVykres.VyslednaCesta());
+                return "," + Path.GetFileName(m_cadSouborVykres.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar));
             }
         }
     }

@@ -328,10 +328,10 @@ namespace evriVan {
                 if (p.PodminkaPlatnosti.HodnotaJakoBoolean() == true) {
                     // Targets that resolve outside the working folder, for example through "..",
                     // create nothing here.
-                    if (!JeCestaUvnitrAdresare(pracovniAdresar, pracovniAdresar + Path.DirectorySeparatorChar + p.VyslednaCesta())) {
+                    if (!JeCestaUvnitrAdresare(pracovniAdresar, pracovniAdresar + Path.DirectorySeparatorChar + p.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar))) {
                         continue;
                     }
-                    string[] polePodadr = p.VyslednaCesta().Split(new string[] { "\\" }, StringSplitOptions.None);
+                    string[] polePodadr = p.VyslednaCesta().Split(new string[] { "\\", "/" }, StringSplitOptions.None);
                     string cesta = pracovniAdresar;
                     // The last segment is the file name, so "docs\2D\a.dwg" creates "docs" and
                     // then "docs\2D".
@@ -369,7 +369,7 @@ namespace evriVan {
                     // Source and target must both stay inside their own folders after ".." is
                     // resolved. Otherwise an error is written and the file is skipped.
                     if (!JeCestaUvnitrAdresare(cestaDoKnihovny, cestaDoKnihovny + Path.DirectorySeparatorChar + p.CestaVKnihovne()) ||
-                        !JeCestaUvnitrAdresare(pracovniAdresar, pracovniAdresar + Path.DirectorySeparatorChar + p.VyslednaCesta())) {
+                        !JeCestaUvnitrAdresare(pracovniAdresar, pracovniAdresar + Path.DirectorySeparatorChar + p.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar))) {
                         ChybaPriloha cm = new ChybaPriloha(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se vykopírovat soubor: " + cestaDoKnihovny + "\\" + p.CestaVKnihovne() + ". Cesta přílohy vede mimo svůj adresář.", TypChyby.eChyba, uzel, p);
                         chyby.ZapisChybu(cm);
                         continue;
@@ -378,8 +378,8 @@ namespace evriVan {
                         // File.Copy does not overwrite. An existing target, a missing source or a
                         // missing folder throws, and this is written as an error. Only successful
                         // copies go into provedeneAkce.
-                        File.Copy(Path.Combine(cestaDoKnihovny, p.CestaVKnihovne()), Path.Combine(pracovniAdresar, p.VyslednaCesta()));
-                        provedeneAkce.Add(new VystupPolozkaPriloha(p, Path.Combine(pracovniAdresar, p.VyslednaCesta()), uzel));
+                        File.Copy(Path.Combine(cestaDoKnihovny, p.CestaVKnihovne()), Path.Combine(pracovniAdresar, p.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
+                        provedeneAkce.Add(new VystupPolozkaPriloha(p, Path.Combine(pracovniAdresar, p.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)), uzel));
                     } catch(Exception ex) {
                         ChybaPriloha cs = new ChybaPriloha(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se vykopírovat soubor: " + cestaDoKnihovny + "\\" + p.CestaVKnihovne() + ". " + ex.Message, TypChyby.eChyba, uzel, p);
                         chyby.ZapisChybu(cs);

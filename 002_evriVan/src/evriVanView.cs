@@ -1444,7 +1444,7 @@ namespace evriVan
                {
                   if (p.CadSouborModel != null)
                   {
-                     string adresar = Path.Combine(cilovyAdresar, Path.GetDirectoryName(p.CadSouborModel.VyslednaCesta()));
+                     string adresar = Path.Combine(cilovyAdresar, Path.GetDirectoryName(p.CadSouborModel.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
                      if (!adresarePodkladu.ContainsKey(adresar.ToLower()))
                      {
                         adresarePodkladu.Add(adresar.ToLower(), adresar);
@@ -1452,7 +1452,7 @@ namespace evriVan
                   }
                   if (p.CadSouborVykres != null)
                   {
-                     string adresar = Path.Combine(cilovyAdresar, Path.GetDirectoryName(p.CadSouborVykres.VyslednaCesta()));
+                     string adresar = Path.Combine(cilovyAdresar, Path.GetDirectoryName(p.CadSouborVykres.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
                      if (!adresarePodkladu.ContainsKey(adresar.ToLower()))
                      {
                         adresarePodkladu.Add(adresar.ToLower(), adresar);

@@ -65,7 +65,7 @@ namespace Tests
             return cesta;
         }
 
-        /// <summary>A node with a DXF document drawn from a static DXF template of the CAD library.</summary>
+        /// <summary>A node with a DXF document drawn from a static DXF template of the CAD library, result in a folder.</summary>
         private Uzel UzelSDxf(Uzel rodic = null)
         {
             m_editor.CestaCADKnihovna = m_adresar;
@@ -73,7 +73,7 @@ namespace Tests
             Dxf("obrazek.dxf");
             Uzel dil = NovyUzel(rodic ?? m_strom.Koren, TypUzlu.eDil, "Deska");
             m_strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(dil.DXFDokumentFormat, "\"A4L\"", new Chyby());
-            dil.DXFSoubory.NovyCadSoubor(CestaNaSouborNastaveni.ePrimo, "obrazek.dxf", P("\"\""), CestaNaSouborNastaveni.ePrimo, "deska.dxf", P("\"\""),
+            dil.DXFSoubory.NovyCadSoubor(CestaNaSouborNastaveni.ePrimo, "obrazek.dxf", P("\"\""), CestaNaSouborNastaveni.ePrimo, "dxf\\deska.dxf", P("\"\""),
                 P("true"), false, false, "", false, PouzitiCadSouboru.eDXFStaticky, TypPracovnihoCadSouboru.eDXFDokument,
                 CestaNaSouborNastaveni.eZadna, "", P("\"\""), false, P("\"\""), P("0"), P("0"), P("0"), "DXF1", -1);
             return dil;
@@ -327,9 +327,11 @@ namespace Tests
             foreach (string vlastnost in new[] { "db_part_no", "db_part_name", "db_part_desc", "db_part_rev", "import_folder" })
                 typeof(SeznamTypuVlastnosti).GetMethod("NovaVlastnost", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(m_editor.TypyVlastnosti,
                     new object[] { vlastnost, "", vlastnost.ToUpper(), false, false, false, false, false, false, false, false, true, true, "\"" + vlastnost + "\"", null });
+            // Result paths in folders, with either separator, as configurations made on Windows and here carry them.
             m_editor.CADTyp = CADTyp.e3D_SE;
             m_editor.CestaKnihovnaPriloh = m_adresar;
             File.WriteAllText(Path.Combine(m_adresar, "sestava.asm"), "asm");
+            File.WriteAllText(Path.Combine(m_adresar, "vykres.dft"), "dft");
             File.WriteAllText(Path.Combine(m_adresar, "navod.pdf"), "pdf");
             HSSFWorkbook wb = new HSSFWorkbook();
             wb.CreateSheet("Rozmery").CreateRow(0).CreateCell(0).SetCellValue("Délka &L mm");
@@ -340,32 +342,42 @@ namespace Tests
             Uzel sestava = NovyUzel(m_strom.Koren, TypUzlu.eSestava, "Sestava");
             UzelSDxf(sestava);
             Chyby chyby = new Chyby();
-            CadSoubor model = CadSoubor(sestava, "sestava.asm", "s100.asm", PouzitiCadSouboru.e3Dsestava, TypPracovnihoCadSouboru.eBlok);
+            CadSoubor model = CadSoubor(sestava, "sestava.asm", "modely\\s100.asm", PouzitiCadSouboru.e3Dsestava, TypPracovnihoCadSouboru.eBlok);
             Assert.True(model.NovePrirazeni("DELKA", "L", sestava, chyby), Text(chyby));
-            CadSoubor tabulka = CadSoubor(sestava, "tabulka.xls", "s100.xls", PouzitiCadSouboru.eXLSridiciTabulka, TypPracovnihoCadSouboru.eXls);
+            CadSoubor(sestava, "vykres.dft", "vykresy\\s100.dft", PouzitiCadSouboru.e2Dvykres, TypPracovnihoCadSouboru.eBlok);
+            CadSoubor tabulka = CadSoubor(sestava, "tabulka.xls", "tabulky/s100.xls", PouzitiCadSouboru.eXLSridiciTabulka, TypPracovnihoCadSouboru.eXls);
             Assert.True(tabulka.NovePrirazeni("L", "L", sestava, chyby), Text(chyby));
-            sestava.Prilohy.NovyPriloha(CestaNaSouborNastaveni.ePrimo, "navod.pdf", P("\"\""), CestaNaSouborNastaveni.ePrimo, "navod_s100.pdf", P("\"\""),
-                P("true"), P("\"Návod\""), TypPrilohy.eDokument, -1);
+            foreach (string priloha in new[] { "navody/navod_s100.pdf", "dokumenty\\navod_s100.pdf" })
+                sestava.Prilohy.NovyPriloha(CestaNaSouborNastaveni.ePrimo, "navod.pdf", P("\"\""), CestaNaSouborNastaveni.ePrimo, priloha, P("\"\""),
+                    P("true"), P("\"Návod\""), TypPrilohy.eDokument, -1);
             m_editor.Aktualizovat(chyby);
 
             string vystup = Path.Combine(m_adresar, "vystup");
             Directory.CreateDirectory(vystup);
             ArrayList akce = new ArrayList();
-            m_editor.Vykopirovat(TypVystupu.eCADsoubory3D, vystup, new Hashtable(), akce, chyby);
+            m_editor.Vykopirovat(TypVystupu.eCADsouboryVse, vystup, new Hashtable(), akce, chyby);
+            m_editor.Vykopirovat(TypVystupu.eCADsoubory2DvykresySablonyPlatne, vystup, new Hashtable(), akce, chyby);
             m_editor.Vykopirovat(TypVystupu.eXLS, vystup, new Hashtable(), akce, chyby);
             m_editor.VykopirovatDXFDokumenty(TypVystupu.eDXFDokumenty, vystup, new Hashtable(), akce, chyby);
             m_editor.VykopirovatPrilohy(new List<TypPrilohy> { TypPrilohy.eDokument }, false, vystup, akce, chyby);
             Assert.True(m_editor.VytvorMapovaciSoubory(m_editor.ZiskatSeznamPolozekMapovacihoSouboru(chyby), m_editor.ZiskatPolozkuHlavniSestavy(chyby), vystup, akce, chyby), Text(chyby));
             Assert.True(chyby.PocetChyb() == 0, Text(chyby));
 
-            Assert.Equal("asm", File.ReadAllText(Path.Combine(vystup, "s100.asm")));
-            using (FileStream fs = File.OpenRead(Path.Combine(vystup, "s100.xls")))
+            Assert.Equal("asm", File.ReadAllText(Path.Combine(vystup, "modely", "s100.asm")));
+            Assert.Equal("dft", File.ReadAllText(Path.Combine(vystup, "vykresy", "s100.dft")));
+            Assert.Equal("dft", File.ReadAllText(Path.Combine(vystup, "vykresy", "vykres.dft")));
+            using (FileStream fs = File.OpenRead(Path.Combine(vystup, "tabulky", "s100.xls")))
                 Assert.Equal("Délka 250 mm", new HSSFWorkbook(fs).GetSheet("Rozmery").GetRow(0).GetCell(0).StringCellValue);
-            Assert.Contains("LINE", File.ReadAllText(Path.Combine(vystup, "deska.dxf")));
-            Assert.Equal("pdf", File.ReadAllText(Path.Combine(vystup, "navod_s100.pdf")));
+            Assert.Contains("LINE", File.ReadAllText(Path.Combine(vystup, "dxf", "deska.dxf")));
+            Assert.Equal("pdf", File.ReadAllText(Path.Combine(vystup, "navody", "navod_s100.pdf")));
+            Assert.Equal("pdf", File.ReadAllText(Path.Combine(vystup, "dokumenty", "navod_s100.pdf")));
             Assert.Contains("s100.asm", File.ReadAllText(Path.Combine(vystup, "hlavni_sestava.txt")));
             Assert.Contains("[s100.asm]", File.ReadAllText(Path.Combine(vystup, "mapping.txt")));
-            Assert.Equal(8, akce.Count);
+            Assert.Contains("[s100.dft]", File.ReadAllText(Path.Combine(vystup, "mapping.txt")));
+            Assert.StartsWith("s100.asm,", File.ReadAllText(Path.Combine(vystup, "seznam_vykresu.txt")));
+            string[] hledat = File.ReadAllLines(Path.Combine(vystup, "search.txt"));
+            Assert.Equal(new[] { Path.Combine(vystup, "modely"), Path.Combine(vystup, "vykresy") }, hledat.OrderBy(a => a));
+            Assert.Equal(17, akce.Count);
 
             List<string> soubory = new List<string>();
             ObsluhaDialogu(f =>
