@@ -39,7 +39,8 @@ namespace evriVan
         }
 
         /// <summary>
-        /// Jako Uloz, ale entity se převedou do jednotek papíru (MakeDxfStringVMeritku s počátkem x, y a měřítkem).
+        /// Jako Uloz, ale entity se převedou do jednotek papíru (MakeDxfStringVMeritku s počátkem x, y a měřítkem),
+        /// entity vzoru stejně (VMeritku), takže obrázek i vzor jsou v jednom měřítku.
         /// </summary>
         public bool UlozWorkVMeritku(string cesta, ArrayList entity, double x, double y, double meritko)
         {
@@ -72,7 +73,7 @@ namespace evriVan
                 }
 
                 StringBuilder sb = new StringBuilder();
-                if (bEntitySablony) sb.Append(vzor.VratObecneEntity());
+                if (bEntitySablony) sb.Append(bVMeritku ? VMeritku(vzor.VratObecneEntity(), x, y, meritko) : vzor.VratObecneEntity());
                 foreach (object o in entity)
                 {
                     if (o is string)
@@ -134,6 +135,27 @@ namespace evriVan
             List<string> r = new List<string>(text.Split(new string[] { "\r\n" }, StringSplitOptions.None));
             if (r.Count > 0 && r[r.Count - 1] == "") r.RemoveAt(r.Count - 1);
             return r;
+        }
+
+        /// <summary>
+        /// Text entit převedený jako v MakeDxfStringVMeritku: x (kódy 10, 11) * meritko + x, y (kódy 20, 21) * meritko - y,
+        /// výška textu a poloměr (kód 40) * meritko.
+        /// </summary>
+        private static string VMeritku(string text, double x, double y, double meritko)
+        {
+            List<string> r = Radky(text);
+            double v;
+            for (int i = 0; i + 1 < r.Count; i += 2)
+            {
+                string kod = r[i].Trim();
+                if (!double.TryParse(r[i + 1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out v)) continue;
+                if (kod == "10" || kod == "11") r[i + 1] = Global.DXFSouradniceFormat(v * meritko + x);
+                else if (kod == "20" || kod == "21") r[i + 1] = Global.DXFSouradniceFormat(v * meritko - y);
+                else if (kod == "40") r[i + 1] = Global.DXFSouradniceFormat(v * meritko);
+            }
+            StringBuilder sb = new StringBuilder();
+            foreach (string radek in r) sb.Append(radek).Append("\r\n");
+            return sb.ToString();
         }
 
         /// <summary>

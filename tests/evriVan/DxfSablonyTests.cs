@@ -122,23 +122,6 @@ namespace Tests
         }
 
         [Fact]
-        public void UlozWorkVMeritkuPrepocteSouradnice()
-        {
-            string cil = Path.Combine(m_adresar, "meritko.dxf");
-            ArrayList entity = new ArrayList { new jsEntLine(1, 1, 2, 30, 40, "NOVA") };
-
-            Assert.True(new DxfSablony(Vzor(), MapaHladin()).UlozWorkVMeritku(cil, entity, 10, 1, 2));
-
-            Dxf dxf = new Dxf(cil, 0);
-            string chyba;
-            Assert.True(dxf.OtevriDxf(out chyba), chyba);
-            string ent = dxf.VratObecneEntity();
-            // x * 2 + 10, y * 2 - 1
-            Assert.Contains(" 10\r\n12\r\n 20\r\n3\r\n", ent);
-            Assert.Contains(" 11\r\n70\r\n 21\r\n79\r\n", ent);
-        }
-
-        [Fact]
         public void ChybnyVzorNeboCilNezapiseNic()
         {
             ArrayList entity = new ArrayList { new jsEntLine(1, 0, 0, 1, 1, "NOVA") };

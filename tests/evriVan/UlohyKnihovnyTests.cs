@@ -47,8 +47,8 @@ namespace Tests
             return p;
         }
 
-        // A small DXF: header with $HANDSEED, layer 0, empty blocks, one line 0,0 - 100,50 (none in a template).
-        private string Dxf(string jmeno, bool bCara = true)
+        // A small DXF: header with $HANDSEED, layer 0, empty blocks, one line 0,0 - 100,50.
+        private string Dxf(string jmeno)
         {
             string[] r = {
                 "0", "SECTION", "2", "HEADER", "9", "$ACADVER", "1", "AC1015", "9", "$HANDSEED", "5", "30", "0", "ENDSEC",
@@ -59,7 +59,6 @@ namespace Tests
                 "0", "SECTION", "2", "ENTITIES",
                 "0", "LINE", "5", "20", "330", "1F", "100", "AcDbEntity", "8", "0", "100", "AcDbLine", "10", "0.0", "20", "0.0", "30", "0.0", "11", "100.0", "21", "50.0", "31", "0.0",
                 "0", "ENDSEC", "0", "EOF" };
-            if (!bCara) r = r.Take(Array.IndexOf(r, "LINE") - 1).Concat(new[] { "0", "ENDSEC", "0", "EOF" }).ToArray();
             string cesta = Path.Combine(m_adresar, jmeno);
             File.WriteAllText(cesta, string.Concat(r.Select((t, i) => (i % 2 == 0 ? t.PadLeft(3) : t) + "\r\n")));
             return cesta;
@@ -69,7 +68,7 @@ namespace Tests
         private Uzel UzelSDxf(Uzel rodic = null)
         {
             m_editor.CestaCADKnihovna = m_adresar;
-            m_editor.CestaDXFModul_Vzor = Dxf("vzor.dxf", false);
+            m_editor.CestaDXFModul_Vzor = Dxf("vzor.dxf");
             Dxf("obrazek.dxf");
             Uzel dil = NovyUzel(rodic ?? m_strom.Koren, TypUzlu.eDil, "Deska");
             m_strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(dil.DXFDokumentFormat, "\"A4L\"", new Chyby());
@@ -316,7 +315,13 @@ namespace Tests
 
             string vMeritku = Path.Combine(m_adresar, "meritko.dxf");
             Assert.True(obrazek.KresliObrazekPrimoDoDXF(vMeritku, 600, 400, 0, 0, new Hashtable()));
-            Assert.Contains("LINE", File.ReadAllText(vMeritku));
+            // The template's line and the picture's line are the same line, so in one scale their coordinates agree.
+            string[] cary = File.ReadAllText(vMeritku).Split(new[] { "\r\nLINE\r\n" }, StringSplitOptions.None).Skip(1)
+                .Select(c => c.Substring(c.IndexOf(" 10\r\n")).Split(new[] { "\r\n  0" }, StringSplitOptions.None)[0]).ToArray();
+            Assert.Equal(2, cary.Length);
+            Assert.Equal(cary[0], cary[1]);
+            // A4 landscape fitted to 600 x 400: 400/210 units a millimetre, y below the page's top.
+            Assert.Contains(" 11\r\n190.47619048\r\n 21\r\n-304.76190476", cary[1]);
         }
 
         [Fact]
