@@ -2788,8 +2788,11 @@ namespace evriVan
                 }
             }
 
-            // One recalculation after all trees are updated.
-            m_vypocetParametru.ZahajitNovyPrepocetNaZakladeZmenyPar(new Dictionary<string, Prirazeni>(), null, null, chyby, null, false);
+            // One recalculation after all trees are updated. It clears its list first, so it gets its own and
+            // its errors follow the messages above.
+            Chyby chybyPrepoctu = new Chyby();
+            m_vypocetParametru.ZahajitNovyPrepocetNaZakladeZmenyPar(new Dictionary<string, Prirazeni>(), null, null, chybyPrepoctu, null, false);
+            chyby.ZapisChyby(chybyPrepoctu);
             return uspech;
         }
 

@@ -220,7 +220,7 @@ namespace Tests
             string soubor = Path.Combine(m_adresar, "konstanty.txt");
             Chyby chyby = new Chyby();
             Assert.True(m_editor.UlozitHodnotyKonstant(soubor, "test", new DateTime(2024, 5, 6), chyby));
-            string text = File.ReadAllText(soubor).Replace("\t250", "\t300");
+            string text = File.ReadAllText(soubor).Replace("\t250", "\t300") + "\tX\t5\r\n";
             File.WriteAllText(soubor, text, System.Text.Encoding.Unicode);
 
             List<string[]> radky = new List<string[]>();
@@ -231,7 +231,9 @@ namespace Tests
                     radky.Add(new[] { i.SubItems[1].Text, i.SubItems[2].Text, i.SubItems[3].Text, i.BackColor.Name });
                 f.DialogResult = DialogResult.OK;
             });
-            Assert.True(m_editor.NacistHodnotyKonstant(soubor, chyby));
+            // X, which the configuration lacks, makes the load false, and its message survives the closing recalculation.
+            Assert.False(m_editor.NacistHodnotyKonstant(soubor, chyby));
+            Assert.Contains("Konstanta 'X'", Text(chyby));
             Assert.Equal(300.0, l.Vysledek);
             Assert.Contains(radky, r => r[0] == "L" && r[1] == "250" && r[2] == "300" && r[3] == "LightGreen");
             Assert.Contains(radky, r => r[0] == "B" && r[1] == "40" && r[2] == "40" && r[3] != "LightGreen");
