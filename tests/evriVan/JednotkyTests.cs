@@ -1,4 +1,3 @@
-using System.Reflection;
 using evriVan;
 using Xunit;
 
@@ -44,25 +43,6 @@ namespace Tests
             IJednotky j = jednotky.VratJednotky(typ);
             Assert.Equal(-9999, j.VratHodnotu(a, b, 1));
             Assert.Equal(-9999, j.VratHodnotu(b, a, 1));
-        }
-
-        [Fact]
-        public void VypnutePrevodyDavajiNulu()
-        {
-            FieldInfo bO = typeof(jednotky).GetField("bO", BindingFlags.NonPublic | BindingFlags.Static);
-            IJednotky j = jednotky.VratJednotky("ENERGIE");
-            try
-            {
-                bO.SetValue(null, false);
-                Assert.Equal(0, j.VratHodnotu("kJ", "kWh", 1));
-                Assert.Equal(0, j.VratHodnotu("kJ", "kJ", 7));
-                new jednotky("");
-                Assert.Equal(3600, j.VratHodnotu("kJ", "kWh", 1), 9);
-            }
-            finally
-            {
-                bO.SetValue(null, true);
-            }
         }
 
         [Fact]

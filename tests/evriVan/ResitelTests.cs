@@ -13,7 +13,7 @@ namespace Tests
     /// </summary>
     public class ResitelTests : NovyStromVTestu
     {
-        public ResitelTests() : base("resitel", false)
+        public ResitelTests() : base("resitel")
         {
         }
 

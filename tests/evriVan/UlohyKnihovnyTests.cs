@@ -13,34 +13,35 @@ namespace Tests
 {
     /// <summary>
     /// The library's jobs beyond the configurator, each run once through evriVanEditor /
-    /// evriVanView as a host calls it, on a configuration the test builds.
+    /// evriVanView as a host calls it, on a configuration the test builds; nastroje are the
+    /// features the host's INI switches on.
     /// </summary>
-    public class UlohyKnihovnyTests : NovyStromVTestu
+    public abstract class UlohyKnihovny : NovyStromVTestu
     {
-        public UlohyKnihovnyTests() : base("ulohy", true)
+        protected UlohyKnihovny(params string[] nastroje) : base("ulohy", nastroje)
         {
         }
 
-        private static Parametr Pridat(SkupinaParametru skupina, string nazev, string vzorec, bool bKonstanta = false)
+        protected static Parametr Pridat(SkupinaParametru skupina, string nazev, string vzorec, bool bKonstanta = false)
         {
             Parametr p = new Parametr(TypParametru.eParametr, nazev, vzorec, "", false, bKonstanta);
             skupina.VlozitParametrPred(p, null);
             return p;
         }
 
-        private static string Text(Chyby chyby)
+        protected static string Text(Chyby chyby)
         {
             return string.Join("; ", chyby.SeznamChyb.Cast<Chyba>().Select(c => c.Popis));
         }
 
-        private Uzel NovyUzel(Uzel rodic, TypUzlu typ, string nazev)
+        protected Uzel NovyUzel(Uzel rodic, TypUzlu typ, string nazev)
         {
             ArrayList stromy = null;
             return m_editor.Strom.NovyUzel(rodic, DruhVlozeniUzlu.eDovnitr, typ, nazev, null, true, ref stromy, new Chyby());
         }
 
         /// <summary>A file parameter as the editor makes it: solved at once in the tree's calculation.</summary>
-        private Parametr P(string vzorec)
+        protected Parametr P(string vzorec)
         {
             Parametr p = new Parametr(TypParametru.eParametr, "", vzorec, "", false, false);
             m_editor.Strom.VypocetParametru.ZaraditNovyParametrDoVypoctu(p, false);
@@ -48,7 +49,7 @@ namespace Tests
         }
 
         // A small DXF: header with $HANDSEED, layer 0, empty blocks, one line 0,0 - 100,50.
-        private string Dxf(string jmeno)
+        protected string Dxf(string jmeno)
         {
             string[] r = {
                 "0", "SECTION", "2", "HEADER", "9", "$ACADVER", "1", "AC1015", "9", "$HANDSEED", "5", "30", "0", "ENDSEC",
@@ -65,7 +66,7 @@ namespace Tests
         }
 
         /// <summary>A node with a DXF document drawn from a static DXF template of the CAD library, result in a folder.</summary>
-        private Uzel UzelSDxf(Uzel rodic = null)
+        protected Uzel UzelSDxf(Uzel rodic = null)
         {
             m_editor.CestaCADKnihovna = m_adresar;
             m_editor.CestaDXFModul_Vzor = Dxf("vzor.dxf");
@@ -78,13 +79,13 @@ namespace Tests
             return dil;
         }
 
-        private CadSoubor CadSoubor(Uzel uzel, string knihovna, string vysledek, PouzitiCadSouboru pouziti, TypPracovnihoCadSouboru typ)
+        protected CadSoubor CadSoubor(Uzel uzel, string knihovna, string vysledek, PouzitiCadSouboru pouziti, TypPracovnihoCadSouboru typ)
         {
             return uzel.CADsoubory.NovyCadSoubor(CestaNaSouborNastaveni.ePrimo, knihovna, P("\"\""), CestaNaSouborNastaveni.ePrimo, vysledek, P("\"\""),
                 P("true"), false, false, "", false, pouziti, typ, CestaNaSouborNastaveni.eZadna, "", P("\"\""), true, P("\"\""), P("0"), P("0"), P("0"), -1);
         }
 
-        private static int PocetPixelu(Bitmap bmp, Func<Color, bool> podminka)
+        protected static int PocetPixelu(Bitmap bmp, Func<Color, bool> podminka)
         {
             int n = 0;
             for (int x = 0; x < bmp.Width; x++)
@@ -94,7 +95,7 @@ namespace Tests
         }
 
         /// <summary>Hands the next modal dialog, once shown, to the handler, which closes it.</summary>
-        private static void ObsluhaDialogu(Action<Form> kontrola)
+        protected static void ObsluhaDialogu(Action<Form> kontrola)
         {
             EventHandler obsluha = null;
             obsluha = (s, e) =>
@@ -107,13 +108,20 @@ namespace Tests
             Application.Idle += obsluha;
         }
 
-        private static IEnumerable<Control> Vsechny(Control c)
+        protected static IEnumerable<Control> Vsechny(Control c)
         {
             foreach (Control d in c.Controls)
             {
                 yield return d;
                 foreach (Control e in Vsechny(d)) yield return e;
             }
+        }
+    }
+
+    public class UlohyKnihovnyTests : UlohyKnihovny
+    {
+        public UlohyKnihovnyTests() : base("grafy", "dxf", "prilohy")
+        {
         }
 
         [Fact]
@@ -325,15 +333,18 @@ namespace Tests
             // A4 landscape fitted to 600 x 400: 400/210 units a millimetre, y below the page's top.
             Assert.Contains(" 11\r\n190.47619048\r\n 21\r\n-304.76190476", cary[1]);
         }
+    }
+
+    /// <summary>The outputs of a host that also writes the mapping files (its configurations need a main assembly).</summary>
+    public class VystupyHostiteleTests : UlohyKnihovny
+    {
+        public VystupyHostiteleTests() : base("dxf", "prilohy", "genmapsouboru")
+        {
+        }
 
         [Fact]
         public void VystupyCadXlsDxfPrilohyAMapovani()
         {
-            // The host INI's property types the mapping files read (SeznamTypuVlastnosti.NovaVlastnost is internal).
-            evriVanView.DostupnostGenMapSouboru = true;
-            foreach (string vlastnost in new[] { "db_part_no", "db_part_name", "db_part_desc", "db_part_rev", "import_folder" })
-                typeof(SeznamTypuVlastnosti).GetMethod("NovaVlastnost", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(m_editor.TypyVlastnosti,
-                    new object[] { vlastnost, "", vlastnost.ToUpper(), false, false, false, false, false, false, false, false, true, true, "\"" + vlastnost + "\"", null });
             // Result paths in folders, with either separator, as configurations made on Windows and here carry them.
             m_editor.CADTyp = CADTyp.e3D_SE;
             m_editor.CestaKnihovnaPriloh = m_adresar;

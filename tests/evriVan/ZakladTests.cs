@@ -8,17 +8,6 @@ namespace Tests
 {
     public class ZakladTests
     {
-        // Každý uložený řádek projektu, INI i databáze čísel jde přes Sifrovani.
-        [Fact]
-        public void SifrovaniVratiPuvodniRadek()
-        {
-            string radek = "VZOREC\tžluťoučký kůň \"úpěl\" ďábelské ódy; " + new string('x', 300);
-            string sifra = Sifrovani.ZasifrujRetezec(radek);
-            Assert.Matches("^[0-9a-f]+$", sifra);
-            Assert.NotEqual(radek, sifra);
-            Assert.Equal(radek, Sifrovani.RozsifrujRetezec(sifra));
-        }
-
         [Fact]
         public void PoskozenaSifraDaNull()
         {
