@@ -1428,9 +1428,8 @@ namespace evriVan
          #region mapping.txt
          try
          {
-            // The four files are
-            // written one after another, and the first failure returns false, leaving files
-            // already written in place.
+            // The four files are written one after another, and the first failure returns false,
+            // leaving files already written in place.
             string cilovyMapSoubor = Path.Combine(cilovyAdresar, "mapping.txt");
 
             // Windows code page 1250, and any existing file is overwritten.
@@ -1445,7 +1444,7 @@ namespace evriVan
                {
                   if (p.CadSouborModel != null)
                   {
-                     string adresar = Path.Combine(cilovyAdresar, Path.GetDirectoryName(p.CadSouborModel.VyslednaCesta()));
+                     string adresar = Path.Combine(cilovyAdresar, Path.GetDirectoryName(p.CadSouborModel.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
                      if (!adresarePodkladu.ContainsKey(adresar.ToLower()))
                      {
                         adresarePodkladu.Add(adresar.ToLower(), adresar);
@@ -1453,7 +1452,7 @@ namespace evriVan
                   }
                   if (p.CadSouborVykres != null)
                   {
-                     string adresar = Path.Combine(cilovyAdresar, Path.GetDirectoryName(p.CadSouborVykres.VyslednaCesta()));
+                     string adresar = Path.Combine(cilovyAdresar, Path.GetDirectoryName(p.CadSouborVykres.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
                      if (!adresarePodkladu.ContainsKey(adresar.ToLower()))
                      {
                         adresarePodkladu.Add(adresar.ToLower(), adresar);

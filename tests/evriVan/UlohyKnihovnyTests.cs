@@ -13,42 +13,43 @@ namespace Tests
 {
     /// <summary>
     /// The library's jobs beyond the configurator, each run once through evriVanEditor /
-    /// evriVanView as a host calls it, on a configuration the test builds.
+    /// evriVanView as a host calls it, on a configuration the test builds; nastroje are the
+    /// features the host's INI switches on.
     /// </summary>
-    public class UlohyKnihovnyTests : NovyStromVTestu
+    public abstract class UlohyKnihovny : NovyStromVTestu
     {
-        public UlohyKnihovnyTests() : base("ulohy", true)
+        protected UlohyKnihovny(params string[] nastroje) : base("ulohy", nastroje)
         {
         }
 
-        private static Parametr Pridat(SkupinaParametru skupina, string nazev, string vzorec, bool bKonstanta = false)
+        protected static Parametr Pridat(SkupinaParametru skupina, string nazev, string vzorec, bool bKonstanta = false)
         {
             Parametr p = new Parametr(TypParametru.eParametr, nazev, vzorec, "", false, bKonstanta);
             skupina.VlozitParametrPred(p, null);
             return p;
         }
 
-        private static string Text(Chyby chyby)
+        protected static string Text(Chyby chyby)
         {
             return string.Join("; ", chyby.SeznamChyb.Cast<Chyba>().Select(c => c.Popis));
         }
 
-        private Uzel NovyUzel(Uzel rodic, TypUzlu typ, string nazev)
+        protected Uzel NovyUzel(Uzel rodic, TypUzlu typ, string nazev)
         {
             ArrayList stromy = null;
-            return m_strom.NovyUzel(rodic, DruhVlozeniUzlu.eDovnitr, typ, nazev, null, true, ref stromy, new Chyby());
+            return m_editor.Strom.NovyUzel(rodic, DruhVlozeniUzlu.eDovnitr, typ, nazev, null, true, ref stromy, new Chyby());
         }
 
         /// <summary>A file parameter as the editor makes it: solved at once in the tree's calculation.</summary>
-        private Parametr P(string vzorec)
+        protected Parametr P(string vzorec)
         {
             Parametr p = new Parametr(TypParametru.eParametr, "", vzorec, "", false, false);
-            m_strom.VypocetParametru.ZaraditNovyParametrDoVypoctu(p, false);
+            m_editor.Strom.VypocetParametru.ZaraditNovyParametrDoVypoctu(p, false);
             return p;
         }
 
-        // A small DXF: header with $HANDSEED, layer 0, empty blocks, one line 0,0 - 100,50 (none in a template).
-        private string Dxf(string jmeno, bool bCara = true)
+        // A small DXF: header with $HANDSEED, layer 0, empty blocks, one line 0,0 - 100,50.
+        protected string Dxf(string jmeno)
         {
             string[] r = {
                 "0", "SECTION", "2", "HEADER", "9", "$ACADVER", "1", "AC1015", "9", "$HANDSEED", "5", "30", "0", "ENDSEC",
@@ -59,33 +60,32 @@ namespace Tests
                 "0", "SECTION", "2", "ENTITIES",
                 "0", "LINE", "5", "20", "330", "1F", "100", "AcDbEntity", "8", "0", "100", "AcDbLine", "10", "0.0", "20", "0.0", "30", "0.0", "11", "100.0", "21", "50.0", "31", "0.0",
                 "0", "ENDSEC", "0", "EOF" };
-            if (!bCara) r = r.Take(Array.IndexOf(r, "LINE") - 1).Concat(new[] { "0", "ENDSEC", "0", "EOF" }).ToArray();
             string cesta = Path.Combine(m_adresar, jmeno);
             File.WriteAllText(cesta, string.Concat(r.Select((t, i) => (i % 2 == 0 ? t.PadLeft(3) : t) + "\r\n")));
             return cesta;
         }
 
-        /// <summary>A node with a DXF document drawn from a static DXF template of the CAD library.</summary>
-        private Uzel UzelSDxf(Uzel rodic = null)
+        /// <summary>A node with a DXF document drawn from a static DXF template of the CAD library, result in a folder.</summary>
+        protected Uzel UzelSDxf(Uzel rodic = null)
         {
             m_editor.CestaCADKnihovna = m_adresar;
-            m_editor.CestaDXFModul_Vzor = Dxf("vzor.dxf", false);
+            m_editor.CestaDXFModul_Vzor = Dxf("vzor.dxf");
             Dxf("obrazek.dxf");
             Uzel dil = NovyUzel(rodic ?? m_strom.Koren, TypUzlu.eDil, "Deska");
             m_strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(dil.DXFDokumentFormat, "\"A4L\"", new Chyby());
-            dil.DXFSoubory.NovyCadSoubor(CestaNaSouborNastaveni.ePrimo, "obrazek.dxf", P("\"\""), CestaNaSouborNastaveni.ePrimo, "deska.dxf", P("\"\""),
+            dil.DXFSoubory.NovyCadSoubor(CestaNaSouborNastaveni.ePrimo, "obrazek.dxf", P("\"\""), CestaNaSouborNastaveni.ePrimo, "dxf\\deska.dxf", P("\"\""),
                 P("true"), false, false, "", false, PouzitiCadSouboru.eDXFStaticky, TypPracovnihoCadSouboru.eDXFDokument,
                 CestaNaSouborNastaveni.eZadna, "", P("\"\""), false, P("\"\""), P("0"), P("0"), P("0"), "DXF1", -1);
             return dil;
         }
 
-        private CadSoubor CadSoubor(Uzel uzel, string knihovna, string vysledek, PouzitiCadSouboru pouziti, TypPracovnihoCadSouboru typ)
+        protected CadSoubor CadSoubor(Uzel uzel, string knihovna, string vysledek, PouzitiCadSouboru pouziti, TypPracovnihoCadSouboru typ)
         {
             return uzel.CADsoubory.NovyCadSoubor(CestaNaSouborNastaveni.ePrimo, knihovna, P("\"\""), CestaNaSouborNastaveni.ePrimo, vysledek, P("\"\""),
                 P("true"), false, false, "", false, pouziti, typ, CestaNaSouborNastaveni.eZadna, "", P("\"\""), true, P("\"\""), P("0"), P("0"), P("0"), -1);
         }
 
-        private static int PocetPixelu(Bitmap bmp, Func<Color, bool> podminka)
+        protected static int PocetPixelu(Bitmap bmp, Func<Color, bool> podminka)
         {
             int n = 0;
             for (int x = 0; x < bmp.Width; x++)
@@ -95,7 +95,7 @@ namespace Tests
         }
 
         /// <summary>Hands the next modal dialog, once shown, to the handler, which closes it.</summary>
-        private static void ObsluhaDialogu(Action<Form> kontrola)
+        protected static void ObsluhaDialogu(Action<Form> kontrola)
         {
             EventHandler obsluha = null;
             obsluha = (s, e) =>
@@ -108,13 +108,20 @@ namespace Tests
             Application.Idle += obsluha;
         }
 
-        private static IEnumerable<Control> Vsechny(Control c)
+        protected static IEnumerable<Control> Vsechny(Control c)
         {
             foreach (Control d in c.Controls)
             {
                 yield return d;
                 foreach (Control e in Vsechny(d)) yield return e;
             }
+        }
+    }
+
+    public class UlohyKnihovnyTests : UlohyKnihovny
+    {
+        public UlohyKnihovnyTests() : base("grafy", "dxf", "prilohy")
+        {
         }
 
         [Fact]
@@ -128,7 +135,7 @@ namespace Tests
             Assert.True(m_editor.UlozOtevrenyVck(chyby), Text(chyby));
 
             m_editor.ZavritSouborVck();
-            Assert.True(m_editor.OtevritSouborVck(Path.Combine(m_adresar, "test.vck"), ref chyby), Text(chyby));
+            Assert.True(m_editor.OtevritSouborVck(Path.Combine(m_adresar, "Projekty", "Sestava.vck"), ref chyby), Text(chyby));
             Assert.True(chyby.PocetChyb() == 0, Text(chyby));
             Uzel koren = m_editor.Strom.Koren;
             Assert.Single(koren.Nodes);
@@ -138,6 +145,28 @@ namespace Tests
             Parametr d = nacteny.Parametry.Parametry.Cast<Parametr>().Single(p => p.Nazev == "D");
             Assert.Equal("L / 10 + 5", d.Vzorec);
             Assert.Equal(30.0, d.Vysledek);
+        }
+
+        [Fact]
+        public void ObrazekZeSchematuVcd()
+        {
+            // The schema lies in a folder with capitals, as the data set's folders do.
+            Directory.CreateDirectory(Path.Combine(m_adresar, "Knihovna"));
+            m_editor.NovySouborVcd(Path.Combine(m_adresar, "Knihovna", "Schema.vcd"));
+            m_editor.Strom.Koren.SchemataGeometrieEntity.SeznamEntit.Add(new EntitaCara(EntitaBod.BodKartez("0", "0"), EntitaBod.BodKartez("40", "20"),
+                Parametr.VytvorPlatnouPodminkuPlatnosti(), new Parametr(TypParametru.eParametr, "", "\"0\""), "", ""));
+            Chyby chyby = new Chyby();
+            Assert.True(m_editor.UlozStromDoSouboruJakoSchemaVCD(chyby), Text(chyby));
+
+            m_editor.NovySouborVck(Path.Combine(m_adresar, "obraz.vck"));
+            m_editor.CestaCADKnihovna = m_adresar;
+            Uzel dil = NovyUzel(m_editor.Strom.Koren, TypUzlu.eDil, "Deska");
+            dil.DXFSoubory.NovyCadSoubor(CestaNaSouborNastaveni.ePrimo, "Knihovna/Schema.vcd", P("\"\""), CestaNaSouborNastaveni.ePrimo, "deska.dxf", P("\"\""),
+                P("true"), false, false, "", false, PouzitiCadSouboru.eVCDSchema, TypPracovnihoCadSouboru.eDXFDokument,
+                CestaNaSouborNastaveni.eZadna, "", P("\"\""), false, P("\"\""), P("0"), P("0"), P("0"), "VCD1", -1);
+            uiDxfObrazek obrazek = new uiDxfObrazek();
+            Assert.True(m_editor.KreslitObrazek(obrazek, dil.DXFDokumentID, chyby), Text(chyby));
+            Assert.Single(obrazek.m_DxfData.m_poleEntit);
         }
 
         [Fact]
@@ -199,7 +228,7 @@ namespace Tests
             string soubor = Path.Combine(m_adresar, "konstanty.txt");
             Chyby chyby = new Chyby();
             Assert.True(m_editor.UlozitHodnotyKonstant(soubor, "test", new DateTime(2024, 5, 6), chyby));
-            string text = File.ReadAllText(soubor).Replace("\t250", "\t300");
+            string text = File.ReadAllText(soubor).Replace("\t250", "\t300") + "\tX\t5\r\n";
             File.WriteAllText(soubor, text, System.Text.Encoding.Unicode);
 
             List<string[]> radky = new List<string[]>();
@@ -210,7 +239,9 @@ namespace Tests
                     radky.Add(new[] { i.SubItems[1].Text, i.SubItems[2].Text, i.SubItems[3].Text, i.BackColor.Name });
                 f.DialogResult = DialogResult.OK;
             });
-            Assert.True(m_editor.NacistHodnotyKonstant(soubor, chyby));
+            // X, which the configuration lacks, makes the load false, and its message survives the closing recalculation.
+            Assert.False(m_editor.NacistHodnotyKonstant(soubor, chyby));
+            Assert.Contains("Konstanta 'X'", Text(chyby));
             Assert.Equal(300.0, l.Vysledek);
             Assert.Contains(radky, r => r[0] == "L" && r[1] == "250" && r[2] == "300" && r[3] == "LightGreen");
             Assert.Contains(radky, r => r[0] == "B" && r[1] == "40" && r[2] == "40" && r[3] != "LightGreen");
@@ -294,20 +325,31 @@ namespace Tests
 
             string vMeritku = Path.Combine(m_adresar, "meritko.dxf");
             Assert.True(obrazek.KresliObrazekPrimoDoDXF(vMeritku, 600, 400, 0, 0, new Hashtable()));
-            Assert.Contains("LINE", File.ReadAllText(vMeritku));
+            // The template's line and the picture's line are the same line, so in one scale their coordinates agree.
+            string[] cary = File.ReadAllText(vMeritku).Split(new[] { "\r\nLINE\r\n" }, StringSplitOptions.None).Skip(1)
+                .Select(c => c.Substring(c.IndexOf(" 10\r\n")).Split(new[] { "\r\n  0" }, StringSplitOptions.None)[0]).ToArray();
+            Assert.Equal(2, cary.Length);
+            Assert.Equal(cary[0], cary[1]);
+            // A4 landscape fitted to 600 x 400: 400/210 units a millimetre, y below the page's top.
+            Assert.Contains(" 11\r\n190.47619048\r\n 21\r\n-304.76190476", cary[1]);
+        }
+    }
+
+    /// <summary>The outputs of a host that also writes the mapping files (its configurations need a main assembly).</summary>
+    public class VystupyHostiteleTests : UlohyKnihovny
+    {
+        public VystupyHostiteleTests() : base("dxf", "prilohy", "genmapsouboru")
+        {
         }
 
         [Fact]
         public void VystupyCadXlsDxfPrilohyAMapovani()
         {
-            // The host INI's property types the mapping files read (SeznamTypuVlastnosti.NovaVlastnost is internal).
-            evriVanView.DostupnostGenMapSouboru = true;
-            foreach (string vlastnost in new[] { "db_part_no", "db_part_name", "db_part_desc", "db_part_rev", "import_folder" })
-                typeof(SeznamTypuVlastnosti).GetMethod("NovaVlastnost", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(m_editor.TypyVlastnosti,
-                    new object[] { vlastnost, "", vlastnost.ToUpper(), false, false, false, false, false, false, false, false, true, true, "\"" + vlastnost + "\"", null });
+            // Result paths in folders, with either separator, as configurations made on Windows and here carry them.
             m_editor.CADTyp = CADTyp.e3D_SE;
             m_editor.CestaKnihovnaPriloh = m_adresar;
             File.WriteAllText(Path.Combine(m_adresar, "sestava.asm"), "asm");
+            File.WriteAllText(Path.Combine(m_adresar, "vykres.dft"), "dft");
             File.WriteAllText(Path.Combine(m_adresar, "navod.pdf"), "pdf");
             HSSFWorkbook wb = new HSSFWorkbook();
             wb.CreateSheet("Rozmery").CreateRow(0).CreateCell(0).SetCellValue("Délka &L mm");
@@ -318,32 +360,42 @@ namespace Tests
             Uzel sestava = NovyUzel(m_strom.Koren, TypUzlu.eSestava, "Sestava");
             UzelSDxf(sestava);
             Chyby chyby = new Chyby();
-            CadSoubor model = CadSoubor(sestava, "sestava.asm", "s100.asm", PouzitiCadSouboru.e3Dsestava, TypPracovnihoCadSouboru.eBlok);
+            CadSoubor model = CadSoubor(sestava, "sestava.asm", "modely\\s100.asm", PouzitiCadSouboru.e3Dsestava, TypPracovnihoCadSouboru.eBlok);
             Assert.True(model.NovePrirazeni("DELKA", "L", sestava, chyby), Text(chyby));
-            CadSoubor tabulka = CadSoubor(sestava, "tabulka.xls", "s100.xls", PouzitiCadSouboru.eXLSridiciTabulka, TypPracovnihoCadSouboru.eXls);
+            CadSoubor(sestava, "vykres.dft", "vykresy\\s100.dft", PouzitiCadSouboru.e2Dvykres, TypPracovnihoCadSouboru.eBlok);
+            CadSoubor tabulka = CadSoubor(sestava, "tabulka.xls", "tabulky/s100.xls", PouzitiCadSouboru.eXLSridiciTabulka, TypPracovnihoCadSouboru.eXls);
             Assert.True(tabulka.NovePrirazeni("L", "L", sestava, chyby), Text(chyby));
-            sestava.Prilohy.NovyPriloha(CestaNaSouborNastaveni.ePrimo, "navod.pdf", P("\"\""), CestaNaSouborNastaveni.ePrimo, "navod_s100.pdf", P("\"\""),
-                P("true"), P("\"Návod\""), TypPrilohy.eDokument, -1);
+            foreach (string priloha in new[] { "navody/navod_s100.pdf", "dokumenty\\navod_s100.pdf" })
+                sestava.Prilohy.NovyPriloha(CestaNaSouborNastaveni.ePrimo, "navod.pdf", P("\"\""), CestaNaSouborNastaveni.ePrimo, priloha, P("\"\""),
+                    P("true"), P("\"Návod\""), TypPrilohy.eDokument, -1);
             m_editor.Aktualizovat(chyby);
 
             string vystup = Path.Combine(m_adresar, "vystup");
             Directory.CreateDirectory(vystup);
             ArrayList akce = new ArrayList();
-            m_editor.Vykopirovat(TypVystupu.eCADsoubory3D, vystup, new Hashtable(), akce, chyby);
+            m_editor.Vykopirovat(TypVystupu.eCADsouboryVse, vystup, new Hashtable(), akce, chyby);
+            m_editor.Vykopirovat(TypVystupu.eCADsoubory2DvykresySablonyPlatne, vystup, new Hashtable(), akce, chyby);
             m_editor.Vykopirovat(TypVystupu.eXLS, vystup, new Hashtable(), akce, chyby);
             m_editor.VykopirovatDXFDokumenty(TypVystupu.eDXFDokumenty, vystup, new Hashtable(), akce, chyby);
             m_editor.VykopirovatPrilohy(new List<TypPrilohy> { TypPrilohy.eDokument }, false, vystup, akce, chyby);
             Assert.True(m_editor.VytvorMapovaciSoubory(m_editor.ZiskatSeznamPolozekMapovacihoSouboru(chyby), m_editor.ZiskatPolozkuHlavniSestavy(chyby), vystup, akce, chyby), Text(chyby));
             Assert.True(chyby.PocetChyb() == 0, Text(chyby));
 
-            Assert.Equal("asm", File.ReadAllText(Path.Combine(vystup, "s100.asm")));
-            using (FileStream fs = File.OpenRead(Path.Combine(vystup, "s100.xls")))
+            Assert.Equal("asm", File.ReadAllText(Path.Combine(vystup, "modely", "s100.asm")));
+            Assert.Equal("dft", File.ReadAllText(Path.Combine(vystup, "vykresy", "s100.dft")));
+            Assert.Equal("dft", File.ReadAllText(Path.Combine(vystup, "vykresy", "vykres.dft")));
+            using (FileStream fs = File.OpenRead(Path.Combine(vystup, "tabulky", "s100.xls")))
                 Assert.Equal("Délka 250 mm", new HSSFWorkbook(fs).GetSheet("Rozmery").GetRow(0).GetCell(0).StringCellValue);
-            Assert.Contains("LINE", File.ReadAllText(Path.Combine(vystup, "deska.dxf")));
-            Assert.Equal("pdf", File.ReadAllText(Path.Combine(vystup, "navod_s100.pdf")));
+            Assert.Contains("LINE", File.ReadAllText(Path.Combine(vystup, "dxf", "deska.dxf")));
+            Assert.Equal("pdf", File.ReadAllText(Path.Combine(vystup, "navody", "navod_s100.pdf")));
+            Assert.Equal("pdf", File.ReadAllText(Path.Combine(vystup, "dokumenty", "navod_s100.pdf")));
             Assert.Contains("s100.asm", File.ReadAllText(Path.Combine(vystup, "hlavni_sestava.txt")));
             Assert.Contains("[s100.asm]", File.ReadAllText(Path.Combine(vystup, "mapping.txt")));
-            Assert.Equal(8, akce.Count);
+            Assert.Contains("[s100.dft]", File.ReadAllText(Path.Combine(vystup, "mapping.txt")));
+            Assert.StartsWith("s100.asm,", File.ReadAllText(Path.Combine(vystup, "seznam_vykresu.txt")));
+            string[] hledat = File.ReadAllLines(Path.Combine(vystup, "search.txt"));
+            Assert.Equal(new[] { Path.Combine(vystup, "modely"), Path.Combine(vystup, "vykresy") }, hledat.OrderBy(a => a));
+            Assert.Equal(17, akce.Count);
 
             List<string> soubory = new List<string>();
             ObsluhaDialogu(f =>
