@@ -6,7 +6,6 @@ namespace bradelix
         private System.Windows.Forms.ToolStrip tsProjekt;
         private System.Windows.Forms.ToolStripButton tsNovaSlozka;
         private System.Windows.Forms.ToolStripButton tsUpravit;
-        private System.Windows.Forms.ToolStripButton tsSmazat;
         private System.Windows.Forms.Panel panelHorni;
         private System.Windows.Forms.TreeView tvProjekt;
         private System.Windows.Forms.Splitter splitterHor;
@@ -29,7 +28,6 @@ namespace bradelix
             this.tsProjekt = new System.Windows.Forms.ToolStrip();
             this.tsNovaSlozka = new System.Windows.Forms.ToolStripButton();
             this.tsUpravit = new System.Windows.Forms.ToolStripButton();
-            this.tsSmazat = new System.Windows.Forms.ToolStripButton();
             this.panelHorni = new System.Windows.Forms.Panel();
             this.tvProjekt = new System.Windows.Forms.TreeView();
             this.splitterHor = new System.Windows.Forms.Splitter();
@@ -45,8 +43,7 @@ namespace bradelix
             this.tsProjekt.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.tsProjekt.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsNovaSlozka,
-            this.tsUpravit,
-            this.tsSmazat});
+            this.tsUpravit});
             this.tsProjekt.Location = new System.Drawing.Point(0, 0);
             this.tsProjekt.Name = "tsProjekt";
             this.tsProjekt.Size = new System.Drawing.Size(417, 25);
@@ -65,13 +62,6 @@ namespace bradelix
             this.tsUpravit.Name = "tsUpravit";
             this.tsUpravit.Text = "Upravit";
             this.tsUpravit.Click += new System.EventHandler(this.tsUpravit_Click);
-            // 
-            // tsSmazat
-            // 
-            this.tsSmazat.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.tsSmazat.Name = "tsSmazat";
-            this.tsSmazat.Text = "Smazat";
-            this.tsSmazat.Click += new System.EventHandler(this.tsSmazat_Click);
             // 
             // panelHorni
             // 

@@ -60,7 +60,6 @@ namespace bradelix
         {
             tsNovaSlozka.Text = Preloz("uiProjekt_tsNovaSlozka");
             tsUpravit.Text = Preloz("uiProjekt_tsUpravit");
-            tsSmazat.Text = Preloz("uiProjekt_tsSmazat");
         }
 
         /// <summary>
@@ -261,11 +260,6 @@ namespace bradelix
 
         private void tvProjekt_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
-            {
-                tsSmazat_Click(sender, e);
-                return;
-            }
             ZobrazUzel(tvProjekt.SelectedNode);
         }
 
@@ -331,22 +325,6 @@ namespace bradelix
             dil.Pozice = frm.Pozice;
             dil.Text = VratPopisNodu(dil);
             aplikace.NastavNadpisSelektoru();
-        }
-
-        private void tsSmazat_Click(object sender, EventArgs e)
-        {
-            TreeNode uzel = tvProjekt.SelectedNode;
-            if (uzel == null || uzel.Parent == null) return;
-
-            if (MessageBox.Show(aplikace, string.Format(Preloz("uiProjekt_dotazSmazani"), uzel.Text), Preloz("obecne_otazka"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-            {
-                return;
-            }
-            TreeNode rodic = uzel.Parent;
-            uzel.Remove();
-            NastavSelectedNode(rodic);
-            aplikace.VypniTlacitkoProAktualizaci();
-            aplikace.AktualizovatDostupnostPrepinaniJazyka();
         }
 
         #endregion
@@ -619,14 +597,14 @@ namespace bradelix
         #region Tisk
 
         /// <summary>
-        /// Náhled tisku projektu (bJenVybranaVetev: jen díly pod vybraným uzlem).
+        /// Náhled tisku celého projektu (volající předávají bJenVybranaVetev vždy false).
         /// Opakované spuštění hlídá volající přes m_bTiskJizSpusten.
         /// </summary>
         public void Tisk(bool bJenVybranaVetev)
         {
             try
             {
-                using (TiskProjektu dokument = new TiskProjektu(this, bJenVybranaVetev ? tvProjekt.SelectedNode : null))
+                using (TiskProjektu dokument = new TiskProjektu(this))
                 using (PrintPreviewDialog dialog = new PrintPreviewDialog())
                 {
                     dialog.Document = dokument;
@@ -641,7 +619,7 @@ namespace bradelix
         }
 
         /// <summary>
-        /// Tisk projektu na tiskárnu zvolenou v dialogu.
+        /// Tisk celého projektu na tiskárnu zvolenou v dialogu (bJenVybranaVetev jako u Tisk).
         /// </summary>
         public void PrimyTisk(bool bJenVybranaVetev)
         {
@@ -649,7 +627,7 @@ namespace bradelix
             m_bTiskJizSpusten = true;
             try
             {
-                using (TiskProjektu dokument = new TiskProjektu(this, bJenVybranaVetev ? tvProjekt.SelectedNode : null))
+                using (TiskProjektu dokument = new TiskProjektu(this))
                 using (PrintDialog dialog = new PrintDialog())
                 {
                     dialog.Document = dokument;
@@ -720,7 +698,6 @@ namespace bradelix
             public readonly List<List<PolozkaTisku>> Stranky = new List<List<PolozkaTisku>>();
 
             readonly uiProjekt m_projekt;
-            readonly TreeNode m_start;
             readonly Font m_pismoNadpis = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold);
             readonly Font m_pismoTucne = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Bold);
             readonly Font m_pismo = new Font(FontFamily.GenericSansSerif, 9);
@@ -731,10 +708,9 @@ namespace bradelix
             List<PolozkaTisku> m_blok;
             float m_y;
 
-            public TiskProjektu(uiProjekt projekt, TreeNode start)
+            public TiskProjektu(uiProjekt projekt)
             {
                 m_projekt = projekt;
-                m_start = start;
                 DocumentName = projekt.VratNazevProjektu();
             }
 
@@ -933,8 +909,7 @@ namespace bradelix
                 UmistitBlok(ref yStrany);
 
                 ArrayList dily = new ArrayList();
-                if (m_start is NodeDil) dily.Add(m_start);
-                else m_projekt.VratDily(m_start, dily);
+                m_projekt.VratDily(null, dily);
                 foreach (NodeDil d in dily)
                 {
                     m_blok = new List<PolozkaTisku>();
