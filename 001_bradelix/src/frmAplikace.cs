@@ -743,6 +743,7 @@ namespace bradelix
                 akDil.PoleUzivVstupu = poleUzivVstupu;
 
                 akDil.ObjednavkoveCislo = objednavkoveCislo;
+                akDil.Nazev = nazev;
                 akDil.PocetKusu = pocetKusu;
                 akDil.Pozice = pozice;
                 akDil.Text = this.uiProjekt1.VratPopisNodu(akDil);
@@ -777,6 +778,20 @@ namespace bradelix
                 akDil.Pole4Akustiky = pole4Akustiky;
                 akDil.Pole5Akustiky = pole5Akustiky;
 
+                akDil.TiskNadpisRegulace = nadpisRegulace;
+                akDil.TiskPodnadpis2Regulace = podnadpis2Regulace;
+                akDil.TiskPodnadpis3Regulace = podnadpis3Regulace;
+                akDil.TiskPole11Regulace = pole11regulace;
+                akDil.TiskPole12Regulace = pole12regulace;
+                akDil.TiskPole13Regulace = pole13regulace;
+                akDil.TiskPole21Regulace = pole21regulace;
+                akDil.TiskPole22Regulace = pole22regulace;
+                akDil.TiskPole23Regulace = pole23regulace;
+                akDil.TiskPole24Regulace = pole24regulace;
+                akDil.TiskPole25Regulace = pole25regulace;
+                akDil.TiskPole26Regulace = pole26regulace;
+                akDil.TiskPole31Regulace = pole31regulace;
+
                 // aktualizace udaju v BOM
                 this.uiProjekt1.ZaradAktualizujDilvBOM(akDil);
                 //nastaveni nove vygenerovaneho    
@@ -796,7 +811,7 @@ namespace bradelix
                     nadrazenyNode = ((NodeDil)selectedNode).Parent;
                 }
 
-                NodeDil novyDil = new NodeDil(pocetKusu, nodeP.NazevKapitoly, objednavkoveCislo, nodeP, poleUzivVstupu, pozice, cestaObrazku, 
+                NodeDil novyDil = new NodeDil(pocetKusu, nazev, objednavkoveCislo, nodeP, poleUzivVstupu, pozice, cestaObrazku, 
                                             provedeni, prutok, rychlost, tlakZtrata, rozmery, lwa, hmotnost, plocha, 
                                             rel63, rel125, rel250, rel500, rel1000, rel2000, rel4000, rel8000, 
                                             nadpisHlakustiky, pole0Akustiky, pole1Akustiky, pole2Akustiky, pole3Akustiky, pole4Akustiky, pole5Akustiky,
@@ -862,12 +877,17 @@ namespace bradelix
         #region tsAppNovy_Click
         private void tsAppNovy_Click(object sender, System.EventArgs e)
         {
-            // Only Yes saves first; any other answer continues with the new project.
+            // Yes saves first, No continues without saving, Cancel keeps the project as it is.
             if (uiProjekt1.ObsahujeStromDil(null) == true)
             {
                 string hlaska = "frmApl_dotazUlozeni";
                 m_prekladac.PrelozSlovo(ref hlaska, m_jazykAplikace); 
-                if (MessageBox.Show(this, hlaska, m_prekladac.PrelozSlovo("obecne_otazka", m_jazykAplikace), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
+                DialogResult odpoved = MessageBox.Show(this, hlaska, m_prekladac.PrelozSlovo("obecne_otazka", m_jazykAplikace), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (odpoved == DialogResult.Cancel)
+                {
+                    return;
+                }
+                if (odpoved == DialogResult.Yes)
                 {
                     tsAppSave_Click(sender, e);
                 }

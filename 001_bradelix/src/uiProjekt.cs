@@ -184,7 +184,6 @@ namespace bradelix
             m_oznacenyUzel = node;
             if (node == null) return;
             node.BackColor = SystemColors.Highlight;
-            node.ForeColor = SystemColors.HighlightText;
         }
 
         /// <summary>
@@ -194,7 +193,6 @@ namespace bradelix
         {
             if (m_oznacenyUzel == null) return;
             m_oznacenyUzel.BackColor = Color.Empty;
-            m_oznacenyUzel.ForeColor = Color.Empty;
             m_oznacenyUzel = null;
         }
 
@@ -690,7 +688,7 @@ namespace bradelix
         }
 
         /// <summary>
-        /// Tiskový dokument projektu. Stránky se rozvrhnou při začátku tisku (vlastnosti projektu, pak
+        /// Tiskový dokument projektu. Stránky se rozvrhnou při tisku první stránky (vlastnosti projektu, pak
         /// bloky dílů, blok se nedělí mezi stránky) a při tisku stránky se jen vykreslí.
         /// </summary>
         public class TiskProjektu : PrintDocument
@@ -893,14 +891,18 @@ namespace bradelix
             protected override void OnBeginPrint(PrintEventArgs e)
             {
                 base.OnBeginPrint(e);
-                PageSettings ps = DefaultPageSettings;
-                m_oblast = new RectangleF(ps.Margins.Left, ps.Margins.Top,
-                    ps.Bounds.Width - ps.Margins.Left - ps.Margins.Right,
-                    ps.Bounds.Height - ps.Margins.Top - ps.Margins.Bottom - 2 * Radek(m_pismo));
+                m_strana = 0;
+            }
+
+            /// <summary>
+            /// Oblast okrajů předává až tisk stránky (PageSettings.Bounds je na Mono už bez okrajů, na .NET s nimi).
+            /// </summary>
+            void Rozvrhnout(Rectangle okraje)
+            {
+                m_oblast = new RectangleF(okraje.X, okraje.Y, okraje.Width, okraje.Height - 2 * Radek(m_pismo));
 
                 Stranky.Clear();
                 Stranky.Add(new List<PolozkaTisku>());
-                m_strana = 0;
                 float yStrany = 0;
 
                 m_blok = new List<PolozkaTisku>();
@@ -922,6 +924,16 @@ namespace bradelix
             protected override void OnPrintPage(PrintPageEventArgs e)
             {
                 base.OnPrintPage(e);
+                if (m_strana == 0) Rozvrhnout(e.MarginBounds);
+                // Tiskárna pod Monem klade text v bodech, ostatní kresbu v setinách palce: v bodech se setinovým měřítkem
+                // sedí obojí (na .NET je to totéž). Mono dává všem stránkám tutéž grafiku, proto měřítko od začátku.
+                // Náhled kreslí do bitmapy, kde to platí bez změny.
+                if (!PrintController.IsPreview)
+                {
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
+                    e.Graphics.ResetTransform();
+                    e.Graphics.ScaleTransform(0.72f, 0.72f);
+                }
                 foreach (PolozkaTisku p in Stranky[m_strana])
                 {
                     p.Kresli(e.Graphics, m_oblast.X, m_oblast.Y);

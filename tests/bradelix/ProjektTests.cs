@@ -55,8 +55,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the action; meanwhile each tick hands an open modal window to obsluha, or closes it
-        /// (message boxes are recorded in m_hlasky).
+        /// Runs the action; meanwhile each tick hands an open modal window to obsluha, or answers a question
+        /// No and closes anything else (message boxes are recorded in m_hlasky).
         /// </summary>
         T Spustit<T>(Func<T> akce, Func<Form, bool> obsluha = null)
         {
@@ -69,7 +69,10 @@ namespace Tests
                     if (!okno.Modal || !okno.Visible) continue;
                     if (obsluha != null && obsluha(okno)) continue;
                     m_hlasky.Add(okno.GetType().Name + ": " + okno.Text);
-                    okno.Close();
+                    Button ne = null;
+                    foreach (Control prvek in okno.Controls) if (prvek is Button && prvek.Text == "No") ne = (Button)prvek;
+                    if (ne != null) ne.PerformClick();
+                    else okno.Close();
                 }
             };
             timer.Start();
@@ -99,14 +102,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// Fills frmSlozkaProjektu (folder or part) and confirms it.
+        /// Fills frmSlozkaProjektu (folder or part; a null name keeps the one offered) and confirms it.
         /// </summary>
         static Func<Form, bool> VyplnitSlozku(string nazev, string pozice, int pocet)
         {
             return okno =>
             {
                 if (!(okno is frmSlozkaProjektu)) return false;
-                Prvek<TextBox>(okno, "txtNazev").Text = nazev;
+                if (nazev != null) Prvek<TextBox>(okno, "txtNazev").Text = nazev;
                 Prvek<TextBox>(okno, "txtPozice").Text = pozice;
                 Prvek<TextBox>(okno, "txtPocetKusu").Text = pocet.ToString();
                 Prvek<Button>(okno, "btnOK").PerformClick();
@@ -123,7 +126,7 @@ namespace Tests
             NodeProdukt produkt = m_app.VratNodeProduktuDleKodu(kod);
             Spustit(() => m_app.StredniPanel.NastavSelector(produkt, true, null));
             uiVck vck = (uiVck)typeof(uiStred).GetField("uiVCK", Skryte).GetValue(m_app.StredniPanel);
-            Spustit(() => vck.VlozitProduktDoProjektu(), VyplnitSlozku("", pozice, pocet));
+            Spustit(() => vck.VlozitProduktDoProjektu(), VyplnitSlozku(null, pozice, pocet));
             return (NodeDil)Projekt.VratSelectedNode();
         }
 
@@ -284,6 +287,208 @@ namespace Tests
             Assert.Contains("A1   3x  " + a1.Nazev + "\n" + a1.ObjednavkoveCislo + "\n", text.ToString());
             Assert.Contains("B2   1x  " + b2.Nazev + "\n", text.ToString());
             Assert.Contains(a1.Prutok, text.ToString());
+        }
+
+        /// <summary>
+        /// Print to the default CUPS queue "PDF" (cups-pdf) of a project of two pages: the pages hold the texts
+        /// of the project and its parts, values whole, and every order number ends at the right margin.
+        /// </summary>
+        [Fact]
+        public void Tisk_NaTiskarnuVytiskneTextyAHodnotyDiluCele()
+        {
+            PageSettings stranka = new PrinterSettings().DefaultPageSettings;
+            Assert.True(stranka.PrinterSettings.PrinterName == "PDF", "the default queue must be the CUPS PDF queue (README, Printing)");
+            NodeDil dil = VlozitDil("P01", "A1", 2);
+            foreach (string pozice in new[] { "B1", "B2" })
+            {
+                Projekt.OznacKorenStromu();
+                VlozitDil("P02", pozice, 1);
+            }
+            Nastaveni.m_nazev = "Tisk " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Projekt.PojmenovaniProjektu(Nastaveni.m_nazev);
+            DateTime zacatek = DateTime.Now.AddSeconds(-2);
+
+            // Mono's print dialog: its OK prints to the queue chosen in it
+            Spustit(() => Handler(m_app, "tsAppPrint_Click"), okno =>
+            {
+                if (okno.GetType().Name != "DialogForm") return false;
+                ((Button)okno.AcceptButton).PerformClick();
+                return true;
+            });
+
+            Assert.Empty(m_hlasky);
+            string pdf = VytistenePdfSe(Nastaveni.m_nazev, zacatek);
+            Assert.NotNull(pdf);
+            // (pdftotext loses some Czech letters of the names: the check keeps to plain ones)
+            string text = Pdftotext(pdf, "");
+            Assert.Contains("2x", text);
+            Assert.Contains(dil.Prutok, text);
+            Assert.Contains(dil.Rozmery, text);
+            Assert.Matches(@"2\s*/\s*2", text);
+            // right edge of the order numbers, in points, against the right margin
+            System.Text.RegularExpressions.MatchCollection cisla = System.Text.RegularExpressions.Regex.Matches(Pdftotext(pdf, "-bbox"), "xMax=\"([0-9.]+)\"[^>]*>(P0[12]-[^<]*)<");
+            Assert.Equal(3, cisla.Count);
+            float okraj = (stranka.PaperSize.Width - stranka.Margins.Right) * 0.72f;
+            foreach (System.Text.RegularExpressions.Match cislo in cisla)
+            {
+                Assert.InRange(float.Parse(cislo.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), okraj - 3, okraj + 3);
+            }
+        }
+
+        /// <summary>
+        /// The PDF that cups-pdf wrote since zacatek with znacka in its text; null when none comes within a minute.
+        /// </summary>
+        static string VytistenePdfSe(string znacka, DateTime zacatek)
+        {
+            string[] slozky = { "/root/PDF", "/var/spool/cups-pdf", Path.Combine("/home", Environment.UserName, "PDF") };
+            for (int pokus = 0; pokus < 120; pokus++)
+            {
+                foreach (string slozka in slozky)
+                {
+                    if (!Directory.Exists(slozka)) continue;
+                    foreach (string pdf in Directory.GetFiles(slozka, "*.pdf", SearchOption.AllDirectories))
+                    {
+                        if (File.GetLastWriteTime(pdf) >= zacatek && Pdftotext(pdf, "").Contains(znacka)) return pdf;
+                    }
+                }
+                System.Threading.Thread.Sleep(500);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The text of a PDF by pdftotext (poppler-utils) with the given options.
+        /// </summary>
+        static string Pdftotext(string pdf, string volby)
+        {
+            System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("pdftotext", volby + " \"" + pdf + "\" -");
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            using (System.Diagnostics.Process proces = System.Diagnostics.Process.Start(info))
+            {
+                string text = proces.StandardOutput.ReadToEnd();
+                proces.WaitForExit();
+                return text;
+            }
+        }
+
+        /// <summary>
+        /// A name typed for a part on insert and on update is kept, and Update takes over every print value
+        /// of the configuration, the control block too.
+        /// </summary>
+        [Fact]
+        public void Aktualizace_DilPrevezmeZadanyNazevARegulaci()
+        {
+            NodeProdukt p02 = m_app.VratNodeProduktuDleKodu("P02");
+            Spustit(() => m_app.StredniPanel.NastavSelector(p02, true, null));
+            uiVck vck = (uiVck)typeof(uiStred).GetField("uiVCK", Skryte).GetValue(m_app.StredniPanel);
+            Spustit(() => Handler(vck, "tsVlozit_Click"), VyplnitSlozku("Tlumic hlavni", "A1", 1));
+            NodeDil dil = (NodeDil)Projekt.VratSelectedNode();
+            Assert.Equal("Tlumic hlavni", dil.Nazev);
+            Assert.Equal("", dil.TiskNadpisRegulace);
+
+            // the control chosen in the configurator of the selected part, then Update
+            evriVan.uiUzivVstupPanel panel = Prvek<evriVan.uiUzivVstupPanel>(Prvek<Control>(vck, "uiVCKvzhled21"), "uiVstupy");
+            foreach (evriVan.uiUzivVstup uv in panel.VratAktualniSeznamVstupu())
+            {
+                if (uv.Parametr.Nazev == "REGULATOR") Assert.True(uv.SimulovatZadaniUzivVstupu("VAV", uv.PosledniNastavenaJednotka, true, new evriVan.Chyby()));
+            }
+            Spustit(() => Handler(vck, "tsAktualizovat_Click"), VyplnitSlozku("Tlumic s regulaci", "A1", 2));
+
+            Assert.Empty(m_hlasky);
+            Assert.Same(dil, Projekt.VratSelectedNode());
+            Assert.Equal("A1 - 2x Tlumic s regulaci: P02-R300-VAV", dil.Text);
+            Assert.Equal("Regulace VAV", dil.TiskNadpisRegulace);
+            Assert.Contains("VAV", string.Join("|", dil.TiskPole12Regulace.ToArray()));
+            Assert.Contains("24 V AC", string.Join("|", dil.TiskPole31Regulace.ToArray()));
+        }
+
+        /// <summary>
+        /// The edit button: a folder gets the name typed, a part name, count and position.
+        /// </summary>
+        [Fact]
+        public void Upravit_SlozkaADilDostanouZadaneUdaje()
+        {
+            SestavitProjekt();
+            TreeNode slozka = Koren().Nodes[0];
+            NodeDil dil = (NodeDil)slozka.Nodes[0];
+
+            Kliknout(slozka);
+            Spustit(() => Handler(Projekt, "tsUpravit_Click"), VyplnitSlozku("Vzduchotechnika 2", "", 1));
+            Kliknout(dil);
+            Spustit(() => Handler(Projekt, "tsUpravit_Click"), VyplnitSlozku("Tlumic vstupni", "C3", 5));
+
+            Assert.Empty(m_hlasky);
+            Assert.Equal("Vzduchotechnika 2", slozka.Text);
+            Assert.Equal("C3 - 5x Tlumic vstupni: " + dil.ObjednavkoveCislo, dil.Text);
+            Assert.Equal(5, dil.PocetKusu);
+        }
+
+        /// <summary>
+        /// New on a project with parts: Cancel in the save question leaves the project as it is.
+        /// </summary>
+        [Fact]
+        public void Novy_ZrusenyDotazPonechaProjekt()
+        {
+            SestavitProjekt();
+            Nastaveni.m_zakaznik = "Lorberia";
+            string pred = Strom();
+            int dotazu = 0;
+
+            Spustit(() => Handler(m_app, "tsAppNovy_Click"), okno =>
+            {
+                Button zrusit = okno.CancelButton as Button;
+                if (zrusit == null || okno is frmSlozkaProjektu) return false;
+                dotazu++;
+                zrusit.PerformClick();
+                return true;
+            });
+
+            Assert.Equal(1, dotazu);
+            Assert.Empty(m_hlasky);
+            Assert.Equal(pred, Strom());
+            Assert.Equal("Lorberia", Nastaveni.m_zakaznik);
+        }
+
+        /// <summary>
+        /// The selected node of the project tree, drawn while the tree has no focus (a clicked part, the root
+        /// as Open and New leave it), shows its text.
+        /// </summary>
+        [Fact]
+        public void Strom_VybranyUzelBezFokusuJeCitelny()
+        {
+            SestavitProjekt();
+            TreeView strom = Prvek<TreeView>(Projekt, "tvProjekt");
+            Kliknout(Koren().Nodes[1]);
+            Assert.False(strom.Focused);
+            Assert.True(MaTmaveBody(strom, Koren().Nodes[1]));
+            Projekt.OznacKorenStromu();
+            Assert.True(MaTmaveBody(strom, Koren()));
+        }
+
+        /// <summary>
+        /// A click on a node of the project tree.
+        /// </summary>
+        void Kliknout(TreeNode uzel)
+        {
+            Spustit(() => typeof(uiProjekt).GetMethod("tvProjekt_NodeMouseClick", Skryte)
+                .Invoke(Projekt, new object[] { Projekt, new TreeNodeMouseClickEventArgs(uzel, MouseButtons.Left, 1, 0, 0) }));
+        }
+
+        /// <summary>
+        /// True when the node's place in the drawn tree holds dark points (its text in black).
+        /// </summary>
+        static bool MaTmaveBody(TreeView strom, TreeNode uzel)
+        {
+            using (System.Drawing.Bitmap obraz = new System.Drawing.Bitmap(strom.Width, strom.Height))
+            {
+                strom.DrawToBitmap(obraz, new System.Drawing.Rectangle(0, 0, strom.Width, strom.Height));
+                System.Drawing.Rectangle misto = uzel.Bounds;
+                for (int x = Math.Max(misto.Left, 0); x < Math.Min(misto.Right, obraz.Width); x++)
+                    for (int y = Math.Max(misto.Top, 0); y < Math.Min(misto.Bottom, obraz.Height); y++)
+                        if (obraz.GetPixel(x, y).GetBrightness() < 0.3) return true;
+                return false;
+            }
         }
     }
 }
