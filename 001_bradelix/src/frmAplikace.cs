@@ -621,6 +621,9 @@ namespace bradelix
             m_casUlozeni = DateTime.Now;
 
             this.uiProjekt1.OtevritSoubor(cestaSouboru);
+            // The recalculation below loads every part into the editor, so the configurator on screen
+            // is cleared as after a change of units.
+            VychoziStavAplikace();
 
             // A loaded project is recalculated to the current unit settings before its root is
             // selected.

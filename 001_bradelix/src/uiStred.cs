@@ -119,6 +119,8 @@ namespace bradelix
 
             uiVCK.NastavVck(nodeP, nodeD, bNovyProdukt);
             uiVCK.Visible = true;
+            // Only a visible view has its size: its split follows the rows of the configuration just loaded.
+            uiVCK.ZakladniVzhledOkna(Height, Width, true);
         }
         public void NastavTlacitkoProAktualizaci(NodeProdukt nodeP, NodeDil nodeD, bool bNovyProdukt)
         {

@@ -51,7 +51,22 @@ namespace bradelix
                 }
             }
             uiVstupy.NastavitKontrolky(aplikace.m_vklEditor.UzivVstupZiskatEditovaci());
+            RozvrhnoutVstupy();
             uiNahled.NastavitChyby(chyby);
+        }
+
+        /// <summary>
+        /// Popisky řádků dostanou šířku nejdelšího z nich, hodnoty řádků stejného typu šířku nejširší z nich.
+        /// Nejmenší šířku, kterou pak řádky potřebují, přepočte UpdateRezimKonec (PrekreslitPanel).
+        /// </summary>
+        void RozvrhnoutVstupy()
+        {
+            uiVstupy.NastavitSirkyCastiVstupu(uiVstupy.MaximalniSirkaPopisu() + 10, uiVstupy.SirkaSlJedn, uiVstupy.SirkaSlHodnoty);
+            foreach (uiUzivVstup uv in uiVstupy.VratAktualniSeznamVstupu())
+            {
+                int sirka = uiVstupy.MaximalniSirkaHodnotyKontrolkyTypu(uv.Typ);
+                if (sirka > 0) uiVstupy.NastavitSirkuHodnotyKontrolkyTypu(uv.Typ, sirka);
+            }
         }
 
         public void NastavObrazek(string cesta)
@@ -74,11 +89,12 @@ namespace bradelix
         }
 
         /// <summary>
-        /// Vstupy dostanou polovinu šířky středního panelu, náhled zbytek.
+        /// Vstupy dostanou polovinu šířky středního panelu, aspoň však šířku, kterou potřebují jejich řádky
+        /// (se svislým posuvníkem), pokud náhledu zbude jeho nejmenší šířka; náhled dostane zbytek.
         /// </summary>
         public void ZakladniVzhledOkna(int vyskaOkna, int sirkaOkna)
         {
-            int poz = Global.ToInt(Math.Round(0.5 * sirkaOkna));
+            int poz = Math.Max(Global.ToInt(Math.Round(0.5 * sirkaOkna)), uiVstupy.MinimalniRozmery.Width + SystemInformation.VerticalScrollBarWidth);
             int max = spcHlavni.Width - spcHlavni.Panel2MinSize - spcHlavni.SplitterWidth;
             if (poz > max) poz = max;
             if (poz < spcHlavni.Panel1MinSize) return;

@@ -187,5 +187,120 @@ namespace Tests
             Assert.Equal("R300", "" + Vstup("uiVCKvzhled21", "RADA").PosledniNastavenaHodnota);
             Assert.Empty(m_hlaseni);
         }
+
+        /// <summary>
+        /// The number rows of P01 (length, flow) show caption, value and unit inside the visible inputs'
+        /// part of the view, as the product opens and after the window is resized.
+        /// </summary>
+        [Fact]
+        public void Rozvrzeni_RadkyCislaCitelnePriOtevreniIPoZmeneVelikosti()
+        {
+            m_aplikace.WindowState = FormWindowState.Normal;
+            m_aplikace.Bounds = new System.Drawing.Rectangle(0, 0, 1600, 1000);
+            Application.DoEvents();
+            Vybrat("P01");
+            RadkyCisel("uiVCKvzhled11");
+
+            m_aplikace.Bounds = new System.Drawing.Rectangle(0, 0, 1220, 800);
+            Application.DoEvents();
+            RadkyCisel("uiVCKvzhled11");
+        }
+
+        /// <summary>
+        /// Caption, visible value field and unit column of each number row lie within the client area of the
+        /// inputs' scrolling panel, and the caption is as wide as its text.
+        /// </summary>
+        void RadkyCisel(string pohled)
+        {
+            uiUzivVstupPanel panel = Prvek<uiUzivVstupPanel>(Prvek<Control>(Konfigurator, pohled), "uiVstupy");
+            Control posuvny = panel.Controls.Find("pnl", false)[0];
+            System.Drawing.Rectangle videt = posuvny.RectangleToScreen(posuvny.ClientRectangle);
+            int radku = 0;
+            foreach (uiUzivVstup uv in panel.VratAktualniSeznamVstupu())
+            {
+                if (uv.Typ != "MMINPUT") continue;
+                radku++;
+                Label popisek = Prvek<Label>(uv, "lblNadpis");
+                Assert.True(TextRenderer.MeasureText(popisek.Text, popisek.Font).Width <= popisek.Width, popisek.Text);
+                foreach (string cast in new[] { "lblNadpis", "txbHodnota", "nudHodnota", "pnlJednotky" })
+                {
+                    Control c = Prvek<Control>(uv, cast);
+                    if (!c.Visible) continue;
+                    Assert.True(videt.Contains(c.RectangleToScreen(c.ClientRectangle)), uv.Parametr.Nazev + " " + cast + " outside " + videt);
+                }
+            }
+            Assert.Equal(2, radku);
+        }
+
+        /// <summary>
+        /// Open while a product is configured on screen: the centre returns to its start (range tiles), from
+        /// which the user picks a product and inserts it.
+        /// </summary>
+        [Fact]
+        public void Otevreni_SProduktemNaObrazovceVratiStredDoVychozihoStavu()
+        {
+            Vybrat("P01");
+            Konfigurator.VlozitProduktDoProjektu();
+            Application.DoEvents();
+            string cesta = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "konfigurator_" + Guid.NewGuid().ToString("N") + ".mns");
+            m_dialogy.Stop();
+            try
+            {
+                SouborovyDialog("tsAppSave_Click", cesta);
+                Vybrat("P02");
+                Zadat("uiVCKvzhled21", "RADA", "R600");
+                SouborovyDialog("tsAppOpen_Click", cesta);
+            }
+            finally
+            {
+                m_dialogy.Start();
+                System.IO.File.Delete(cesta);
+            }
+            Assert.False(Konfigurator.Visible);
+
+            Vybrat("P02");
+            Konfigurator.VlozitProduktDoProjektu();
+            Application.DoEvents();
+            Assert.Equal("P02-R300", ((NodeDil)m_aplikace.Projekt.VratSelectedNode()).ObjednavkoveCislo);
+            Assert.Empty(m_hlaseni);
+        }
+
+        /// <summary>
+        /// Runs the main window's handler; its file dialog (Mono's: the form's "owner" is the FileDialog)
+        /// gets cesta typed as the file name and confirmed, any other window is noted and closed.
+        /// </summary>
+        void SouborovyDialog(string handler, string cesta)
+        {
+            const System.Reflection.BindingFlags skryte = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            Timer casovac = new Timer();
+            casovac.Interval = 300;
+            casovac.Tick += delegate
+            {
+                foreach (Form okno in new ArrayList(Application.OpenForms))
+                {
+                    if (!okno.Modal || !okno.Visible) continue;
+                    System.Reflection.FieldInfo vlastnik = okno.GetType().GetField("owner", skryte);
+                    FileDialog dialog = vlastnik == null ? null : vlastnik.GetValue(okno) as FileDialog;
+                    if (dialog == null)
+                    {
+                        m_hlaseni.Add(okno.GetType().Name + ": " + okno.Text);
+                        okno.Close();
+                        continue;
+                    }
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", skryte).GetValue(dialog)).Text = cesta;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", skryte).GetValue(dialog)).PerformClick();
+                }
+            };
+            casovac.Start();
+            try
+            {
+                typeof(frmAplikace).GetMethod(handler, skryte).Invoke(m_aplikace, new object[] { m_aplikace, EventArgs.Empty });
+                Application.DoEvents();
+            }
+            finally
+            {
+                casovac.Dispose();
+            }
+        }
     }
 }
