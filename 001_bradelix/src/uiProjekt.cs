@@ -60,7 +60,6 @@ namespace bradelix
         {
             tsNovaSlozka.Text = Preloz("uiProjekt_tsNovaSlozka");
             tsUpravit.Text = Preloz("uiProjekt_tsUpravit");
-            tsSmazat.Text = Preloz("uiProjekt_tsSmazat");
         }
 
         /// <summary>
@@ -185,7 +184,6 @@ namespace bradelix
             m_oznacenyUzel = node;
             if (node == null) return;
             node.BackColor = SystemColors.Highlight;
-            node.ForeColor = SystemColors.HighlightText;
         }
 
         /// <summary>
@@ -195,7 +193,6 @@ namespace bradelix
         {
             if (m_oznacenyUzel == null) return;
             m_oznacenyUzel.BackColor = Color.Empty;
-            m_oznacenyUzel.ForeColor = Color.Empty;
             m_oznacenyUzel = null;
         }
 
@@ -261,11 +258,6 @@ namespace bradelix
 
         private void tvProjekt_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
-            {
-                tsSmazat_Click(sender, e);
-                return;
-            }
             ZobrazUzel(tvProjekt.SelectedNode);
         }
 
@@ -331,22 +323,6 @@ namespace bradelix
             dil.Pozice = frm.Pozice;
             dil.Text = VratPopisNodu(dil);
             aplikace.NastavNadpisSelektoru();
-        }
-
-        private void tsSmazat_Click(object sender, EventArgs e)
-        {
-            TreeNode uzel = tvProjekt.SelectedNode;
-            if (uzel == null || uzel.Parent == null) return;
-
-            if (MessageBox.Show(aplikace, string.Format(Preloz("uiProjekt_dotazSmazani"), uzel.Text), Preloz("obecne_otazka"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-            {
-                return;
-            }
-            TreeNode rodic = uzel.Parent;
-            uzel.Remove();
-            NastavSelectedNode(rodic);
-            aplikace.VypniTlacitkoProAktualizaci();
-            aplikace.AktualizovatDostupnostPrepinaniJazyka();
         }
 
         #endregion
@@ -619,14 +595,14 @@ namespace bradelix
         #region Tisk
 
         /// <summary>
-        /// Náhled tisku projektu (bJenVybranaVetev: jen díly pod vybraným uzlem).
+        /// Náhled tisku celého projektu (volající předávají bJenVybranaVetev vždy false).
         /// Opakované spuštění hlídá volající přes m_bTiskJizSpusten.
         /// </summary>
         public void Tisk(bool bJenVybranaVetev)
         {
             try
             {
-                using (TiskProjektu dokument = new TiskProjektu(this, bJenVybranaVetev ? tvProjekt.SelectedNode : null))
+                using (TiskProjektu dokument = new TiskProjektu(this))
                 using (PrintPreviewDialog dialog = new PrintPreviewDialog())
                 {
                     dialog.Document = dokument;
@@ -641,7 +617,7 @@ namespace bradelix
         }
 
         /// <summary>
-        /// Tisk projektu na tiskárnu zvolenou v dialogu.
+        /// Tisk celého projektu na tiskárnu zvolenou v dialogu (bJenVybranaVetev jako u Tisk).
         /// </summary>
         public void PrimyTisk(bool bJenVybranaVetev)
         {
@@ -649,7 +625,7 @@ namespace bradelix
             m_bTiskJizSpusten = true;
             try
             {
-                using (TiskProjektu dokument = new TiskProjektu(this, bJenVybranaVetev ? tvProjekt.SelectedNode : null))
+                using (TiskProjektu dokument = new TiskProjektu(this))
                 using (PrintDialog dialog = new PrintDialog())
                 {
                     dialog.Document = dokument;
@@ -712,7 +688,7 @@ namespace bradelix
         }
 
         /// <summary>
-        /// Tiskový dokument projektu. Stránky se rozvrhnou při začátku tisku (vlastnosti projektu, pak
+        /// Tiskový dokument projektu. Stránky se rozvrhnou při tisku první stránky (vlastnosti projektu, pak
         /// bloky dílů, blok se nedělí mezi stránky) a při tisku stránky se jen vykreslí.
         /// </summary>
         public class TiskProjektu : PrintDocument
@@ -720,7 +696,6 @@ namespace bradelix
             public readonly List<List<PolozkaTisku>> Stranky = new List<List<PolozkaTisku>>();
 
             readonly uiProjekt m_projekt;
-            readonly TreeNode m_start;
             readonly Font m_pismoNadpis = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold);
             readonly Font m_pismoTucne = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Bold);
             readonly Font m_pismo = new Font(FontFamily.GenericSansSerif, 9);
@@ -731,10 +706,9 @@ namespace bradelix
             List<PolozkaTisku> m_blok;
             float m_y;
 
-            public TiskProjektu(uiProjekt projekt, TreeNode start)
+            public TiskProjektu(uiProjekt projekt)
             {
                 m_projekt = projekt;
-                m_start = start;
                 DocumentName = projekt.VratNazevProjektu();
             }
 
@@ -917,14 +891,18 @@ namespace bradelix
             protected override void OnBeginPrint(PrintEventArgs e)
             {
                 base.OnBeginPrint(e);
-                PageSettings ps = DefaultPageSettings;
-                m_oblast = new RectangleF(ps.Margins.Left, ps.Margins.Top,
-                    ps.Bounds.Width - ps.Margins.Left - ps.Margins.Right,
-                    ps.Bounds.Height - ps.Margins.Top - ps.Margins.Bottom - 2 * Radek(m_pismo));
+                m_strana = 0;
+            }
+
+            /// <summary>
+            /// Oblast okrajů předává až tisk stránky (PageSettings.Bounds je na Mono už bez okrajů, na .NET s nimi).
+            /// </summary>
+            void Rozvrhnout(Rectangle okraje)
+            {
+                m_oblast = new RectangleF(okraje.X, okraje.Y, okraje.Width, okraje.Height - 2 * Radek(m_pismo));
 
                 Stranky.Clear();
                 Stranky.Add(new List<PolozkaTisku>());
-                m_strana = 0;
                 float yStrany = 0;
 
                 m_blok = new List<PolozkaTisku>();
@@ -933,8 +911,7 @@ namespace bradelix
                 UmistitBlok(ref yStrany);
 
                 ArrayList dily = new ArrayList();
-                if (m_start is NodeDil) dily.Add(m_start);
-                else m_projekt.VratDily(m_start, dily);
+                m_projekt.VratDily(null, dily);
                 foreach (NodeDil d in dily)
                 {
                     m_blok = new List<PolozkaTisku>();
@@ -947,6 +924,16 @@ namespace bradelix
             protected override void OnPrintPage(PrintPageEventArgs e)
             {
                 base.OnPrintPage(e);
+                if (m_strana == 0) Rozvrhnout(e.MarginBounds);
+                // Tiskárna pod Monem klade text v bodech, ostatní kresbu v setinách palce: v bodech se setinovým měřítkem
+                // sedí obojí (na .NET je to totéž). Mono dává všem stránkám tutéž grafiku, proto měřítko od začátku.
+                // Náhled kreslí do bitmapy, kde to platí bez změny.
+                if (!PrintController.IsPreview)
+                {
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
+                    e.Graphics.ResetTransform();
+                    e.Graphics.ScaleTransform(0.72f, 0.72f);
+                }
                 foreach (PolozkaTisku p in Stranky[m_strana])
                 {
                     p.Kresli(e.Graphics, m_oblast.X, m_oblast.Y);
