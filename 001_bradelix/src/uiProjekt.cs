@@ -657,9 +657,9 @@ namespace bradelix
             public Font Pismo;
             public ZarovnaniDosDocTextu Zarovnani;
 
-            public void Kresli(Graphics g, float dx, float dy)
+            public void Kresli(Graphics g, float dx, float dy, float k)
             {
-                RectangleF misto = new RectangleF(Misto.X + dx, Misto.Y + dy, Misto.Width, Misto.Height);
+                RectangleF misto = new RectangleF((Misto.X + dx) * k, (Misto.Y + dy) * k, Misto.Width * k, Misto.Height * k);
                 if (Obrazek != null)
                 {
                     try
@@ -925,24 +925,23 @@ namespace bradelix
             {
                 base.OnPrintPage(e);
                 if (m_strana == 0) Rozvrhnout(e.MarginBounds);
-                // Tiskárna pod Monem klade text v bodech, ostatní kresbu v setinách palce: v bodech se setinovým měřítkem
-                // sedí obojí (na .NET je to totéž). Mono dává všem stránkám tutéž grafiku, proto měřítko od začátku.
-                // Náhled kreslí do bitmapy, kde to platí bez změny.
+                // Tiskárna pod Monem klade text v bodech, ostatní kresbu v setinách palce; v bodech sedí obojí (na .NET také),
+                // proto se na tiskárnu kreslí v bodech (k: setiny palce na body). Náhled kreslí do bitmapy v setinách palce.
+                float k = 1;
                 if (!PrintController.IsPreview)
                 {
                     e.Graphics.PageUnit = GraphicsUnit.Point;
-                    e.Graphics.ResetTransform();
-                    e.Graphics.ScaleTransform(0.72f, 0.72f);
+                    k = 0.72f;
                 }
                 foreach (PolozkaTisku p in Stranky[m_strana])
                 {
-                    p.Kresli(e.Graphics, m_oblast.X, m_oblast.Y);
+                    p.Kresli(e.Graphics, m_oblast.X, m_oblast.Y, k);
                 }
                 using (StringFormat format = new StringFormat())
                 {
                     format.Alignment = StringAlignment.Center;
                     e.Graphics.DrawString((m_strana + 1) + " / " + Stranky.Count, m_pismo, Brushes.Black,
-                        new RectangleF(m_oblast.X, m_oblast.Bottom + Radek(m_pismo), m_oblast.Width, Radek(m_pismo)), format);
+                        new RectangleF(m_oblast.X * k, (m_oblast.Bottom + Radek(m_pismo)) * k, m_oblast.Width * k, Radek(m_pismo) * k), format);
                 }
                 m_strana++;
                 e.HasMorePages = m_strana < Stranky.Count;

@@ -325,13 +325,15 @@ namespace Tests
             Assert.Contains(dil.Prutok, text);
             Assert.Contains(dil.Rozmery, text);
             Assert.Matches(@"2\s*/\s*2", text);
-            // right edge of the order numbers, in points, against the right margin
-            System.Text.RegularExpressions.MatchCollection cisla = System.Text.RegularExpressions.Regex.Matches(Pdftotext(pdf, "-bbox"), "xMax=\"([0-9.]+)\"[^>]*>(P0[12]-[^<]*)<");
+            // right edge of the order numbers, in points, against the right margin, and their height (10 pt bold)
+            System.Text.RegularExpressions.MatchCollection cisla = System.Text.RegularExpressions.Regex.Matches(Pdftotext(pdf, "-bbox"), "yMin=\"([0-9.]+)\" xMax=\"([0-9.]+)\" yMax=\"([0-9.]+)\">(P0[12]-[^<]*)<");
             Assert.Equal(3, cisla.Count);
             float okraj = (stranka.PaperSize.Width - stranka.Margins.Right) * 0.72f;
             foreach (System.Text.RegularExpressions.Match cislo in cisla)
             {
-                Assert.InRange(float.Parse(cislo.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), okraj - 3, okraj + 3);
+                Func<int, float> bod = i => float.Parse(cislo.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture);
+                Assert.InRange(bod(2), okraj - 3, okraj + 3);
+                Assert.InRange(bod(3) - bod(1), 10, 14);
             }
         }
 
