@@ -64,7 +64,15 @@ namespace evriVan
             }
             catch
             {
-                bVysledek = false;
+                // Mono 6 no longer hands a document or an address to the desktop's opener itself.
+                try
+                {
+                    Process.Start("xdg-open", "\"" + cesta + "\"");
+                }
+                catch
+                {
+                    bVysledek = false;
+                }
             }
 
             return bVysledek;
