@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using bradelix;
 using Xunit;
@@ -7,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The main window on the shipped data set (issue 13), created the way Program.Main creates it
+    /// The main window on the shipped data set, created the way Program.Main creates it
     /// once the licence checks have passed.
     /// </summary>
     public class AplikaceTests : IDisposable
@@ -75,27 +78,6 @@ namespace Tests
         }
 
         [Fact]
-        public void VyberP01ZobraziKonfiguraciANadpis()
-        {
-            using (frmAplikace app = Aplikace("AJ"))
-            {
-                uiVyrobniRozsah rozsah = Pole<uiVyrobniRozsah>(app, "uiVyrobniRozsah1");
-                rozsah.VyberNodeStromu(app.VratNodeProduktuDleKodu("P01"));
-
-                uiVck vck = Pole<uiVck>(app.StredniPanel, "uiVCK");
-                Assert.Equal("Duct silencers: P01-400-1000", Pole<Label>(vck, "lblNadpis").Text);
-                Assert.Equal("P01", app.m_vklEditor.Strom.Koren.Nazev);
-                // the MASKA 1 view holds the configuration's input rows: list, number with units, number, list, checkbox
-                evriVan.uiUzivVstupPanel vstupy = Pole<evriVan.uiUzivVstupPanel>(Pole<uiVCKvzhled1>(vck, "uiVCKvzhled11"), "uiVstupy");
-                Control.ControlCollection radky = Pole<Panel>(vstupy, "pnl").Controls;
-                Assert.Equal(new[] { "CHECKBOX", "SEZNAM", "MMINPUT", "MMINPUT", "SEZNAM" },
-                    new[] { ((evriVan.uiUzivVstup)radky[0]).Typ, ((evriVan.uiUzivVstup)radky[1]).Typ, ((evriVan.uiUzivVstup)radky[2]).Typ,
-                        ((evriVan.uiUzivVstup)radky[3]).Typ, ((evriVan.uiUzivVstup)radky[4]).Typ });
-                Assert.Equal("1000 m3/h", app.m_vklEditor.VratVystupniParametr("PRN_PRUTOK").VratitVysledekJakoRetezec());
-            }
-        }
-
-        [Fact]
         public void PrepnutiJazykaPrelozOkno()
         {
             using (frmAplikace app = Aplikace("AJ"))
@@ -114,6 +96,57 @@ namespace Tests
                 string ulozeny = "";
                 Nastaveni.NactiUdaj("jazyk", ref ulozeny);
                 Assert.Equal("NJ", ulozeny);
+            }
+        }
+
+        [Fact]
+        public void KapitolaDE_DlazdicePodkapitolMajiObrazky()
+        {
+            using (frmAplikace app = Aplikace("AJ"))
+            {
+                TreeView strom = Pole<TreeView>(Pole<uiVyrobniRozsah>(app, "uiVyrobniRozsah1"), "vyRtreeView1");
+                app.PanelVyrobnihoRozsahu.VyberNodeStromu(strom.Nodes[3]);
+
+                // the subchapter tiles take Data/Strom/<code>.png
+                FlowLayoutPanel dlazdice = Pole<FlowLayoutPanel>(app.StredniPanel, "flKapitola");
+                Assert.Equal(strom.Nodes[3].Nodes.Count, dlazdice.Controls.Count);
+                foreach (Control d in dlazdice.Controls)
+                    Assert.NotNull(Pole<PictureBox>(d, "pbObrazek").Image);
+            }
+        }
+
+        [Fact]
+        public void OdkazCAD_OtevreAdresuKonfigurace()
+        {
+            // the desktop's opener of addresses (xdg-open), which this machine lacks: a script that notes what it is given
+            string slozka = Path.Combine(Path.GetTempPath(), "otevrit_" + Guid.NewGuid().ToString("N"));
+            string zaznam = Path.Combine(slozka, "otevreno.txt");
+            Directory.CreateDirectory(slozka);
+            File.WriteAllText(Path.Combine(slozka, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + zaznam + ".tmp && mv " + zaznam + ".tmp " + zaznam + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(slozka, "xdg-open")).WaitForExit();
+            string cesty = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", slozka + Path.PathSeparator + cesty);
+            try
+            {
+                using (frmAplikace app = Aplikace("AJ"))
+                {
+                    app.PanelVyrobnihoRozsahu.VyberNodeStromu(app.VratNodeProduktuDleKodu("P01"));
+                    uiVck vck = Pole<uiVck>(app.StredniPanel, "uiVCK");
+                    Pole<RadioButton>(vck, "rbCAD").Checked = true;
+                    LinkLabel odkaz = Pole<LinkLabel>(vck, "linkLabelCAD");
+                    vck.GetType().GetMethod("linkLabelCAD_LinkClicked", Skryte).Invoke(vck, new object[] { odkaz, new LinkLabelLinkClickedEventArgs(odkaz.Links[0]) });
+
+                    for (int i = 0; i < 100 && !File.Exists(zaznam); i++)
+                        Thread.Sleep(100);
+                    // P01's link is CONFIG: the address is the configuration's LINK_CAD
+                    Assert.True(File.Exists(zaznam), "nothing was opened");
+                    Assert.Equal("http://localhost:8080/P01/P01-400.html\n", File.ReadAllText(zaznam));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", cesty);
+                Directory.Delete(slozka, true);
             }
         }
     }

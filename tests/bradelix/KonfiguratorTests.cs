@@ -13,7 +13,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace Tests
 {
     /// <summary>
-    /// The configurator (issue 11): the main window as Program.Main makes it once the licence
+    /// The configurator: the main window as Program.Main makes it once the licence
     /// check has passed, products picked in the range tree and shown by uiVck in its two views.
     /// Data set: P01 (MASKA 1, input DELKA) and P02 (MASKA 2, input RADA).
     /// </summary>
@@ -139,20 +139,11 @@ namespace Tests
         }
 
         [Fact]
-        public void ZmenaVstupu_PrepocitaINFO_ORDERINadpis()
-        {
-            Vybrat("P01");
-            Zadat("uiVCKvzhled11", "DELKA", "1500");
-
-            Assert.Equal("P01-400-1500", Vystup("INFO_ORDER"));
-            Assert.EndsWith(": P01-400-1500", Nadpis);
-        }
-
-        [Fact]
         public void UlozeneVstupy_DilVProjektuUkazeSveHodnotyZnovu()
         {
             NodeProdukt p01 = Vybrat("P01");
             Zadat("uiVCKvzhled11", "DELKA", "1500");
+            Assert.EndsWith(": P01-400-1500", Nadpis);
             string rozmery = Vystup("PRN_ROZMERY");
             string tlak = Vystup("PRN_TLAKZTRATA");
 

@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The project panel uiProjekt (issue 12) in the main window, created as Program.Main does once its
+    /// The project panel uiProjekt in the main window, created as Program.Main does once its
     /// licence and version checks have passed. Modal dialogs are answered by a timer.
     /// </summary>
     public class ProjektTests : IDisposable
@@ -184,24 +184,13 @@ namespace Tests
             Assert.Contains("1 Vzduchotechnika\n2 A1 - 3x ", pred);
             Assert.Contains("  Prutok=", pred);
 
-            // as frmAplikace.Save writes it
             string cesta = Path.Combine(Path.GetTempPath(), "projekt_" + Guid.NewGuid().ToString("N") + ".mns");
-            using (StreamWriter writer = new StreamWriter(cesta, false, Encoding.Unicode))
-            {
-                writer.Write(Projekt.VratInfoProUlozeni());
-            }
+            Spustit(() => Handler(m_app, "tsAppSave_Click"), okno => Okna.Soubor(okno, cesta));
             Spustit(() => Handler(m_app, "tsAppNovy_Click"));
             Assert.Equal("", Nastaveni.m_zakaznik);
 
-            // as tsAppOpen_Click does after its dialog: read, recalculate, select the root
-            Spustit(() => Projekt.OtevritSoubor(cesta));
+            Spustit(() => Handler(m_app, "tsAppOpen_Click"), okno => Okna.Soubor(okno, cesta));
             File.Delete(cesta);
-            Assert.Equal(pred, Strom());
-            Spustit(() =>
-            {
-                Projekt.AktualizovatProjektDleNastaveniAplikace();
-                Projekt.OznacKorenStromu();
-            });
 
             Assert.Single(m_hlasky);
             Assert.Equal(pred, Strom());
@@ -225,6 +214,23 @@ namespace Tests
         }
 
         [Fact]
+        public void Zavreni_SDilyNaDotazAnoUlozi()
+        {
+            SestavitProjekt();
+            string obsah = Projekt.VratInfoProUlozeni();
+            string cesta = Path.Combine(Path.GetTempPath(), "projekt_" + Guid.NewGuid().ToString("N") + ".mns");
+            Spustit(() => m_app.Show());
+
+            // the question is a message box: Yes, then the save dialog gets the file name
+            Spustit(() => m_app.Close(), okno => Okna.Stiskni(okno, "Yes") || Okna.Soubor(okno, cesta));
+
+            // the start notice alone was left to the timer
+            Assert.StartsWith("frmKonecHlaseni:", Assert.Single(m_hlasky));
+            Assert.Equal(obsah, File.ReadAllText(cesta, Encoding.Unicode));
+            File.Delete(cesta);
+        }
+
+        [Fact]
         public void ZmenaJednotek_PrepocteTiskoveHodnotyDilu()
         {
             NodeDil dil = VlozitDil("P01", "A1", 1);
@@ -242,6 +248,9 @@ namespace Tests
 
             Assert.Empty(m_hlasky);
             Assert.Equal("ls", Nastaveni.m_jednPrutok);
+            string ulozeno = "";
+            Nastaveni.NactiUdaj("jednPrutok", ref ulozeno);
+            Assert.Equal("ls", ulozeno);
             Assert.NotEqual(prutok, dil.Prutok);
             Assert.Contains("l/s", dil.Prutok);
             Assert.Equal(vstupy, string.Join("\n", dil.PoleUzivVstupu.ToArray()));
