@@ -682,7 +682,8 @@ namespace bradelix
                     if (Zarovnani == ZarovnaniDosDocTextu.ePravy) format.Alignment = StringAlignment.Far;
                     else if (Zarovnani == ZarovnaniDosDocTextu.eStred) format.Alignment = StringAlignment.Center;
                     else format.Alignment = StringAlignment.Near;
-                    g.DrawString(Text, Pismo, Brushes.Black, misto, format);
+                    // o řádek vyšší obdélník: Mono klade písmo níž a v obdélníku na výšku řádku by ořízlo jeho spodek
+                    g.DrawString(Text, Pismo, Brushes.Black, new RectangleF(misto.X, misto.Y, misto.Width, 2 * misto.Height), format);
                 }
             }
         }
@@ -937,7 +938,7 @@ namespace bradelix
                 {
                     p.Kresli(e.Graphics, m_oblast.X, m_oblast.Y, k);
                 }
-                using (StringFormat format = new StringFormat())
+                using (StringFormat format = new StringFormat(StringFormatFlags.NoClip))
                 {
                     format.Alignment = StringAlignment.Center;
                     e.Graphics.DrawString((m_strana + 1) + " / " + Stranky.Count, m_pismo, Brushes.Black,
