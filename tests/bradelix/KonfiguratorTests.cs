@@ -257,8 +257,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the main window's handler; its file dialog (Mono's: the form's "owner" is the FileDialog)
-        /// gets cesta typed as the file name and confirmed, any other window is noted and closed.
+        /// Runs the main window's handler; its file dialog gets cesta typed as the file name and confirmed,
+        /// any other window is noted and closed.
         /// </summary>
         void SouborovyDialog(string handler, string cesta)
         {
@@ -269,17 +269,9 @@ namespace Tests
             {
                 foreach (Form okno in new ArrayList(Application.OpenForms))
                 {
-                    if (!okno.Modal || !okno.Visible) continue;
-                    System.Reflection.FieldInfo vlastnik = okno.GetType().GetField("owner", skryte);
-                    FileDialog dialog = vlastnik == null ? null : vlastnik.GetValue(okno) as FileDialog;
-                    if (dialog == null)
-                    {
-                        m_hlaseni.Add(okno.GetType().Name + ": " + okno.Text);
-                        okno.Close();
-                        continue;
-                    }
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", skryte).GetValue(dialog)).Text = cesta;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", skryte).GetValue(dialog)).PerformClick();
+                    if (!okno.Modal || !okno.Visible || Okna.Soubor(okno, cesta)) continue;
+                    m_hlaseni.Add(okno.GetType().Name + ": " + okno.Text);
+                    okno.Close();
                 }
             };
             casovac.Start();
