@@ -966,6 +966,8 @@ namespace evriVan
             for (int i = 0; i < platneCadSoubory.Count; i++)
             {
                 CadSoubor cs = (CadSoubor)platneCadSoubory[i];
+                // the result path in the work folder, '\' or '/' between its folders
+                string cilovaCesta = Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar));
 
                 //budu kontrolovat už jen soubory které mají platnou podmínku
                 if (cs.PodminkaPlatnosti.HodnotaJakoBoolean())
@@ -975,7 +977,7 @@ namespace evriVan
                         // File.Copy is called without overwrite, so an existing target or a
                         // missing library file throws. The exception is reported, and the file
                         // gets no further processing and no entry in provedeneAkce.
-                        File.Copy(Path.Combine(cestaDoCadKnihovny, cs.CestaVcADVKnihovne()), Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
+                        File.Copy(Path.Combine(cestaDoCadKnihovny, cs.CestaVcADVKnihovne()), cilovaCesta);
                     }
                     catch(System.Exception ex)
                     {
@@ -1001,7 +1003,7 @@ namespace evriVan
                                 uzel.Strom.CadView.NovaUdalost(evriVan.UdalostProjekt.ePrubehVystupInfo, "Tvorba souboru '" + cs.VyslednaCesta() + "'"); 
 
                                 //otevřu CAD soubor
-								solderoSEOvladac.SEDokument dokument = new solderoSEOvladac.SEDokument(Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
+								solderoSEOvladac.SEDokument dokument = new solderoSEOvladac.SEDokument(cilovaCesta);
 
                                 //načtu přiřazení
                                 Hashtable mapaPrirazeni = new Hashtable();
@@ -1035,7 +1037,7 @@ namespace evriVan
                         }
 
                         //vložím informaci o dalším souboru k tvoření
-                        provedeneAkce.Add(new VystupPolozka(cs, Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)), uzel));
+                        provedeneAkce.Add(new VystupPolozka(cs, cilovaCesta, uzel));
                     }
 
                     //Pro CAD soubory typu XLS budu nastavovat hodnoty proměnných v XLSu
@@ -1050,7 +1052,7 @@ namespace evriVan
                         }
                         else
                         {
-                            jsXls soubor2D = new jsXls(Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)));
+                            jsXls soubor2D = new jsXls(cilovaCesta);
                             if (!soubor2D.Otevri(excApp, ""))
                             {
                                 ChybaCadSoubor chyba = new ChybaCadSoubor(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se otevřít soubor: " + pracovniAdresar + "\\" + cs.VyslednaCesta(), TypChyby.eChyba, uzel, cs);
@@ -1080,7 +1082,7 @@ namespace evriVan
                                     // The file is closed and listed only when filling and saving
                                     // both succeed. On any earlier failure the copied workbook
                                     // stays in the work folder without an entry.
-                                    if (!sablony.Uloz(soubor2D, Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar))))
+                                    if (!sablony.Uloz(soubor2D, cilovaCesta))
                                     {
                                         ChybaCadSoubor chyba = new ChybaCadSoubor(RezimVystupu.eRezim1, "Prvek '" + uzel.VratitBlizsiNazevUzlu() + "': Nepodařilo se uložit zkonkretizovanou šablonu do souboru: " + pracovniAdresar + "\\" + cs.VyslednaCesta() + ". " + chybaZkonkret, TypChyby.eChyba, uzel, cs);
                                         chyby.ZapisChybu(chyba);
@@ -1091,7 +1093,7 @@ namespace evriVan
                                         soubor2D.Zavri();
 
                                         //vložím informaci o dalším souboru k tvoření
-                                        provedeneAkce.Add(new VystupPolozka(cs, Path.Combine(pracovniAdresar, cs.VyslednaCesta().Replace('\\', Path.DirectorySeparatorChar)), uzel));
+                                        provedeneAkce.Add(new VystupPolozka(cs, cilovaCesta, uzel));
                                     }
                                 }
                             }
