@@ -32,6 +32,8 @@ namespace Tests
         {
             // every Windows machine has the uninstall list the start-up searches (the scratch HKLM of test.runsettings does not)
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").Close();
+            // and the desktop folder where Mono's file dialog starts (the scratch HOME has none: the dialog stops at a message)
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             Nastaveni.NactiUdaj("jazyk", ref m_jazyk);
             Nastaveni.NactiUdaj("kod", ref m_kod);
             Nastaveni.NactiUdaj("kodreg", ref m_kodreg);

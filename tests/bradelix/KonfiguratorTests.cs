@@ -29,6 +29,8 @@ namespace Tests
         {
             Nastaveni.NactiUdaj("jazyk", ref m_jazyk);
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").Close();
+            // and the desktop folder where Mono's file dialog starts (the scratch HOME has none: the dialog stops at a message)
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             Nastaveni.UlozUdaj("verse", "v015.04.25");
 
             // Modal windows: the start notice is closed, the part dialog confirmed, anything else

@@ -30,6 +30,8 @@ namespace Tests
             // what the installed program finds on the machine: the Uninstall key (IsSoftwareInstalled),
             // the history already seen, default units
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").Dispose();
+            // and the desktop folder where Mono's file dialog starts (the scratch HOME has none: the dialog stops at a message)
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             Nastaveni.UlozUdaj("verse", "v015.04.25");
             Nastaveni.NactiUdaj("jazyk", ref m_jazyk);
             Nastaveni.NactiUdaj("jednPrutok", ref m_jednPrutok);
