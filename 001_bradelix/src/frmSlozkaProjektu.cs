@@ -131,6 +131,7 @@ namespace bradelix
         private void btnOK_Click(object sender, EventArgs e)
         {
             m_pocetKusu = Global.ToInt(txtPocetKusu.Text);
+            if (m_pocetKusu == 0) m_pocetKusu = 1;
             m_nazev = txtNazev.Text;
             m_pozice = txtPozice.Text;
             m_bPodrizenaSlozka = rbPoduroven.Checked;
