@@ -57,7 +57,10 @@ namespace bradelix
             uiVCK.Visible = false;
 
             lblNadpisKapitol.Text = nodeKapitola.Text;
+            Control[] stareDlazdice = new Control[flKapitola.Controls.Count];
+            flKapitola.Controls.CopyTo(stareDlazdice, 0);
             flKapitola.Controls.Clear();
+            foreach (Control stara in stareDlazdice) stara.Dispose();
 
             //-- v prvnim NADNODU jsou produkty nebo KOMPONENTY
 
