@@ -49,10 +49,10 @@ namespace evriVan
             if (dAB * dAC == 0) return 0; //je-li nulovy vektor AB nebo AC - pak jako vystup budiz 0
 
             Double fUhel = RadToStupne(System.Math.Acos(sk / (dAB * dAC))); //Vrací 0 až 180 stupňů
-            // Acos only gives 0 to 180. When B and C lie on opposite sides of the horizontal line
-            // through A, the angle is reflected to 360 minus it. Example: A(0,0), B(1,0), C(0,-1)
+            // Acos only gives 0 to 180. When AC turns clockwise from AB (negative cross product),
+            // the angle is reflected to 360 minus it. Example: A(0,0), B(1,0), C(0,-1)
             // gives 90, then 270.
-            if (bodB.Y >= this.Y && bodC.Y < this.Y || bodB.Y < this.Y && bodC.Y >= this.Y) fUhel = 360 - fUhel;
+            if ((bodB.X - this.X) * (bodC.Y - this.Y) - (bodB.Y - this.Y) * (bodC.X - this.X) < 0) fUhel = 360 - fUhel;
             return fUhel;
         }
 
