@@ -530,9 +530,8 @@ namespace evriVan
             strTextovyRadek = odecitanyRadek.Substring(0, endPromenne);
 
             // The remainder starts at the cut, so its first character is the marker of the next
-            // token. When the cut is at a '$' followed by a language marker, rightT is 1 and the
-            // remainder also loses its last character.
-            string odecitanyRadekTemp = odecitanyRadek.Substring(endPromenne, odecitanyRadek.Length - endPromenne - rightT);
+            // token.
+            string odecitanyRadekTemp = odecitanyRadek.Substring(endPromenne, odecitanyRadek.Length - endPromenne);
             odecitanyRadek = odecitanyRadekTemp;
 
             return strTextovyRadek;
@@ -982,7 +981,7 @@ namespace evriVan
                 }
 
                 hodnotaBodu = Convert.ToDouble(strNove.Substring(zacatek, konec - zacatek), CultureInfo.InvariantCulture);
-                polePrubehu.Add(hodnotaBodu.ToString());
+                polePrubehu.Add(hodnotaBodu.ToString(CultureInfo.InvariantCulture));
 
                 // zacatek passes Length only after the last item has been read, which ends the
                 // loop.
