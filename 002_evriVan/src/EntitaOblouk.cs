@@ -160,9 +160,9 @@ namespace evriVan
 
 				BodXY bodStredPosunuty = Bod.VratBodXY(meritko, bod0ProRelativni);
 				PointF pStred = new PointF((float)bodStredPosunuty.X, (float)bodStredPosunuty.Y);
-				BodXY bodStartPosunuty = BodPocatek.VratBodXY(meritko, bod0ProRelativni);
+				BodXY bodStartPosunuty = BodPocatek.VratBodXY(meritko, bodStredPosunuty);
 				PointF pBlok1 = new PointF((float)bodStartPosunuty.X, (float)bodStartPosunuty.Y);
-				BodXY bodKonecPosunuty = BodKonec.VratBodXY(meritko, bod0ProRelativni);
+				BodXY bodKonecPosunuty = BodKonec.VratBodXY(meritko, bodStredPosunuty);
 				PointF pBlok2 = new PointF((float)bodKonecPosunuty.X, (float)bodKonecPosunuty.Y);
 				PointF[] posunBlok1a2 = { pStred, pBlok1, pBlok2 };
 				transMatice.TransformPoints(posunBlok1a2);
@@ -559,7 +559,7 @@ namespace evriVan
 			// This constructor always chooses eStredPolomerUhly, so Zadani must be set afterwards.
 			// Every point and parameter is then replaced, so none of the constructor's defaults
 			// survive.
-			EntitaOblouk kopie = new EntitaOblouk(new Parametr(PodminkaPlatnosti), Hladina, Komentar, Region);
+			EntitaOblouk kopie = new EntitaOblouk(new Parametr(PodminkaPlatnosti), new Parametr(Hladina), Komentar, Region);
 			kopie.Zadani = Zadani;
 			kopie.Bod = new EntitaBod(Bod);
 			kopie.BodPocatek = new EntitaBod(BodPocatek);
