@@ -330,7 +330,7 @@ namespace evriVan
         /// Vytvoření kopie
         public override Entita Kopie()
         {
-            return new EntitaText(new EntitaBod(Bod), new Parametr(Text), new Parametr(Delka), new Parametr(Vyska), new Parametr(Rotace), PozicePocatkuTextu, bKurziva, bPodtrzeni, bPozadi, new Parametr(PodminkaPlatnosti), Hladina, Komentar);
+            return new EntitaText(new EntitaBod(Bod), new Parametr(Text), new Parametr(Delka), new Parametr(Vyska), new Parametr(Rotace), PozicePocatkuTextu, bKurziva, bPodtrzeni, bPozadi, new Parametr(PodminkaPlatnosti), new Parametr(Hladina), Komentar);
         }
 
     }
