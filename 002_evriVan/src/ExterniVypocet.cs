@@ -245,6 +245,7 @@ namespace evriVan
                     string funcNazev = funkce.plnyNazev.Substring(pos + 1, funkce.plnyNazev.Length - pos - 1);
 
                     System.Reflection.MethodInfo mifo = assembly.GetType(typNazev).GetMethod(funcNazev);
+                    if (funkce.m_parametry == null) funkce.m_parametry = new List<ExterniVypocetFunkce.ParametrFunkce>();
 
 
                     // m_parametry holds only the parameters carrying vklParametrAttribute, so the
