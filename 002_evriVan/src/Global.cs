@@ -702,6 +702,10 @@ namespace evriVan
             if (pocetPlatnychCislic <= 0)
                 pocetPlatnychCislic = 1;
 
+            // A negative number is rounded by its magnitude and the sign is then put back.
+            if (cislo < 0)
+                return -ZaokrouhleniPlatneCislice(-cislo, pocetPlatnychCislic);
+
             // Formatted with the current culture, with no exponent and no grouping. The decimal
             // comma is then turned into '.' so the splits below work in any locale.
             string strCislo = cislo.ToString(DesetinneCisloFormat).Replace(",", ".");
