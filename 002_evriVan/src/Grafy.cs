@@ -381,9 +381,9 @@ namespace evriVan
         }
 
         /// <summary>
-        /// Validates each changed formula of the curve set on a copy, then writes it into this
-        /// node's curve set through the calculation before the next formula is checked. The other
-        /// trees are updated in the loop that follows.
+        /// Validates each changed formula of the curve set on a copy. Only after all checks pass
+        /// are the formulas written into this node's curve set through the calculation, and the
+        /// other trees are updated in the loop that follows.
         /// </summary>
         public bool UpravitSouborKrivek(Graf graf, GrafSouborKrivek gs,
             string vzorecPodminka,
@@ -397,7 +397,6 @@ namespace evriVan
             ArrayList poleStromu = m_uzel.Strom.NajdiPoleStromuZeStejnehoSouboru(m_uzel.Strom, true);
 
             bool bTestovatVzajemnouluDefinovatelnost = false;
-            gs.CestaSoubor = cestaSoubor;
             if (gs.Podminka.Vzorec != vzorecPodminka)
             {
                 bTestovatVzajemnouluDefinovatelnost = true;
@@ -410,9 +409,6 @@ namespace evriVan
                     chybyBlok.ExportovatChyby(chyby, new ChybaParametrUzel(RezimVystupu.eRezim1, "", TypChyby.eChyba, par, m_uzel));
                     return false;
                 }
-                // After this update gs.Podminka already holds the new formula, so the check in the
-                // loop below finds no difference on gs itself.
-                m_uzel.Strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(gs.Podminka, vzorecPodminka, chyby);
             }
             if (gs.ParKoefX.Vzorec != vzorecKoefX)
             {
@@ -426,7 +422,6 @@ namespace evriVan
                     chybyBlok.ExportovatChyby(chyby, new ChybaParametrUzel(RezimVystupu.eRezim1, "", TypChyby.eChyba, par, m_uzel));
                     return false;
                 }
-                m_uzel.Strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(gs.ParKoefX, vzorecKoefX, chyby);
             }
             if (gs.ParKoefY.Vzorec != vzorecKoefY)
             {
@@ -440,8 +435,17 @@ namespace evriVan
                     chybyBlok.ExportovatChyby(chyby, new ChybaParametrUzel(RezimVystupu.eRezim1, "", TypChyby.eChyba, par, m_uzel));
                     return false;
                 }
-                m_uzel.Strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(gs.ParKoefY, vzorecKoefY, chyby);
             }
+
+            gs.CestaSoubor = cestaSoubor;
+            // After these updates gs already holds the new formulas, so the checks in the loop
+            // below find no difference on gs itself.
+            if (gs.Podminka.Vzorec != vzorecPodminka)
+                m_uzel.Strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(gs.Podminka, vzorecPodminka, chyby);
+            if (gs.ParKoefX.Vzorec != vzorecKoefX)
+                m_uzel.Strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(gs.ParKoefX, vzorecKoefX, chyby);
+            if (gs.ParKoefY.Vzorec != vzorecKoefY)
+                m_uzel.Strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(gs.ParKoefY, vzorecKoefY, chyby);
 
             int indexObjektu = graf.SouboryKrivek.IndexOf(gs);
 
@@ -626,7 +630,7 @@ namespace evriVan
             foreach (Strom strom in poleStromu) {
                 Uzel u = strom.VratUzelNaPozici(poziceUzlu);
 
-                Graf g = new Graf(this, grafZdroj);
+                Graf g = new Graf(u.Grafy, grafZdroj);
                 // pokud se jmena grafu neliší, může vracet null
                 if (strom == this.Uzel.Strom) {
                     novyGraf = g;
@@ -635,10 +639,10 @@ namespace evriVan
                 // A position below 0 or at or past the end appends. For example, with 3 charts
                 // pozice 3 or 7 appends, and pozice 1 inserts before the second chart.
                 if (pozice < 0 ||
-                    pozice >= m_poleGrafu.Count) {
-                    m_poleGrafu.Add(g);
+                    pozice >= u.Grafy.m_poleGrafu.Count) {
+                    u.Grafy.m_poleGrafu.Add(g);
                 } else {
-                    m_poleGrafu.Insert(pozice, g);
+                    u.Grafy.m_poleGrafu.Insert(pozice, g);
                 }
                 // kvůli požadavku ukládat informace o grafu do vypočteného uzlu je nutné vytvořit parametr grafu na úrovni uzlu s předpokládanou maximální velikostí
                 Parametr parGrafu = new ParametrReseniGrafu(g);
@@ -656,7 +660,7 @@ namespace evriVan
 
         /// <summary>
         /// Sets the comment and, when the name differs, validates and renames the chart in every
-        /// tree. An invalid name returns false from inside the loop.
+        /// tree. An invalid name returns false before any tree changes.
         /// </summary>
         public bool UpravitGrafHlavniUdaje(Graf g, 
             string noveJmenoGrafu,
@@ -667,14 +671,15 @@ namespace evriVan
             ArrayList poziceUzlu = m_uzel.Strom.VratPoziciUzluVeStromuPodleID(m_uzel);
             ArrayList poleStromu = m_uzel.Strom.NajdiPoleStromuZeStejnehoSouboru(m_uzel.Strom, true);
 
+            if (noveJmenoGrafu != g.Nazev && !ValidovatNazevGrafu(noveJmenoGrafu,chyby))
+                return false;
+
             foreach (Strom strom in poleStromu)
             {
                 Graf gas = strom.VratUzelNaPozici(poziceUzlu).Grafy.m_poleGrafu[indexGrafu];
                 gas.Komentar = komentar;
                 // zkontrolovat zmenu jména grafu
                 if (noveJmenoGrafu != gas.Nazev) {
-                    if (!ValidovatNazevGrafu(noveJmenoGrafu,chyby))
-                        return false;
                     // The result parameter is looked up under the old name, so this lookup must
                     // come before gas.Nazev is changed.
                     ParametrReseniGrafu par = (ParametrReseniGrafu)gas.Grafy.Uzel.Parametry.VratitParametr(gas.Nazev);
