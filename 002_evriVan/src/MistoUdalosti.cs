@@ -426,10 +426,12 @@ namespace evriVan
                 misto1.m_nazevDB != misto2.m_nazevDB ||
                 misto1.m_cislo != misto2.m_cislo ||
                 misto1.m_skupinaTabulek != misto2.m_skupinaTabulek ||
+                misto1.m_tabulka != misto2.m_tabulka ||
                 misto1.m_priloha != misto2.m_priloha ||
                 misto1.m_prilohaParametr != misto2.m_prilohaParametr ||
                 misto1.m_entita!=misto2.m_entita ||
-                misto1.m_region != misto2.m_region
+                misto1.m_region != misto2.m_region ||
+                misto1.m_hladina != misto2.m_hladina
                 ) 
                 return false;
             return true;
