@@ -203,7 +203,7 @@ namespace evriVan
             DosaditBodDoBodu(entOblouk.Bod, bodStred);
             DosaditBodDoBodu(entOblouk.BodPocatek, bodPocatek);
             DosaditBodDoBodu(entOblouk.BodKonec, bodKonec);            
-            entOblouk.Hladina = hladina;
+            entOblouk.Hladina.DosaditHodnotuParametruVcetneVzorceVcetneReferenci(hladina, m_uzel.Strom.VypocetParametru);
             // Here the arc is defined by centre, start point and end point.
             entOblouk.Zadani = EntitaObloukZadani.eStredPocatekKonec;            
             entOblouk.Komentar = komentar;
@@ -225,7 +225,7 @@ namespace evriVan
             DosaditBodDoBodu(entOblouk.Bod, bodStred);
             DosaditBodDoBodu(entOblouk.BodPocatek, bodPocatek);
             entOblouk.UhelOblouku.DosaditHodnotuParametruVcetneVzorceVcetneReferenci(parUhel, m_uzel.Strom.VypocetParametru);
-            entOblouk.Hladina = hladina;
+            entOblouk.Hladina.DosaditHodnotuParametruVcetneVzorceVcetneReferenci(hladina, m_uzel.Strom.VypocetParametru);
             // Here the arc is defined by centre, start point and arc angle.
             entOblouk.Zadani = EntitaObloukZadani.eStredPocatekUhel;    
             entOblouk.Komentar = komentar;
@@ -249,7 +249,7 @@ namespace evriVan
             entText.Vyska.DosaditHodnotuParametruVcetneVzorceVcetneReferenci(parVyska, m_uzel.Strom.VypocetParametru);
             entText.Delka.DosaditHodnotuParametruVcetneVzorceVcetneReferenci(parDelka, m_uzel.Strom.VypocetParametru);
             entText.Rotace.DosaditHodnotuParametruVcetneVzorceVcetneReferenci(parRotace, m_uzel.Strom.VypocetParametru);
-            entText.Hladina = hladina;
+            entText.Hladina.DosaditHodnotuParametruVcetneVzorceVcetneReferenci(hladina, m_uzel.Strom.VypocetParametru);
             entText.PozicePocatkuTextu = poziceTextu;
             entText.Komentar = komentar;
             entText.bPozadi = bPozadi;
