@@ -137,7 +137,7 @@ namespace evriVan
                             continue;
                             }
                         string klic = (casti[0] + "").Trim();
-                        for (int iJ = 1; iJ < nazvyJazyku.Length; iJ++)
+                        for (int iJ = 1; iJ < nazvyJazyku.Length && iJ < casti.Length; iJ++)
                             {
                             string jazyk = nazvyJazyku[iJ];
                             string slovo = casti[iJ];
