@@ -117,6 +117,7 @@ etc...*/
             {
                 return true;
             }
+            ZavriTabulku();
             try
             {
                 //  Create an instance of StreamReader to read from a file.
@@ -1136,6 +1137,10 @@ etc...*/
             m_ListPopisuPromennych.Clear();
             m_ListPromennych.Clear();
             m_ListSelectoru.Clear();
+            m_ListDataPole.Clear();
+            m_mapaPromennych.Clear();
+            m_mapaSelektoru.Clear();
+            m_bOtevrena = false;
             return true;
         }
 
