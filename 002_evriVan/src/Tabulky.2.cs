@@ -168,6 +168,9 @@ namespace evriVan
             int index = m_poleSkupinTab.IndexOf(skupina);
             ArrayList pozice = m_uzel.Strom.VratPoziciUzluVeStromuPodleID(m_uzel);
 
+            if ((novyNazev != skupina.Nazev) && (ValidovatNazevSkupiny(novyNazev, chyby) == false))
+                return false;
+
             foreach (Strom strom in m_uzel.Strom.NajdiPoleStromuZeStejnehoSouboru(m_uzel.Strom, true))
             {
                 Uzel uzelPomocny = strom.VratUzelNaPozici(pozice);
@@ -175,10 +178,6 @@ namespace evriVan
                 uprSkupina.Komentar = novyKomentar;
                 if (novyNazev != uprSkupina.Nazev)
                 {// overit validitu zadaneho jmena a v pripade, ze je v poradku prejmenovat
-                    // A rejected name returns false at once. Comments already assigned in earlier
-                    // trees stay changed, and the edit flag is not set.
-                    if (ValidovatNazevSkupiny(novyNazev, chyby) == false)
-                        return false;
 
                     // upravit nazev a a vzorec parametru
                     ParametrReseniSkupinyTab pr = (ParametrReseniSkupinyTab)uprSkupina.ObjektVsechSkupin.Uzel.Parametry.VratitParametr(uprSkupina.NazevParametruSkupiny);
