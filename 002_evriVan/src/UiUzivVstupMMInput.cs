@@ -265,6 +265,7 @@ namespace evriVan
 					AktualizovatKrok(m_krokJedn);
 
 					KorekceHodnotuNUD();
+					hodnota = Global.ToDouble(m_posledniNastavenaHodnota);
 
 					//pokud se aplikace nespustila v režimu Vizualizace, při přepínání jednotek se stále převádí hodnoty, ale neprovádí nic s uživatelskými vstupy
 					if (m_strom.CadView.UzVstupyVizualizace)
