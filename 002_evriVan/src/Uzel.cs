@@ -306,6 +306,9 @@ namespace evriVan
             m_ID = kopie.m_ID;
             m_typUzlu = kopie.m_typUzlu;
             m_nazev = kopie.m_nazev;
+            m_komentar = kopie.m_komentar;
+            m_schemataPozicePocatkuKresleniX = kopie.m_schemataPozicePocatkuKresleniX;
+            m_schemataPozicePocatkuKresleniY = kopie.m_schemataPozicePocatkuKresleniY;
 
             m_parent = parent;
             m_strom = strom;
@@ -3061,7 +3064,7 @@ namespace evriVan
                 }
             }
 
-            if ((mistoHledani == MistoAplikace.eNic) || (mistoHledani == MistoAplikace.eKonfSchemataEntity))
+            if (((mistoHledani == MistoAplikace.eNic) || (mistoHledani == MistoAplikace.eKonfSchemataEntity)) && (m_schemataGeometrieEntity != null))
             {
                 foreach (Entita entita in m_schemataGeometrieEntity.SeznamEntit)
                 {
@@ -3122,7 +3125,7 @@ namespace evriVan
                 }
             }
 
-            if ((mistoHledani == MistoAplikace.eNic) || (mistoHledani == MistoAplikace.eKonfSchemataRegiony))
+            if (((mistoHledani == MistoAplikace.eNic) || (mistoHledani == MistoAplikace.eKonfSchemataRegiony)) && (m_schemataRegiony != null))
             {
                 foreach (SchemataRegion region in m_schemataRegiony.SeznamRegionu)
                 {
