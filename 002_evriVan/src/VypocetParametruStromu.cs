@@ -1549,9 +1549,10 @@ namespace evriVan
             vysledek = true;
         }
       }
-      if (evriVanView.DostupnostSchemata)
+      if (evriVanView.DostupnostSchemata && uzel == m_stromReseny.Koren)
       {
-        PrepocitatOstatniParametrySchemata(uzel, mapaZmenenychParametru, chyby);
+        if (PrepocitatOstatniParametrySchemata(uzel, mapaZmenenychParametru, chyby))
+          vysledek = true;
       }
       foreach (Uzel dite in uzel.Nodes)
       {
