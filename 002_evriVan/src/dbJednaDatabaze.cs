@@ -698,7 +698,9 @@ namespace evriVan
             // correct only for ascending, non-overlapping ranges. Example with 1–100 and 201–300:
             // 0 gives 1, 50 gives 51, 100 gives 201, and 300 gives -2.
             int iVysledek = -2;
-            IDictionaryEnumerator myEnumerator = VratRozsahy().GetEnumerator();
+            System.Collections.Generic.Dictionary<int, int> rozsahy = VratRozsahy();
+            if (rozsahy == null) return iVysledek;
+            IDictionaryEnumerator myEnumerator = rozsahy.GetEnumerator();
             while (myEnumerator.MoveNext())
             {
                 int odCislo = (int)myEnumerator.Key;
