@@ -48,6 +48,13 @@ namespace evriVan
                 return true;
             }
 
+            if (m_dbWork == null)
+            {
+                chyby.ZapisChybu(new ChybaDB(RezimVystupu.eRezim2, "Nepodařilo se otevřít seznam databází. Neexistující objekt pro práci s databází."
+                    , MistoAplikace.eDBUnikatnichCisel, "", TypChyby.eChyba));
+                return false;
+            }
+
             if (!m_dbWork.OtevriSeznamDatabazi(cesta, ref chyby))
             {
                 return false;
@@ -62,7 +69,7 @@ namespace evriVan
         /// <returns>Seznam názvů databází.</returns>
         public ArrayList VratSeznamDatabazi()
         {
-            if (m_typDb == TypDatabaze.eBezSifry)
+            if (m_typDb == TypDatabaze.eBezSifry || m_dbWork == null)
             {
                 return new ArrayList();
             }
