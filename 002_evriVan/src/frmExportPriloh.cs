@@ -350,7 +350,7 @@ namespace evriVan
 
             if (!Directory.Exists(txbAdresarCil.Text))
             {
-                MessageBox.Show(this, m_cadView.Slovnik.PrelozSlovo("priloha_chybyvystupadr", m_cadView.SlovnikVybranyJazyk), m_cadView.Slovnik.PrelozSlovo("prilohy_chyba", m_cadView.SlovnikVybranyJazyk), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, Preloz("priloha_chybyvystupadr", "priloha_chybyvystupadr"), Preloz("prilohy_chyba", "Chyba"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
@@ -365,7 +365,7 @@ namespace evriVan
                 // existing files would collide with the copies. Subfolders are not checked.
                 if (dir.GetFiles().Length > 0)
                 {
-                    MessageBox.Show(this, m_cadView.Slovnik.PrelozSlovo("priloha_chybyvystupadr2", m_cadView.SlovnikVybranyJazyk), m_cadView.Slovnik.PrelozSlovo("prilohy_chyba", m_cadView.SlovnikVybranyJazyk), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this, Preloz("priloha_chybyvystupadr2", "priloha_chybyvystupadr2"), Preloz("prilohy_chyba", "Chyba"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
             }
@@ -384,7 +384,7 @@ namespace evriVan
                 {
                     if (txbNazevZIP.Text.Trim() == "" || File.Exists(Path.Combine(txbAdresarCil.Text, txbNazevZIP.Text.Trim())))
                     {
-                        MessageBox.Show(this, m_cadView.Slovnik.PrelozSlovo("priloha_chybyzip", m_cadView.SlovnikVybranyJazyk), m_cadView.Slovnik.PrelozSlovo("prilohy_chyba", m_cadView.SlovnikVybranyJazyk), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(this, Preloz("priloha_chybyzip", "priloha_chybyzip"), Preloz("prilohy_chyba", "Chyba"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
 
@@ -446,10 +446,10 @@ namespace evriVan
                         }
                         catch (Exception ex)
                         {
-                            PridatChybu(m_cadView.Slovnik.PrelozSlovo("prilohy_chyba", m_cadView.SlovnikVybranyJazyk) + ": " + ex.Message, TypChyby.eChyba, priloha.VyslednaCesta(), dgvr);
+                            PridatChybu(Preloz("prilohy_chyba", "Chyba") + ": " + ex.Message, TypChyby.eChyba, priloha.VyslednaCesta(), dgvr);
                             bVysledek = false;
 
-                            dgvr.Cells[clStavStazeni.Index].Value = m_cadView.Slovnik.PrelozSlovo("prilohy_chyba", m_cadView.SlovnikVybranyJazyk);
+                            dgvr.Cells[clStavStazeni.Index].Value = Preloz("prilohy_chyba", "Chyba");
                             dgvr.Cells[clStavStazeni.Index].Style.BackColor = Color.Red;
                         }
                     }
@@ -459,11 +459,11 @@ namespace evriVan
 
                 if (bVysledek)
                 {
-                    MessageBox.Show(this, m_cadView.Slovnik.PrelozSlovo("priloha_exportok", m_cadView.SlovnikVybranyJazyk), m_cadView.Slovnik.PrelozSlovo("prilohy_zprava", m_cadView.SlovnikVybranyJazyk), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(this, Preloz("priloha_exportok", "priloha_exportok"), Preloz("prilohy_zprava", "Zpráva"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
                 {
-                    MessageBox.Show(this, m_cadView.Slovnik.PrelozSlovo("priloha_exportchyba", m_cadView.SlovnikVybranyJazyk), m_cadView.Slovnik.PrelozSlovo("prilohy_varovani", m_cadView.SlovnikVybranyJazyk), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(this, Preloz("priloha_exportchyba", "priloha_exportchyba"), Preloz("prilohy_varovani", "Varování"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
         }
@@ -554,8 +554,13 @@ namespace evriVan
                     iPocetChyb++;
                 }
             }
-            tslChyby.Text = m_cadView.Slovnik.PrelozSlovo("prilohy_chyby", m_cadView.SlovnikVybranyJazyk) + " (" + iPocetChyb.ToString() + ")";
-            tslVarovani.Text = m_cadView.Slovnik.PrelozSlovo("prilohy_varovani", m_cadView.SlovnikVybranyJazyk) + " (" + iPocetVarovani.ToString() + ")";
+            tslChyby.Text = Preloz("prilohy_chyby", "Chyby") + " (" + iPocetChyb.ToString() + ")";
+            tslVarovani.Text = Preloz("prilohy_varovani", "Varování") + " (" + iPocetVarovani.ToString() + ")";
+        }
+
+        private string Preloz(string klic, string vychozi)
+        {
+            return (m_cadView.Slovnik != null && !string.IsNullOrEmpty(m_cadView.SlovnikVybranyJazyk)) ? m_cadView.Slovnik.PrelozSlovo(klic, m_cadView.SlovnikVybranyJazyk) : vychozi;
         }
 
         private void tsbJitNaZdroj_Click(object sender, EventArgs e)
@@ -682,10 +687,10 @@ namespace evriVan
                 }
                 catch (Exception ex)
                 {
-                    PridatChybu(m_cadView.Slovnik.PrelozSlovo("prilohy_chyba", m_cadView.SlovnikVybranyJazyk) + ": " + ex.Message, TypChyby.eChyba, priloha.VyslednaCesta(), dgvr);
+                    PridatChybu(Preloz("prilohy_chyba", "Chyba") + ": " + ex.Message, TypChyby.eChyba, priloha.VyslednaCesta(), dgvr);
                     m_bStahovaniVysledek = false;
 
-                    dgvr.Cells[clStavStazeni.Index].Value = m_cadView.Slovnik.PrelozSlovo("prilohy_chyba", m_cadView.SlovnikVybranyJazyk);
+                    dgvr.Cells[clStavStazeni.Index].Value = Preloz("prilohy_chyba", "Chyba");
                     dgvr.Cells[clStavStazeni.Index].Style.BackColor = Color.Red;
                     // Setting 100 stops the progress bar drawing in dgvSoubory_CellPainting, so
                     // the plain error text shows instead.
@@ -702,11 +707,11 @@ namespace evriVan
 
                 if (m_bStahovaniVysledek)
                 {
-                    MessageBox.Show(this, m_cadView.Slovnik.PrelozSlovo("priloha_exportok", m_cadView.SlovnikVybranyJazyk), m_cadView.Slovnik.PrelozSlovo("prilohy_zprava", m_cadView.SlovnikVybranyJazyk), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(this, Preloz("priloha_exportok", "priloha_exportok"), Preloz("prilohy_zprava", "Zpráva"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
                 {
-                    MessageBox.Show(this, m_cadView.Slovnik.PrelozSlovo("priloha_exportchyba", m_cadView.SlovnikVybranyJazyk), m_cadView.Slovnik.PrelozSlovo("prilohy_varovani", m_cadView.SlovnikVybranyJazyk), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(this, Preloz("priloha_exportchyba", "priloha_exportchyba"), Preloz("prilohy_varovani", "Varování"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
         }
@@ -719,10 +724,10 @@ namespace evriVan
                 // Relies on m_dgvrAktualniZaznam still pointing at the row whose download just
                 // ended. It is reassigned only when the next file starts.
                 Priloha priloha = (Priloha)m_dgvrAktualniZaznam.Tag;
-                PridatChybu(m_cadView.Slovnik.PrelozSlovo("prilohy_chyba", m_cadView.SlovnikVybranyJazyk) + ": " + e.Error.Message, TypChyby.eChyba, priloha.VyslednaCesta(), m_dgvrAktualniZaznam);
+                PridatChybu(Preloz("prilohy_chyba", "Chyba") + ": " + e.Error.Message, TypChyby.eChyba, priloha.VyslednaCesta(), m_dgvrAktualniZaznam);
                 m_bStahovaniVysledek = false;
 
-                m_dgvrAktualniZaznam.Cells[clStavStazeni.Index].Value = m_cadView.Slovnik.PrelozSlovo("prilohy_chyba", m_cadView.SlovnikVybranyJazyk);
+                m_dgvrAktualniZaznam.Cells[clStavStazeni.Index].Value = Preloz("prilohy_chyba", "Chyba");
                 m_dgvrAktualniZaznam.Cells[clStavStazeni.Index].Style.BackColor = Color.Red;
                 m_dgvrAktualniZaznam.Cells[clStavProcenta.Index].Value = 100;
             }
