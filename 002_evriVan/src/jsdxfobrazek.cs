@@ -701,7 +701,7 @@ namespace evriVan
                 // "plan_2.dxf". With a single page, the chosen path is used as is.
                 if (m_mapaPoliTextovychEntit.Count > 1)
                 {
-                    sCestaK = Path.GetFileNameWithoutExtension(sCesta) + cislo + Path.GetExtension(sCesta);
+                    sCestaK = Path.Combine(Path.GetDirectoryName(sCesta), Path.GetFileNameWithoutExtension(sCesta) + cislo + Path.GetExtension(sCesta));
                 }
                 else //pokud neni strankovaci text, tak nebudu endfile pridavat cislo  
                 {
