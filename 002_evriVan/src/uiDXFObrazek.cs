@@ -1668,9 +1668,9 @@ namespace evriVan
                 pomFonti = 1;
             }
             Font myFont = null;
-            // Fonts are cached per truncated size and underline flag. The cache is emptied
-            // whenever the control is initialised.
-            string strFontStyle = pomFonti.ToString() + bPodtrzen.ToString();
+            // Fonts are cached per truncated size, underline, italic and bold flag. The cache is
+            // emptied whenever the control is initialised.
+            string strFontStyle = pomFonti.ToString() + bPodtrzen.ToString() + bKurziva.ToString() + (sirkaCary > 1).ToString();
             if (m_mapaFontu.Contains(strFontStyle) == true)
             {
                 myFont = (Font)m_mapaFontu[strFontStyle];
