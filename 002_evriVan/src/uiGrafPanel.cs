@@ -59,7 +59,8 @@ namespace evriVan
 
                 // The translation key is "zedgraph_" plus the lowercased item name, e.g.
                 // "undo_all" becomes "zedgraph_undo_all". PrelozSlovo replaces it through the ref
-                // argument. This needs m_graf to be set, so KreslitGraf must have run first.
+                // argument. Before KreslitGraf has set m_graf the items stay untranslated.
+                if (m_graf == null) continue;
                 string polozkaMenu = "zedgraph_" + item.Name.ToLower();
                 m_graf.Grafy.Uzel.Strom.CadView.Slovnik.PrelozSlovo(ref polozkaMenu, m_graf.Grafy.Uzel.Strom.CadView.SlovnikVybranyJazyk);
                 item.Text = polozkaMenu;
