@@ -240,7 +240,7 @@ namespace evriVan
             else
             {
                 // postup, když je okno skryté a pouze se načítají hodnoty do kontrolek
-                if (m_posledniNastavenaJedn != jedn)
+                if (m_jednotky != null && m_posledniNastavenaJedn != jedn)
                 {
                     ZmenaJednotky(jedn);
                     ZmenaHodnotyParam();
