@@ -105,7 +105,11 @@ namespace evriVan
 					if (vychoziZobrazenaJedn != "" && dostupneJedn.Contains(vychoziZobrazenaJedn))
 						m_posledniNastavenaJedn = vychoziZobrazenaJedn;
 					if (posledniNastavenaJedn != m_posledniNastavenaJedn)
-						ZmenaJednotky(m_posledniNastavenaJedn);
+					{
+						string novaJedn = m_posledniNastavenaJedn;
+						m_posledniNastavenaJedn = posledniNastavenaJedn != "" ? posledniNastavenaJedn : m_defaultHodnJedn;
+						ZmenaJednotky(novaJedn);
+					}
 				}//if
 				else
 					m_posledniNastavenaJedn = defaultHodnJedn;
@@ -201,7 +205,10 @@ namespace evriVan
 				} //if
 				if (m_posledniNastavenaJedn != jedn)
 				{
-					ZmenaJednotky(jedn);
+					if (jinaHodnota)
+						m_posledniNastavenaJedn = jedn;
+					else
+						ZmenaJednotky(jedn);
 					jinaHodnota = true;
 				} //if
 
