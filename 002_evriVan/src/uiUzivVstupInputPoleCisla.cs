@@ -170,7 +170,11 @@ namespace evriVan
                         m_posledniNastavenaJedn = vychoziZobrazenaJedn;
 
                     if (posledniNastavenaJedn != m_posledniNastavenaJedn)
-                        ZmenaJednotky(m_posledniNastavenaJedn);
+                    {
+                        string novaJedn = m_posledniNastavenaJedn;
+                        m_posledniNastavenaJedn = posledniNastavenaJedn != "" ? posledniNastavenaJedn : m_defaultHodnJedn;
+                        ZmenaJednotky(novaJedn);
+                    }
                 }
                 else
                     m_posledniNastavenaJedn = defaultHodnJedn;
@@ -213,16 +217,15 @@ namespace evriVan
             {
                 ret = m_posledniNastavenaHodnota;
                 // je li vybrana alespon jedna jednotka a zaroven je kontrolka viditelna, je nutne prevest cislo na defaultni jednotku parametru
-                if (m_jednotky != null && m_posledniNastavenaJedn != m_defaultHodnJedn)
+                if (m_jednotky != null && m_posledniNastavenaJedn != m_defaultHodnJedn && m_posledniNastavenaHodnota is Array)
                 {
-                    // Conversion reads the box texts, not the stored array, so it relies on both
-                    // holding the same numbers.
+                    // Conversion reads the box texts when they exist, otherwise the stored array.
                     object[] hodnoty = new object[m_pocetPoli];
                     for (int i = 0; i < m_pocetPoli; i++)
                     {
-                        TextBox txb = m_txbHodnoty[i];
+                        double dHodnota = i < m_txbHodnoty.Count ? Global.ToDouble(m_txbHodnoty[i].Text) : Global.ToDouble(((Array)m_posledniNastavenaHodnota).GetValue(i));
                         hodnoty[i] = m_jednotky.Zaokrouhleni(
-                        m_jednotky.VratHodnotu(m_defaultHodnJedn, m_posledniNastavenaJedn, Global.ToDouble(txb.Text)),
+                        m_jednotky.VratHodnotu(m_defaultHodnJedn, m_posledniNastavenaJedn, dHodnota),
                         m_defaultHodnJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy);
                     }
                     ret = hodnoty;
@@ -235,18 +238,17 @@ namespace evriVan
         // zmena jednotky pomoci preklopnuteho panelu jednotek
         private void ZmenaJednotky(string novaJedn)
         {
-            // Converts the stored array in place. The loop writes into the array that the row is
-            // currently holding.
+            // Converts the stored values into a new array of numbers in novaJedn.
             if (m_posledniNastavenaHodnota is Array)
             {
+                double[] hodnoty = new double[m_pocetPoli];
                 for (int i = 0; i < m_pocetPoli; i++)
                 {
-                    TextBox txb = m_txbHodnoty[i];
-                    ((Array)m_posledniNastavenaHodnota).SetValue(
-                        m_jednotky.Zaokrouhleni(
+                    hodnoty[i] = m_jednotky.Zaokrouhleni(
                         m_jednotky.VratHodnotu(novaJedn, m_posledniNastavenaJedn, Global.ToDouble(((Array)m_posledniNastavenaHodnota).GetValue(i))),
-                        novaJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy), i);
+                        novaJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy);
                 }
+                m_posledniNastavenaHodnota = hodnoty;
                 
             }
 
@@ -294,7 +296,7 @@ namespace evriVan
                     
                 if(m_posledniNastavenaJedn != jedn)
                 {
-                    ZmenaJednotky(jedn);
+                    m_posledniNastavenaJedn = jedn;
                     bZmena = true;
                 }
 
@@ -575,8 +577,7 @@ namespace evriVan
             {
                 m_txbHodnoty[i].Text = "" + hodnotyArr.GetValue(i);
             }
-            // Keeps the caller's array itself, not a copy. Later in-place unit conversion writes
-            // into it.
+            // Keeps the caller's array itself, not a copy.
             m_posledniNastavenaHodnota = hodnotyArr;
         }
 
