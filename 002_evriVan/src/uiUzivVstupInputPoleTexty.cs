@@ -499,9 +499,11 @@ namespace evriVan
         private string VratPoleJakoRetezec(Array pole)
         { 
             string retezecPole = "";
+            bool prvni = true;
             foreach (object s in pole)
             {
-                if (retezecPole != "") retezecPole += "|";
+                if (!prvni) retezecPole += "|";
+                prvni = false;
 
                 retezecPole += s;
             }
