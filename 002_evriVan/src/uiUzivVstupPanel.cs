@@ -86,12 +86,10 @@ public class uiUzivVstupPanel : UserControl
             {
                 //smazat graficky obsah panelu
                 m_bStart = true; //behem spusteni vynecham aktualizace panelu (update ten prvek upravi)
-                // This branch is reached only when vstupy is not the list already held (the same
-                // instance always matches), so clearing the old list cannot empty the new one.
                 SmazatObsahPanelu();
-                // The panel keeps the caller's list itself, not a copy. A later SmazatObsahPanelu
-                // clears that same list, and VratAktualniSeznamVstupu hands it back out.
-                m_seznamUzivVstupu = vstupy;
+                // The panel keeps its own copy of the caller's list. A later SmazatObsahPanelu
+                // clears that copy, and VratAktualniSeznamVstupu hands it back out.
+                m_seznamUzivVstupu = new List<uiUzivVstup>(vstupy);
 
                 VytvoritVazbyNaUdalosti();
 
@@ -152,7 +150,7 @@ public class uiUzivVstupPanel : UserControl
                 //smazat graficky obsah panelu
                 SmazatObsahPanelu();
 
-                m_seznamUzivVstupu = vstupy;
+                m_seznamUzivVstupu = new List<uiUzivVstup>(vstupy);
                 VytvoritVazbyNaUdalosti();
 
                 //novy zpusob - nastaveni panelu tak aby zabral celou cinnost
