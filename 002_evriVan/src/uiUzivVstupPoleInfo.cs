@@ -128,6 +128,7 @@ namespace evriVan
                 // Cleared before the stored unit is picked below, so that this selection does
                 // raise the conversion in cmbJedn_SelectedIndexChanged and the default values get
                 // shown in that unit.
+                m_posledniNastavenaJedn = m_defaultHodnJedn;
                 m_bStart = false;
 
  
@@ -152,7 +153,11 @@ namespace evriVan
                     { m_posledniNastavenaJedn = vychoziZobrazenaJedn; }
 
                     if (posledniNastavenaJedn != m_posledniNastavenaJedn)
-                    { this.ZmenaJednotky(m_posledniNastavenaJedn); }
+                    {
+                        string novaJedn = m_posledniNastavenaJedn;
+                        m_posledniNastavenaJedn = posledniNastavenaJedn != "" ? posledniNastavenaJedn : m_defaultHodnJedn;
+                        this.ZmenaJednotky(novaJedn);
+                    }
                 }
                 else
                 { m_posledniNastavenaJedn = defaultHodnJedn; }
@@ -190,16 +195,16 @@ namespace evriVan
                 hodnota = m_posledniNastavenaHodnota;
 
                 //zmenit hodnotu podle jednotky
-                if (m_jednotky != null && m_posledniNastavenaJedn != m_defaultHodnJedn)
+                if (m_jednotky != null && m_posledniNastavenaJedn != m_defaultHodnJedn && m_posledniNastavenaHodnota is System.Array)
                 {
                     object[] arrHodnota = new object[m_pocetPoli];
+                    System.Array arrPosledni = (System.Array)m_posledniNastavenaHodnota;
                     for (int i = 0; i < m_pocetPoli; i++)
                     {
-                        TextBox txbHodnota =  m_txbHodnoty[i];
-                        // Shown values are in the chosen unit, so each one is converted back to
+                        // Stored values are in the chosen unit, so each one is converted back to
                         // the default unit and rounded in it. When the two units match, the stored
                         // value is returned as it is.
-                        arrHodnota[i] = m_jednotky.Zaokrouhleni(m_jednotky.VratHodnotu(m_defaultHodnJedn, m_posledniNastavenaJedn, Global.ToDouble(txbHodnota.Text)), m_defaultHodnJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy);
+                        arrHodnota[i] = m_jednotky.Zaokrouhleni(m_jednotky.VratHodnotu(m_defaultHodnJedn, m_posledniNastavenaJedn, Global.ToDouble(arrPosledni.GetValue(i))), m_defaultHodnJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy);
                     }
                     hodnota = arrHodnota;
                 }
@@ -210,11 +215,12 @@ namespace evriVan
         {
             if (m_posledniNastavenaHodnota is System.Array)
             {
+                double[] arrNove = new double[m_pocetPoli];
                 for (int i = 0; i < m_pocetPoli; i++)
                 {
-                    TextBox txbHodnota = m_txbHodnoty[i];
-                    ((System.Array)m_posledniNastavenaHodnota).SetValue(m_jednotky.Zaokrouhleni(m_jednotky.VratHodnotu(novaJedn, m_posledniNastavenaJedn, Global.ToDouble(((System.Array)m_posledniNastavenaHodnota).GetValue(i))), novaJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy), i);
+                    arrNove[i] = m_jednotky.Zaokrouhleni(m_jednotky.VratHodnotu(novaJedn, m_posledniNastavenaJedn, Global.ToDouble(((System.Array)m_posledniNastavenaHodnota).GetValue(i))), novaJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy);
                 }
+                m_posledniNastavenaHodnota = arrNove;
             }
             // Must come after the loop, which reads m_posledniNastavenaJedn as the unit the stored
             // values are in now.
@@ -249,9 +255,10 @@ namespace evriVan
                     if (!(m_posledniNastavenaHodnota is System.Array) || !ShodaPoli((System.Array)m_posledniNastavenaHodnota, arrValues))
                     {
                         this.m_posledniNastavenaHodnota = arrValues;
+                        this.m_posledniNastavenaJedn = jedn;
                         zmenaHodnot = true;
                     }
-                    if (this.m_posledniNastavenaJedn != jedn)
+                    if (m_jednotky != null && this.m_posledniNastavenaJedn != jedn)
                     {
                         this.ZmenaJednotky(jedn);
                         zmenaHodnot = true;
@@ -342,10 +349,12 @@ namespace evriVan
             { return; }
             if (m_jednotky == null)
             { return; }
+            if (m_txbHodnoty.Count < this.m_pocetPoli)
+            { this.m_posledniNastavenaJedn = this.VratJednotku(cmbJedn); return; }
             for (int i = 0; i < this.m_pocetPoli; i++)
             {
                 TextBox txbHodnota = m_txbHodnoty[i];
-                double nHodnota = this.m_jednotky.Zaokrouhleni(this.m_jednotky.VratHodnotu(this.VratJednotku(cmbJedn), m_defaultHodnJedn, Global.ToDouble(txbHodnota.Text)), this.VratJednotku(cmbJedn), m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy);
+                double nHodnota = this.m_jednotky.Zaokrouhleni(this.m_jednotky.VratHodnotu(this.VratJednotku(cmbJedn), m_posledniNastavenaJedn, Global.ToDouble(txbHodnota.Text)), this.VratJednotku(cmbJedn), m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy);
                 txbHodnota.Text = nHodnota.ToString();
             }
             this.NastavNovouPosledniHodnotuZTxbPoli();
