@@ -130,7 +130,7 @@ namespace evriVan
                 foreach (String polozka in m_seznam)
                 {
                     // zobrazeny prevod jednotek
-                    if ((m_jednotky != null) && ((m_posledniNastavenaJedn != m_vychoziZobrazenaJedn)))
+                    if ((m_jednotky != null) && ((m_posledniNastavenaJedn != m_defaultHodnJedn)))
                     {
                         double hodnota = Global.ToDouble(polozka);
                         // Arguments run target unit, source unit, value: the list holds values in
@@ -326,6 +326,7 @@ namespace evriVan
                     ZmenaHodnotyParam();
                     return true;
                 }
+                return true;
             }
 
             // vyberu jednotku 
@@ -445,7 +446,8 @@ namespace evriVan
             }
             // The comma is replaced so the stored number always uses a dot as decimal separator,
             // whatever the culture produced; "2,5" becomes "2.5".
-            m_posledniNastavenaHodnota = (m_seznamZobrazeny[m_indexSel].Hodnota == null ? "" : m_seznamZobrazeny[m_indexSel].Hodnota).Replace(",", "."); // desetinny oddelovac
+            if (m_indexSel >= 0)
+                m_posledniNastavenaHodnota = (m_seznamZobrazeny[m_indexSel].Hodnota == null ? "" : m_seznamZobrazeny[m_indexSel].Hodnota).Replace(",", "."); // desetinny oddelovac
             m_posledniNastavenaJedn = novaJedn;
         }
 
