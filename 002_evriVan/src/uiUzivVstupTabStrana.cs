@@ -340,7 +340,7 @@ namespace evriVan
             if (e.Cell == null || e.StateChanged != DataGridViewElementStates.Selected) return;
 
             // The remembered cell being selected again passes straight through.
-            if (e.Cell.RowIndex == iRowSelected && e.Cell.ColumnIndex == iColSelected)
+            if (e.Cell.RowIndex == iRowSelected && e.Cell.ColumnIndex - 1 == iColSelected)
                 return;
 
             // Only newly selected cells are checked; deselection is ignored.
@@ -352,7 +352,7 @@ namespace evriVan
             {
                 m_bStart = true;
                 e.Cell.Selected = false;
-                if (iRowSelected >= 0 && iRowSelected < dgvData.Rows.Count && iColSelected >= 0 && iColSelected < dgvData.Columns.Count)
+                if (iRowSelected >= 0 && iRowSelected < dgvData.Rows.Count && iColSelected >= 0 && iColSelected < dgvData.Columns.Count - 1)
                 {
                     dgvData.Rows[iRowSelected].Cells[iColSelected + 1].Selected = true;
                 }
@@ -363,7 +363,7 @@ namespace evriVan
             // nevím jak bych zakázal dodatečně výběr dané bunky, musí se ručně
             // uložt a při příštím výberu se vybere dobře
             iRowSelected = e.Cell.RowIndex;
-            iColSelected = e.Cell.ColumnIndex;
+            iColSelected = e.Cell.ColumnIndex - 1;
             
         }
 
