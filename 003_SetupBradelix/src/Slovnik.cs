@@ -150,9 +150,9 @@ namespace SetupBradelix
                     // The key is trimmed, but the texts are stored exactly as written.
                     string klic = (slovicka[0] ?? "").Trim();
                     // Every header language is read here, not only the first pocetJazyku. A row
-                    // with at least pocetJazyku+1 cells but fewer than the header throws here, and
-                    // the catch ends the load with false.
-                    for (int j = 1; j < jazyky.Length; j++)
+                    // with at least pocetJazyku+1 cells but fewer than the header is read only
+                    // up to its last cell.
+                    for (int j = 1; j < jazyky.Length && j < slovicka.Length; j++)
                     {
                         string aktualniJazyk = jazyky[j];
                         string slovo = slovicka[j];
