@@ -39,7 +39,7 @@ namespace evriVan
             m_uzel = uzel;
 
             // The designer title stays when no dictionary or language is selected.
-            if (m_uzel.Strom.CadView.Slovnik != null && m_uzel.Strom.CadView.SlovnikVybranyJazyk != "")
+            if (m_uzel.Strom.CadView.Slovnik != null && !string.IsNullOrEmpty(m_uzel.Strom.CadView.SlovnikVybranyJazyk))
                 Text = m_uzel.Strom.CadView.Slovnik.PrelozSlovo("DXFProhlizec_titulek", m_uzel.Strom.CadView.SlovnikVybranyJazyk);
         }
 
@@ -60,7 +60,7 @@ namespace evriVan
 
 
 
-            if (cadView.Slovnik != null && cadView.SlovnikVybranyJazyk != "")
+            if (cadView.Slovnik != null && !string.IsNullOrEmpty(cadView.SlovnikVybranyJazyk))
                 Text = cadView.Slovnik.PrelozSlovo("DXFProhlizec_titulek", 
                     cadView.SlovnikVybranyJazyk);
         }

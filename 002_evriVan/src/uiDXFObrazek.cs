@@ -405,7 +405,7 @@ namespace evriVan
         {
             // Texts are translated only when both a dictionary and a language are set. Otherwise
             // the designer texts stay.
-            if (cadView.Slovnik != null && cadView.SlovnikVybranyJazyk != "")
+            if (cadView.Slovnik != null && !string.IsNullOrEmpty(cadView.SlovnikVybranyJazyk))
             {
                 tsbTisk.ToolTipText = miTisk.Text = cadView.Slovnik.PrelozSlovo("DXFProhlizec_tisk", cadView.SlovnikVybranyJazyk);
                 tsbSave.ToolTipText = miSave.Text = cadView.Slovnik.PrelozSlovo("DXFProhlizec_ulozit", cadView.SlovnikVybranyJazyk);
