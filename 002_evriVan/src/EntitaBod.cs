@@ -408,11 +408,11 @@ namespace evriVan
 
 			double horizontialni = Global.ToDouble(this.Y.Vysledek);
 
-			// Acos alone gives only 0 to 180. When B and C lie on opposite sides of the horizontal
-			// through this point, the angle becomes 360 minus it. For example, this (0, 0), B (1,
+			// Acos alone gives only 0 to 180. When AC turns clockwise from AB (negative cross
+			// product), the angle becomes 360 minus it. For example, this (0, 0), B (1,
 			// 0) and C (0, -1) turn 90 into 270.
-			if (Global.ToDouble(bodB.Y.Vysledek) >= horizontialni && Global.ToDouble(bodC.Y.Vysledek) < horizontialni ||
-				Global.ToDouble(bodB.Y.Vysledek) < horizontialni && Global.ToDouble(bodC.Y.Vysledek) >= horizontialni)
+			if ((Global.ToDouble(bodB.X.Vysledek) - Global.ToDouble(X.Vysledek)) * (Global.ToDouble(bodC.Y.Vysledek) - horizontialni) -
+				(Global.ToDouble(bodB.Y.Vysledek) - horizontialni) * (Global.ToDouble(bodC.X.Vysledek) - Global.ToDouble(X.Vysledek)) < 0)
 			{
 				// Uhel mezi bodama prohozen nahradnim uhlem tak aby pripadnetygon byl v jedne polorovine vzhlede k prvni strane
 				uhel = 360.0d - uhel;
