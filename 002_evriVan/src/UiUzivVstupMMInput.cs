@@ -624,6 +624,8 @@ namespace evriVan
 				if (m_posledniNastavenaJedn != jedn)
 				{
 					// Unit changes go through ZmenaJednotky, which needs m_jednotky.
+					if (bZmenaHodnotyNeboJednotky)
+						m_posledniNastavenaJedn = jedn;
 					ZmenaJednotky(jedn);
 					bZmenaHodnotyNeboJednotky = true;
 				}
