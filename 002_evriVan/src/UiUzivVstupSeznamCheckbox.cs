@@ -223,10 +223,10 @@ namespace evriVan
             foreach (string hodnota in m_seznam)
             {
                 // Converted numbers are shown only when units exist and the last set unit differs
-                // from the default displayed one; otherwise the entries show as text, translated
+                // from the unit of the list values; otherwise the entries show as text, translated
                 // through the map. The argument order of VratHodnotu is the mirror of the one in
                 // ZiskatHodnotuParametru, which converts back.
-                if (m_jednotky != null && m_posledniNastavenaJedn != m_vychoziZobrazenaJedn)
+                if (m_jednotky != null && m_posledniNastavenaJedn != m_defaultHodnJedn)
                 {
                     double hodnotaD = Global.ToDouble(hodnota);
                     double hodnotaJdn = m_jednotky.Zaokrouhleni(m_jednotky.VratHodnotu(m_posledniNastavenaJedn, m_defaultHodnJedn, hodnotaD), m_posledniNastavenaJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy);
@@ -525,10 +525,10 @@ namespace evriVan
 
                 m_seznamZobrazeny.Add(new CmbItem(hodnText, hodnota));
             }
-            // Needs m_indexSel to point into m_seznamZobrazeny; at -1 the indexer throws. The
-            // stored value is the raw list entry, not the converted number, with a decimal comma
+            // The stored value is the raw list entry, not the converted number, with a decimal comma
             // turned into a dot, so "2,5" becomes "2.5", while the unit is set to the new one.
-            m_posledniNastavenaHodnota = (m_seznamZobrazeny[m_indexSel].Hodnota ?? "").Replace(",", ".");
+            if (m_indexSel >= 0)
+                m_posledniNastavenaHodnota = (m_seznamZobrazeny[m_indexSel].Hodnota ?? "").Replace(",", ".");
             m_posledniNastavenaJedn = novaJedn;
         }
 
