@@ -12,6 +12,12 @@ namespace ExterniVypocetVzor
             return a * b;
         }
 
+        [vklFunkce(Nazev = "PI", Popis = "Konstanta bez parametrů", Autor = "test")]
+        public static double Pi()
+        {
+            return 3.5;
+        }
+
         // Bez atributu: není funkcí externího výpočtu.
         public static double Obvod(double a, double b)
         {

@@ -435,6 +435,11 @@ namespace Tests
             Assert.Equal("Vzduchotechnika 2", slozka.Text);
             Assert.Equal("C3 - 5x Tlumic vstupni: " + dil.ObjednavkoveCislo, dil.Text);
             Assert.Equal(5, dil.PocetKusu);
+
+            // A count of 0 confirmed with Enter, so the box never loses focus: one piece.
+            Kliknout(dil);
+            Spustit(() => Handler(Projekt, "tsUpravit_Click"), VyplnitSlozku("Tlumic vstupni", "C3", 0));
+            Assert.Equal(1, dil.PocetKusu);
         }
 
         /// <summary>

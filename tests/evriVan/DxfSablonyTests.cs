@@ -101,6 +101,20 @@ namespace Tests
         }
 
         [Fact]
+        public void PromennaSJazykemZaTextemMaCeleJmeno()
+        {
+            string[] r = { "0", "SECTION", "2", "ENTITIES", "0", "TEXT", "8", "0", "10", "0.0", "20", "0.0", "40", "2.5", "1", "Delka $&NAZEV", "0", "ENDSEC", "0", "EOF" };
+            string cesta = Path.Combine(m_adresar, "text.dxf");
+            File.WriteAllText(cesta, string.Concat(r.Select((s, i) => (i % 2 == 0 ? s.PadLeft(3) : s) + "\r\n")));
+            Dxf dxf = new Dxf(cesta, 0);
+            string chyba;
+            Assert.True(dxf.OtevriDxf(out chyba), chyba);
+            ArrayList promenne = null;
+            dxf.VratSeznamPromennych(ref promenne);
+            Assert.Equal(new[] { "NAZEV" }, promenne.Cast<string>());
+        }
+
+        [Fact]
         public void TextEntitDostaneNoveHandlyBezEntitVzoru()
         {
             // text entit, jak ho dává Dxf.VratTransformovaneEntity; jeho handle 20 má i čára vzoru

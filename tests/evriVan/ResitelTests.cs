@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -30,6 +31,17 @@ namespace Tests
             Chyby chyby = new Chyby();
             m_strom.VypocetParametru.AktualizovatPouzeJedenZarazenyParametr(p, vzorec, chyby);
             return chyby;
+        }
+
+        /// <summary>Replays one saved input line of this tree, as a host replays a part.</summary>
+        private bool Prehrat(string radek)
+        {
+            return m_editor.UzivVstupNacistHodnotyZRetezce(new ArrayList { m_strom.NazevStromu(false) + "\t" + radek }, new Chyby());
+        }
+
+        private static double[] Cisla(Parametr p)
+        {
+            return Array.ConvertAll((object[])p.Vysledek, Global.ToDouble);
         }
 
         [Fact]
@@ -181,6 +193,47 @@ namespace Tests
         }
 
         [Fact]
+        public void PrehraniRadkuDrziHodnoty()
+        {
+            // An INFO row without units replays its own saved line, whose empty unit is read as none.
+            Parametr info = Pridat("I", "INFO(\"Info\", true, 1, \"\", \"abc\", \"\")");
+            Assert.True(m_editor.UzivVstupNacistHodnotyZRetezce(m_editor.UzivVstupUlozitHodnotyDoRetezce(), new Chyby()));
+            Assert.Equal("abc", info.Vysledek);
+
+            // Empty leading text fields keep their places in the saved value.
+            Parametr texty = Pridat("PT", "INPUTPOLETEXTY(\"Pole\", true, 1, \"\", {\"a\", \"b\", \"c\"}, 3)");
+            Assert.True(Prehrat("PT\t||c\t"));
+            Assert.Equal("||c", texty.KontrolkaUzivatelskyVstup.VratHodnotuProUlozeniDoSouboru());
+        }
+
+        [Fact]
+        public void PrehraniVJineJednotcePrevadiJednou()
+        {
+            const string vstup = "INPUT(\"Delka\", true, 1, \"\", \"100\", \"mm\", \"100\", \"DELKA\", {0}, \"{1}\")";
+            Parametr d = Pridat("D", string.Format(vstup, "{\"mm\", \"m\"}", "m"));
+            Assert.True(Prehrat("D\t2.5\tm"));
+            Assert.Equal(2500, Global.ToDouble(d.Vysledek));
+            // A new value in a new unit is taken as it comes.
+            Assert.True(Prehrat("D\t3000\tmm"));
+            Assert.Equal(3000, Global.ToDouble(d.Vysledek));
+            // The unit shown is no longer offered: the value is converted from the unit it is in.
+            Assert.True(Prehrat("D\t2.5\tm"));
+            Zmenit(d, string.Format(vstup, "{\"mm\"}", "mm"));
+            Assert.Equal(2500, Global.ToDouble(d.Vysledek));
+
+            const string pole = "INPUTPOLECISLA(\"Pole\", true, 1, \"\", {{1, 2, 3}}, \"mm\", 3, {{0, 0, 0}}, \"DELKA\", {0}, \"{1}\")";
+            Parametr p = Pridat("PC", string.Format(pole, "{\"mm\", \"m\"}", "m"));
+            Assert.Equal(new[] { 1.0, 2.0, 3.0 }, Cisla(p));
+            Assert.True(Prehrat("PC\t1|2|3\tm"));
+            Assert.Equal(new[] { 1000.0, 2000.0, 3000.0 }, Cisla(p));
+            Assert.True(Prehrat("PC\t1000|2000|4000\tmm"));
+            Assert.Equal(new[] { 1000.0, 2000.0, 4000.0 }, Cisla(p));
+            Assert.True(Prehrat("PC\t1|2|5\tm"));
+            Zmenit(p, string.Format(pole, "{\"mm\"}", "mm"));
+            Assert.Equal(new[] { 1000.0, 2000.0, 5000.0 }, Cisla(p));
+        }
+
+        [Fact]
         public void TabulkaVeVsechRezimech()
         {
             string soubor = Path.Combine(m_adresar, "tab.txt");
@@ -214,6 +267,8 @@ namespace Tests
             Assert.Equal(new[] { "A" }, s.NazvyPouzitychParametru.Keys);
             Assert.Equal(8.5, s.Vysledek);
             Assert.True(Pridat("Spatne", "Plocha(A)").NespoctenChyba);
+            m_strom.ExterniVypocty.NovyExterniVypocet("Pi", "", "ext.dll", "PI", ExterniVypocetTyp.eDLL, -1);
+            Assert.Equal(7.0, Pridat("DvePi", "Pi() * 2").Vysledek);
             Assert.True(Pridat("Nezname", "Objem(A)").NespoctenChyba);
         }
     }

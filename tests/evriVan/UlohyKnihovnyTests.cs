@@ -188,6 +188,24 @@ namespace Tests
             Assert.Equal(100, znovu.PosledniObsazeneCislo);
             Assert.True(znovu.JeDbZamcena);
             Assert.Equal("K100", ((UnikatniCislo)znovu.PoleCiselZapsanychVdatabazi[0]).CeleCislo);
+
+            // Types without a worker report a full database and list none instead of failing.
+            Assert.Equal("PLNÁ DB", m_editor.VytvoritNovouDatabaziUC(TypDatabaze.eBezSifry, "").VratDatabazi("X").VratNasledujiciVolneCislo(m_editor.TypyVypoctuCiselVdb, TypUzlu.eDil));
+            Assert.Empty(m_editor.VytvoritNovouDatabaziUC(TypDatabaze.eZadna, "").VratSeznamDatabazi());
+        }
+
+        [Fact]
+        public void PripojenaStrukturaPodruheJeKopii()
+        {
+            // The structure already open is attached a second time: its tree is copied, with schemata off.
+            Chyby chyby = new Chyby();
+            string cesta = Path.Combine(m_adresar, "Projekty", "Pod.vck");
+            Uzel prvni = m_strom.NovyUzelPropojeni(m_strom.Koren, DruhVlozeniUzlu.eDovnitr, "P1", cesta, false, true, null, chyby);
+            prvni.PripojenyStrom.Koren.Komentar = "poznámka";
+            Uzel druhy = m_strom.NovyUzelPropojeni(m_strom.Koren, DruhVlozeniUzlu.eDovnitr, "P2", cesta, false, false, null, chyby);
+            Assert.Equal("poznámka", druhy.PripojenyStrom.Koren.Komentar);
+            // Searching all places of the application passes the copy's missing schemata.
+            m_editor.HledatText("poznámka", false, false, null, MistoAplikace.eNic);
         }
 
         [Fact]
@@ -322,6 +340,17 @@ namespace Tests
             Vsechny(obrazek).Concat(new Control[] { obrazek }).Where(c => c.ContextMenuStrip != null)
                 .SelectMany(c => c.ContextMenuStrip.Items.Cast<ToolStripItem>()).First(i => i.Name == "miSave").PerformClick();
             Assert.Contains("LINE", File.ReadAllText(ulozeny));
+
+            // A picture of two pages saves a file a page beside the chosen one.
+            obrazek.m_DxfData.m_mapaPoliTextovychEntit["2"] = new ArrayList { "" };
+            ObsluhaDialogu(f =>
+            {
+                Vsechny(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*.dxf")).Text = Path.Combine(m_adresar, "strany.dxf");
+                Vsechny(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            });
+            Vsechny(obrazek).Concat(new Control[] { obrazek }).Where(c => c.ContextMenuStrip != null)
+                .SelectMany(c => c.ContextMenuStrip.Items.Cast<ToolStripItem>()).First(i => i.Name == "miSave").PerformClick();
+            Assert.True(File.Exists(Path.Combine(m_adresar, "strany_1.dxf")) && File.Exists(Path.Combine(m_adresar, "strany_2.dxf")));
 
             string vMeritku = Path.Combine(m_adresar, "meritko.dxf");
             Assert.True(obrazek.KresliObrazekPrimoDoDXF(vMeritku, 600, 400, 0, 0, new Hashtable()));

@@ -176,6 +176,22 @@ namespace Tests
         }
 
         [Fact]
+        public void SeznamVJineJednotceVraciHodnotuVJednotceSeznamu()
+        {
+            // The items are in mm and shown in m: picking the shown 1 gives 1000 mm.
+            const string vzorec = "SEZNAM(\"Delka\", true, 1, \"\", \"{0}\", \"mm\", {{\"1000\", \"2000\"}}, \"1000\", \"DELKA\", {{\"mm\", \"m\"}}, \"{1}\")";
+            evriVanEditor view = OtevritProjekt("DELKA", string.Format(vzorec, "1000", "m"), null, null, null);
+            VlozitDoPanelu(view, "DELKA");
+            Assert.Equal(1000, Vystup(view));
+
+            // The default is not in the list, so nothing is selected; the user switches the unit.
+            uiUzivVstup radek = VlozitDoPanelu(OtevritProjekt("DELKA", string.Format(vzorec, "3000", "mm"), null, null, null), "DELKA");
+            ComboBox jednotky = Prvek<ComboBox>(radek, "cmbJedn");
+            jednotky.SelectedIndex = jednotky.Items.IndexOf("m");
+            Assert.Equal("m", radek.PosledniNastavenaJednotka);
+        }
+
+        [Fact]
         public void TabulkaBezFormatuSloupcuVybiraBunku()
         {
             // Ten arguments: no "pouze pro info", no column formats.
@@ -208,6 +224,17 @@ namespace Tests
             // 100 l/s is 360 m3/h, 36 steps.
             Assert.Equal(100m, hodnota.Value);
             Assert.Equal(360, Global.ToDouble(radek.Parametr.Vysledek), 6);
+        }
+
+        [Fact]
+        public void KrokPriNacteniSrovnaZobrazenouIUlozenouHodnotu()
+        {
+            // The stored 23 lies off the step grid of 10: the field, the result and the saved line all take 20.
+            evriVanEditor view = OtevritProjekt("DELKA", "MMINPUT(\"Delka\", true, 1, \"\", 50, \"\", 0, 100, 10)", "23", "", null);
+            uiUzivVstup radek = VlozitDoPanelu(view, "DELKA");
+            Assert.Equal(20m, Prvek<NumericUpDown>(radek, "nudHodnota").Value);
+            Assert.Equal(20, Vystup(view));
+            Assert.StartsWith(radek.Strom.NazevStromu(false) + "\tDELKA\t20\t", (string)view.UzivVstupUlozitHodnotyDoRetezce()[0]);
         }
 
         [Fact]

@@ -53,6 +53,27 @@ namespace Tests
             Assert.Equal(PosicePocatkuTextu.eMezi, text.PozicePocatkuTextu);
         }
 
+        static EntitaBod Bod(double x, double y, bool relativne)
+        {
+            EntitaBod b = EntitaBod.BodKartez("0", "0");
+            b.X.Vysledek = x;
+            b.Y.Vysledek = y;
+            b.bRelativne = relativne;
+            return b;
+        }
+
+        // Oblouk se středem (10, 0), počátkem a koncem vůči středu: další relativní entita navazuje od konce (10, 5).
+        [Fact]
+        public void ObloukRelativniKonecNavazujeOdStredu()
+        {
+            EntitaOblouk oblouk = new EntitaOblouk(Bod(10, 0, false), Bod(5, 0, true), Bod(0, 5, true), ObloukOrientaceUhlu.eCCW,
+                Parametr.VytvorPlatnouPodminkuPlatnosti(), P("\"0\""), "", "");
+            BodXY bod0 = new BodXY(0, 0);
+            oblouk.KonvertovatDoObjektuDxf(new System.Drawing.Drawing2D.Matrix(), 1f, ref bod0);
+            Assert.Equal(10, bod0.X, 6);
+            Assert.Equal(5, bod0.Y, 6);
+        }
+
         // Neznámé jméno formátu dá hodnotu 0, tedy A0 (záložní formát).
         [Fact]
         public void NeznamyFormatVykresuJeA0()
