@@ -708,8 +708,7 @@ etc...*/
                     hodnotaPromenne = "";
                     return false;
                 }
-                string hodnotaPromnene;
-                double dIhXIh; // PRVEK
+                double interpolovanaHodnota; // PRVEK
                 // The exact match is tried first, by text or by number, so a selector present in
                 // the table returns its cell as stored, without interpolation.
                 int nejblizsiNizsi = VratRadekSelectoru(ref hodnotaSelectoru, TypVyberuVtabulce.ePresneRovno);
@@ -729,27 +728,25 @@ etc...*/
                 double hodnotaSelectoruDouble = Convert.ToDouble(hodnotaSelectoru, System.Globalization.CultureInfo.InvariantCulture);
                 if (nejblizsiNizsi != -1 && nejblizsiVyssi != -1)
                 {
-                    double jIl = Convert.ToDouble(VratHodnotuPromennePrimo(0, nejblizsiNizsi), System.Globalization.CultureInfo.InvariantCulture);
+                    double selektorNizsi = Convert.ToDouble(VratHodnotuPromennePrimo(0, nejblizsiNizsi), System.Globalization.CultureInfo.InvariantCulture);
 
-                    double jIh = Convert.ToDouble(VratHodnotuPromennePrimo(0, nejblizsiVyssi), System.Globalization.CultureInfo.InvariantCulture);
+                    double selektorVyssi = Convert.ToDouble(VratHodnotuPromennePrimo(0, nejblizsiVyssi), System.Globalization.CultureInfo.InvariantCulture);
 
-                    double IhX = Convert.ToDouble(VratHodnotuPromennePrimo(indexPromenne, nejblizsiNizsi), System.Globalization.CultureInfo.InvariantCulture);
+                    double hodnotaNizsi = Convert.ToDouble(VratHodnotuPromennePrimo(indexPromenne, nejblizsiNizsi), System.Globalization.CultureInfo.InvariantCulture);
 
-                    double IlX = Convert.ToDouble(VratHodnotuPromennePrimo(indexPromenne, nejblizsiVyssi), System.Globalization.CultureInfo.InvariantCulture);
+                    double hodnotaVyssi = Convert.ToDouble(VratHodnotuPromennePrimo(indexPromenne, nejblizsiVyssi), System.Globalization.CultureInfo.InvariantCulture);
 
 
 
                     #region Interpolace
-                    // Linear interpolation between the lower row (selector jIl, value IhX) and the
-                    // higher row (selector jIh, value IlX). With selectors 10 and 20, values 100
-                    // and 200 and a selector of 12, the result is (12 - 10) / (20 - 10) * (200 -
-                    // 100) + 100 = 120.
-                    dIhXIh = (hodnotaSelectoruDouble - jIl) / (jIh - jIl) * (IlX - IhX) + IhX; //PRVEK
+                    // Linear interpolation between the lower row and the higher row. With selectors
+                    // 10 and 20, values 100 and 200 and a selector of 12, the result is (12 - 10) /
+                    // (20 - 10) * (200 - 100) + 100 = 120.
+                    interpolovanaHodnota = (hodnotaSelectoruDouble - selektorNizsi) / (selektorVyssi - selektorNizsi) * (hodnotaVyssi - hodnotaNizsi) + hodnotaNizsi; //PRVEK
                     #endregion
                     // Same culture handling as the other interpolation result: a decimal comma
                     // becomes a dot for later invariant parsing.
-                    hodnotaPromnene = dIhXIh.ToString().Replace(",", ".");
-                    hodnotaPromenne = hodnotaPromnene;
+                    hodnotaPromenne = interpolovanaHodnota.ToString().Replace(",", ".");
                     return true;
 
                 }
