@@ -28,13 +28,13 @@ namespace evriVan
         /// Uloží výkres do souboru cesta.
         /// bEntitySablony: entity vzoru zůstanou v sekci ENTITIES před zapsanými (oba volající dávají true).
         /// entity: text DXF entit (string, jak ho vrací Dxf.VratTransformovaneEntity) nebo jsEntBase.
-        /// operaceGCode: entity schématu (m_bVCDEntita), které v textu nejsou; píší se přes MakeDxfString.
+        /// entitySchematu: entity schématu (m_bVCDEntita), které v textu nejsou; píší se přes MakeDxfString.
         /// Vrací false a nic nezapíše, když nejde přečíst vzor nebo zapsat cíl.
         /// </summary>
-        public bool Uloz(bool bEntitySablony, ArrayList entity, ArrayList operaceGCode, string cesta)
+        public bool Uloz(bool bEntitySablony, ArrayList entity, ArrayList entitySchematu, string cesta)
         {
             ArrayList vse = new ArrayList(entity ?? new ArrayList());
-            if (operaceGCode != null) vse.AddRange(operaceGCode);
+            if (entitySchematu != null) vse.AddRange(entitySchematu);
             return Zapis(bEntitySablony, vse, cesta, false, 0, 0, 1);
         }
 

@@ -708,7 +708,7 @@ namespace evriVan
                     sCestaK = sCesta;
                 }
 
-                ArrayList OperaceGCode = new ArrayList();
+                ArrayList entitySchematu = new ArrayList();
                 // Only entities flagged m_bVCDEntita are passed to the template. They are taken
                 // from m_poleEntit regardless of their page, so every page file receives the same
                 // list.
@@ -716,11 +716,11 @@ namespace evriVan
                 {
                     if (entBase.m_bVCDEntita == true)
                     {
-                        OperaceGCode.Add(entBase);
+                        entitySchematu.Add(entBase);
                     }
                 }
 
-                sablony.Uloz(true, ent, OperaceGCode, sCestaK);
+                sablony.Uloz(true, ent, entitySchematu, sCestaK);
             }
 
         }

@@ -126,7 +126,7 @@ namespace Tests
 
             string text = File.ReadAllText(cil);
             Assert.Equal(2, text.Split(new[] { "\r\nTEXT\r\n" }, StringSplitOptions.None).Length - 1);
-            // bez entit vzoru zůstane jen čára z operaceGCode, hladina mimo mapu se píše jako 0
+            // bez entit vzoru zůstane jen čára z entitySchematu, hladina mimo mapu se píše jako 0
             Assert.Equal(1, text.Split(new[] { "\r\nLINE\r\n" }, StringSplitOptions.None).Length - 1);
             Assert.Contains("AcDbLayerTableRecord\r\n  2\r\nPOPIS\r\n", text);
             Assert.DoesNotContain("\r\nNOVA\r\n", text);
