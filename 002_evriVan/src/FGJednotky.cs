@@ -178,101 +178,98 @@ namespace evriVan
             // or target gives the sentinel -9999 rather than an exception, so callers must test for it.
             if (m_mapaJednotek.Contains(puvodniJednotka) == false) return -9999;
             if (m_mapaJednotek.Contains(novaJednotka) == false) return -9999;
-            // Despite the names, orig holds the internal code of the target unit (novaJednotka)
-            // and nova holds that of the source unit (puvodniJednotka). Every branch below reads
-            // "nova == source && orig == target".
-            string orig = ((String)m_mapaJednotek[novaJednotka]);
+            string kodCile = ((String)m_mapaJednotek[novaJednotka]);
             // The lookup turns a display key into an internal code, e.g. "sq in" becomes "sqin",
             // "a" becomes "ar" and "ac" becomes "akr". The branches compare only these codes.
-            string nova = ((String)m_mapaJednotek[puvodniJednotka]);
-            if (nova == orig) return (puvodniHodnota);
+            string kodZdroje = ((String)m_mapaJednotek[puvodniJednotka]);
+            if (kodZdroje == kodCile) return (puvodniHodnota);
 
-            if (nova == "dm2" && orig == "m2") return (dm2tom2(puvodniHodnota));
-            if (nova == "m2" && orig == "dm2") return (m2todm2(puvodniHodnota));
-            if (nova == "cm2" && orig == "m2") return (cm2tom2(puvodniHodnota));
-            if (nova == "m2" && orig == "cm2") return (m2tocm2(puvodniHodnota));
-            if (nova == "mm2" && orig == "m2") return (mm2tom2(puvodniHodnota));
-            if (nova == "m2" && orig == "mm2") return (m2tomm2(puvodniHodnota));
-            if (nova == "sqin" && orig == "m2") return (sqintom2(puvodniHodnota));
-            if (nova == "m2" && orig == "sqin") return (m2tosqin(puvodniHodnota));
-            if (nova == "sqft" && orig == "m2") return (sqfttom2(puvodniHodnota));
-            if (nova == "m2" && orig == "sqft") return (m2tosqft(puvodniHodnota));
-            if (nova == "ar" && orig == "m2") return (artom2(puvodniHodnota));
-            if (nova == "m2" && orig == "ar") return (m2toar(puvodniHodnota));
-            if (nova == "ha" && orig == "m2") return (hatom2(puvodniHodnota));
-            if (nova == "m2" && orig == "ha") return (m2toha(puvodniHodnota));
-            if (nova == "akr" && orig == "m2") return (akrtom2(puvodniHodnota));
-            if (nova == "m2" && orig == "akr") return (m2toakr(puvodniHodnota));
+            if (kodZdroje == "dm2" && kodCile == "m2") return (dm2tom2(puvodniHodnota));
+            if (kodZdroje == "m2" && kodCile == "dm2") return (m2todm2(puvodniHodnota));
+            if (kodZdroje == "cm2" && kodCile == "m2") return (cm2tom2(puvodniHodnota));
+            if (kodZdroje == "m2" && kodCile == "cm2") return (m2tocm2(puvodniHodnota));
+            if (kodZdroje == "mm2" && kodCile == "m2") return (mm2tom2(puvodniHodnota));
+            if (kodZdroje == "m2" && kodCile == "mm2") return (m2tomm2(puvodniHodnota));
+            if (kodZdroje == "sqin" && kodCile == "m2") return (sqintom2(puvodniHodnota));
+            if (kodZdroje == "m2" && kodCile == "sqin") return (m2tosqin(puvodniHodnota));
+            if (kodZdroje == "sqft" && kodCile == "m2") return (sqfttom2(puvodniHodnota));
+            if (kodZdroje == "m2" && kodCile == "sqft") return (m2tosqft(puvodniHodnota));
+            if (kodZdroje == "ar" && kodCile == "m2") return (artom2(puvodniHodnota));
+            if (kodZdroje == "m2" && kodCile == "ar") return (m2toar(puvodniHodnota));
+            if (kodZdroje == "ha" && kodCile == "m2") return (hatom2(puvodniHodnota));
+            if (kodZdroje == "m2" && kodCile == "ha") return (m2toha(puvodniHodnota));
+            if (kodZdroje == "akr" && kodCile == "m2") return (akrtom2(puvodniHodnota));
+            if (kodZdroje == "m2" && kodCile == "akr") return (m2toakr(puvodniHodnota));
 
 
             // Conversions between two non-metre units always pass through square metres. For
             // example, 1 ha gives 10000 m2, which gives about 2.4710538 ac.
-            if (nova == "dm2" && orig == "cm2") { double m2 = dm2tom2(puvodniHodnota); return (m2tocm2(m2)); }
-            if (nova == "cm2" && orig == "dm2") { double m2 = cm2tom2(puvodniHodnota); return (m2todm2(m2)); }
-            if (nova == "dm2" && orig == "mm2") { double m2 = dm2tom2(puvodniHodnota); return (m2tomm2(m2)); }
-            if (nova == "mm2" && orig == "dm2") { double m2 = mm2tom2(puvodniHodnota); return (m2todm2(m2)); }
-            if (nova == "dm2" && orig == "sqin") { double m2 = dm2tom2(puvodniHodnota); return (m2tosqin(m2)); }
-            if (nova == "sqin" && orig == "dm2") { double m2 = sqintom2(puvodniHodnota); return (m2todm2(m2)); }
-            if (nova == "dm2" && orig == "sqft") { double m2 = dm2tom2(puvodniHodnota); return (m2tosqft(m2)); }
-            if (nova == "sqft" && orig == "dm2") { double m2 = sqfttom2(puvodniHodnota); return (m2todm2(m2)); }
-            if (nova == "dm2" && orig == "ar") { double m2 = dm2tom2(puvodniHodnota); return (m2toar(m2)); }
-            if (nova == "ar" && orig == "dm2") { double m2 = artom2(puvodniHodnota); return (m2todm2(m2)); }
-            if (nova == "dm2" && orig == "ha") { double m2 = dm2tom2(puvodniHodnota); return (m2toha(m2)); }
-            if (nova == "ha" && orig == "dm2") { double m2 = hatom2(puvodniHodnota); return (m2todm2(m2)); }
-            if (nova == "dm2" && orig == "akr") { double m2 = dm2tom2(puvodniHodnota); return (m2toakr(m2)); }
-            if (nova == "akr" && orig == "dm2") { double m2 = akrtom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (kodZdroje == "dm2" && kodCile == "cm2") { double m2 = dm2tom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (kodZdroje == "cm2" && kodCile == "dm2") { double m2 = cm2tom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (kodZdroje == "dm2" && kodCile == "mm2") { double m2 = dm2tom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (kodZdroje == "mm2" && kodCile == "dm2") { double m2 = mm2tom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (kodZdroje == "dm2" && kodCile == "sqin") { double m2 = dm2tom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (kodZdroje == "sqin" && kodCile == "dm2") { double m2 = sqintom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (kodZdroje == "dm2" && kodCile == "sqft") { double m2 = dm2tom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (kodZdroje == "sqft" && kodCile == "dm2") { double m2 = sqfttom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (kodZdroje == "dm2" && kodCile == "ar") { double m2 = dm2tom2(puvodniHodnota); return (m2toar(m2)); }
+            if (kodZdroje == "ar" && kodCile == "dm2") { double m2 = artom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (kodZdroje == "dm2" && kodCile == "ha") { double m2 = dm2tom2(puvodniHodnota); return (m2toha(m2)); }
+            if (kodZdroje == "ha" && kodCile == "dm2") { double m2 = hatom2(puvodniHodnota); return (m2todm2(m2)); }
+            if (kodZdroje == "dm2" && kodCile == "akr") { double m2 = dm2tom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (kodZdroje == "akr" && kodCile == "dm2") { double m2 = akrtom2(puvodniHodnota); return (m2todm2(m2)); }
 
-            if (nova == "cm2" && orig == "mm2") { double m2 = cm2tom2(puvodniHodnota); return (m2tomm2(m2)); }
-            if (nova == "mm2" && orig == "cm2") { double m2 = mm2tom2(puvodniHodnota); return (m2tocm2(m2)); }
-            if (nova == "cm2" && orig == "sqin") { double m2 = cm2tom2(puvodniHodnota); return (m2tosqin(m2)); }
-            if (nova == "sqin" && orig == "cm2") { double m2 = sqintom2(puvodniHodnota); return (m2tocm2(m2)); }
-            if (nova == "cm2" && orig == "sqft") { double m2 = cm2tom2(puvodniHodnota); return (m2tosqft(m2)); }
-            if (nova == "sqft" && orig == "cm2") { double m2 = sqfttom2(puvodniHodnota); return (m2tocm2(m2)); }
-            if (nova == "cm2" && orig == "ar") { double m2 = cm2tom2(puvodniHodnota); return (m2toar(m2)); }
-            if (nova == "ar" && orig == "cm2") { double m2 = artom2(puvodniHodnota); return (m2tocm2(m2)); }
-            if (nova == "cm2" && orig == "ha") { double m2 = cm2tom2(puvodniHodnota); return (m2toha(m2)); }
-            if (nova == "ha" && orig == "cm2") { double m2 = hatom2(puvodniHodnota); return (m2tocm2(m2)); }
-            if (nova == "cm2" && orig == "akr") { double m2 = cm2tom2(puvodniHodnota); return (m2toakr(m2)); }
-            if (nova == "akr" && orig == "cm2") { double m2 = akrtom2(puvodniHodnota); return (m2tocm2(m2)); }
-
-
-            if (nova == "mm2" && orig == "sqin") { double m2 = mm2tom2(puvodniHodnota); return (m2tosqin(m2)); }
-            if (nova == "sqin" && orig == "mm2") { double m2 = sqintom2(puvodniHodnota); return (m2tomm2(m2)); }
-            if (nova == "mm2" && orig == "sqft") { double m2 = mm2tom2(puvodniHodnota); return (m2tosqft(m2)); }
-            if (nova == "sqft" && orig == "mm2") { double m2 = sqfttom2(puvodniHodnota); return (m2tomm2(m2)); }
-            if (nova == "mm2" && orig == "ar") { double m2 = mm2tom2(puvodniHodnota); return (m2toar(m2)); }
-            if (nova == "ar" && orig == "mm2") { double m2 = artom2(puvodniHodnota); return (m2tomm2(m2)); }
-            if (nova == "mm2" && orig == "ha") { double m2 = mm2tom2(puvodniHodnota); return (m2toha(m2)); }
-            if (nova == "ha" && orig == "mm2") { double m2 = hatom2(puvodniHodnota); return (m2tomm2(m2)); }
-            if (nova == "mm2" && orig == "akr") { double m2 = mm2tom2(puvodniHodnota); return (m2toakr(m2)); }
-            if (nova == "akr" && orig == "mm2") { double m2 = akrtom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (kodZdroje == "cm2" && kodCile == "mm2") { double m2 = cm2tom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (kodZdroje == "mm2" && kodCile == "cm2") { double m2 = mm2tom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (kodZdroje == "cm2" && kodCile == "sqin") { double m2 = cm2tom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (kodZdroje == "sqin" && kodCile == "cm2") { double m2 = sqintom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (kodZdroje == "cm2" && kodCile == "sqft") { double m2 = cm2tom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (kodZdroje == "sqft" && kodCile == "cm2") { double m2 = sqfttom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (kodZdroje == "cm2" && kodCile == "ar") { double m2 = cm2tom2(puvodniHodnota); return (m2toar(m2)); }
+            if (kodZdroje == "ar" && kodCile == "cm2") { double m2 = artom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (kodZdroje == "cm2" && kodCile == "ha") { double m2 = cm2tom2(puvodniHodnota); return (m2toha(m2)); }
+            if (kodZdroje == "ha" && kodCile == "cm2") { double m2 = hatom2(puvodniHodnota); return (m2tocm2(m2)); }
+            if (kodZdroje == "cm2" && kodCile == "akr") { double m2 = cm2tom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (kodZdroje == "akr" && kodCile == "cm2") { double m2 = akrtom2(puvodniHodnota); return (m2tocm2(m2)); }
 
 
-            if (nova == "sqin" && orig == "sqft") { double m2 = sqintom2(puvodniHodnota); return (m2tosqft(m2)); }
-            if (nova == "sqft" && orig == "sqin") { double m2 = sqfttom2(puvodniHodnota); return (m2tosqin(m2)); }
-            if (nova == "sqin" && orig == "ar") { double m2 = sqintom2(puvodniHodnota); return (m2toar(m2)); }
-            if (nova == "ar" && orig == "sqin") { double m2 = artom2(puvodniHodnota); return (m2tosqin(m2)); }
-            if (nova == "sqin" && orig == "ha") { double m2 = sqintom2(puvodniHodnota); return (m2toha(m2)); }
-            if (nova == "ha" && orig == "sqin") { double m2 = hatom2(puvodniHodnota); return (m2tosqin(m2)); }
-            if (nova == "sqin" && orig == "akr") { double m2 = sqintom2(puvodniHodnota); return (m2toakr(m2)); }
-            if (nova == "akr" && orig == "sqin") { double m2 = akrtom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (kodZdroje == "mm2" && kodCile == "sqin") { double m2 = mm2tom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (kodZdroje == "sqin" && kodCile == "mm2") { double m2 = sqintom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (kodZdroje == "mm2" && kodCile == "sqft") { double m2 = mm2tom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (kodZdroje == "sqft" && kodCile == "mm2") { double m2 = sqfttom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (kodZdroje == "mm2" && kodCile == "ar") { double m2 = mm2tom2(puvodniHodnota); return (m2toar(m2)); }
+            if (kodZdroje == "ar" && kodCile == "mm2") { double m2 = artom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (kodZdroje == "mm2" && kodCile == "ha") { double m2 = mm2tom2(puvodniHodnota); return (m2toha(m2)); }
+            if (kodZdroje == "ha" && kodCile == "mm2") { double m2 = hatom2(puvodniHodnota); return (m2tomm2(m2)); }
+            if (kodZdroje == "mm2" && kodCile == "akr") { double m2 = mm2tom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (kodZdroje == "akr" && kodCile == "mm2") { double m2 = akrtom2(puvodniHodnota); return (m2tomm2(m2)); }
 
 
-            if (nova == "sqft" && orig == "ar") { double m2 = sqfttom2(puvodniHodnota); return (m2toar(m2)); }
-            if (nova == "ar" && orig == "sqft") { double m2 = artom2(puvodniHodnota); return (m2tosqft(m2)); }
-            if (nova == "sqft" && orig == "ha") { double m2 = sqfttom2(puvodniHodnota); return (m2toha(m2)); }
-            if (nova == "ha" && orig == "sqft") { double m2 = hatom2(puvodniHodnota); return (m2tosqft(m2)); }
-            if (nova == "sqft" && orig == "akr") { double m2 = sqfttom2(puvodniHodnota); return (m2toakr(m2)); }
-            if (nova == "akr" && orig == "sqft") { double m2 = akrtom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (kodZdroje == "sqin" && kodCile == "sqft") { double m2 = sqintom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (kodZdroje == "sqft" && kodCile == "sqin") { double m2 = sqfttom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (kodZdroje == "sqin" && kodCile == "ar") { double m2 = sqintom2(puvodniHodnota); return (m2toar(m2)); }
+            if (kodZdroje == "ar" && kodCile == "sqin") { double m2 = artom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (kodZdroje == "sqin" && kodCile == "ha") { double m2 = sqintom2(puvodniHodnota); return (m2toha(m2)); }
+            if (kodZdroje == "ha" && kodCile == "sqin") { double m2 = hatom2(puvodniHodnota); return (m2tosqin(m2)); }
+            if (kodZdroje == "sqin" && kodCile == "akr") { double m2 = sqintom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (kodZdroje == "akr" && kodCile == "sqin") { double m2 = akrtom2(puvodniHodnota); return (m2tosqin(m2)); }
 
 
-            if (nova == "ar" && orig == "ha") { double m2 = artom2(puvodniHodnota); return (m2toha(m2)); }
-            if (nova == "ha" && orig == "ar") { double m2 = hatom2(puvodniHodnota); return (m2toar(m2)); }
-            if (nova == "ar" && orig == "akr") { double m2 = artom2(puvodniHodnota); return (m2toakr(m2)); }
-            if (nova == "akr" && orig == "ar") { double m2 = akrtom2(puvodniHodnota); return (m2toar(m2)); }
+            if (kodZdroje == "sqft" && kodCile == "ar") { double m2 = sqfttom2(puvodniHodnota); return (m2toar(m2)); }
+            if (kodZdroje == "ar" && kodCile == "sqft") { double m2 = artom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (kodZdroje == "sqft" && kodCile == "ha") { double m2 = sqfttom2(puvodniHodnota); return (m2toha(m2)); }
+            if (kodZdroje == "ha" && kodCile == "sqft") { double m2 = hatom2(puvodniHodnota); return (m2tosqft(m2)); }
+            if (kodZdroje == "sqft" && kodCile == "akr") { double m2 = sqfttom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (kodZdroje == "akr" && kodCile == "sqft") { double m2 = akrtom2(puvodniHodnota); return (m2tosqft(m2)); }
 
-            if (nova == "ha" && orig == "akr") { double m2 = hatom2(puvodniHodnota); return (m2toakr(m2)); }
-            if (nova == "akr" && orig == "ha") { double m2 = akrtom2(puvodniHodnota); return (m2toha(m2)); }
+
+            if (kodZdroje == "ar" && kodCile == "ha") { double m2 = artom2(puvodniHodnota); return (m2toha(m2)); }
+            if (kodZdroje == "ha" && kodCile == "ar") { double m2 = hatom2(puvodniHodnota); return (m2toar(m2)); }
+            if (kodZdroje == "ar" && kodCile == "akr") { double m2 = artom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (kodZdroje == "akr" && kodCile == "ar") { double m2 = akrtom2(puvodniHodnota); return (m2toar(m2)); }
+
+            if (kodZdroje == "ha" && kodCile == "akr") { double m2 = hatom2(puvodniHodnota); return (m2toakr(m2)); }
+            if (kodZdroje == "akr" && kodCile == "ha") { double m2 = akrtom2(puvodniHodnota); return (m2toha(m2)); }
 
             // Each of the 72 ordered pairs of the nine units has a branch above. Reaching this
             // line gives the same -9999 sentinel as an unknown unit.
