@@ -440,17 +440,13 @@ namespace evriVan
 
             int endPromenne = odecitanyRadek.IndexOf(m_strTextZnak, noZnak);
 
-            int yesNo = 0;
-            int rightT = 0;
-            // The nearest '$' is the later cut candidate. yesNo becomes 1 exactly when that '$' is
-            // followed by a language marker, and is carried into rightT if this candidate wins.
+            // The nearest '$' is the later cut candidate.
             nEndTextLater = odecitanyRadek.IndexOf(m_strVariableZnak, noZnak);
             if (patrnostPos3 != -1)
             {
                 if (patrnostPos3 <= nEndTextLater || nEndTextLater == -1)
                 {
                     nEndTextLater = patrnostPos3;
-                    yesNo = 1;
                 }
             }
             if (patrnostNeg3 != -1)
@@ -458,7 +454,6 @@ namespace evriVan
                 if (patrnostNeg3 <= nEndTextLater || nEndTextLater == -1)
                 {
                     nEndTextLater = patrnostNeg3;
-                    yesNo = 1;
                 }
             }
             if (patrnostPos4 != -1)
@@ -466,7 +461,6 @@ namespace evriVan
                 if (patrnostPos4 <= nEndTextLater || nEndTextLater == -1)
                 {
                     nEndTextLater = patrnostPos4;
-                    yesNo = 1;
                 }
             }
             if (patrnostNeg4 != -1)
@@ -474,7 +468,6 @@ namespace evriVan
                 if (patrnostNeg4 <= nEndTextLater || nEndTextLater == -1)
                 {
                     nEndTextLater = patrnostNeg4;
-                    yesNo = 1;
                 }
             }
 
@@ -493,7 +486,6 @@ namespace evriVan
                 if (nEndTextLater < endPromenne || endPromenne == -1)
                 {
                     endPromenne = nEndTextLater;
-                    rightT = yesNo;
                 }
             }
 
@@ -531,8 +523,7 @@ namespace evriVan
 
             // The remainder starts at the cut, so its first character is the marker of the next
             // token.
-            string odecitanyRadekTemp = odecitanyRadek.Substring(endPromenne, odecitanyRadek.Length - endPromenne);
-            odecitanyRadek = odecitanyRadekTemp;
+            odecitanyRadek = odecitanyRadek.Substring(endPromenne, odecitanyRadek.Length - endPromenne);
 
             return strTextovyRadek;
         }
