@@ -670,18 +670,18 @@ namespace bradelix
             //nastavení parametrů
             TypDatabaze typDatabaze = TypDatabaze.mdb;
             string kCATALOGPATH = Path.Combine(this.m_CestaExeSouboru, "Data", "Komponenty");
-            ((evriVanView)vklEditor).TypDB = typDatabaze;
-            ((evriVanView)vklEditor).CestaTabulkyKnihovna = kCATALOGPATH;
+            vklEditor.TypDB = typDatabaze;
+            vklEditor.CestaTabulkyKnihovna = kCATALOGPATH;
             // m_jazykAplikace already holds the validated stored language here, because the
             // constructor sets it before calling this.
             string jazyk = m_jazykAplikace;
             string CESTA_SLOVNIKA = Path.Combine(this.m_CestaExeSouboru, "Data", "Komponenty", "SDILENE", "slovnik.txt");
-            ((evriVanView)vklEditor).SlovnikVybranyJazyk = jazyk;
-            ((evriVanView)vklEditor).SlovnikCesta = CESTA_SLOVNIKA;
+            vklEditor.SlovnikVybranyJazyk = jazyk;
+            vklEditor.SlovnikCesta = CESTA_SLOVNIKA;
 
             //nastavení slovníku
             chyby = new Chyby();
-            ((evriVanView)vklEditor).NastavitSlovnik(CESTA_SLOVNIKA, jazyk, ref chyby);
+            vklEditor.NastavitSlovnik(CESTA_SLOVNIKA, jazyk, ref chyby);
 
             // chyby was replaced above, so creation errors are not shown a second time.
             if (chyby.SeznamChyb.Count > 0)

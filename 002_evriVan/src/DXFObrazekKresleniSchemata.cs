@@ -259,8 +259,8 @@ namespace evriVan
 
 
             double meritko = 1;
-            double IGNOROVAT_ZAPORNE_HODNOTY_x = 20;
-            double IGNOROVAT_ZAPORNE_HODNOTY_y = 20;
+            double IGNOROVAT_ZAPORNE_HODNOTY_x = IGNOROVAT_ZAPORNE_HODNOTY;
+            double IGNOROVAT_ZAPORNE_HODNOTY_y = IGNOROVAT_ZAPORNE_HODNOTY;
             // The scale stays 1 when both x extremes or both y extremes are zero.
             if (xMax != 0 || xMin != 0)
             {

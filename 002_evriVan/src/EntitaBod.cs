@@ -333,12 +333,12 @@ namespace evriVan
 			// in output scale. For example, base (10, 0), X = 2 and meritko 5 give (20, 0).
 			if (bRelativne)
 			{
-				return new BodXY(bodProRelativni.X + (double)Global.ToDouble(X.Vysledek) * meritko,
-					bodProRelativni.Y + (double)Global.ToDouble(Y.Vysledek) * meritko);
+				return new BodXY(bodProRelativni.X + Global.ToDouble(X.Vysledek) * meritko,
+					bodProRelativni.Y + Global.ToDouble(Y.Vysledek) * meritko);
 			}
 
-			return new BodXY((double)Global.ToDouble(X.Vysledek) * meritko,
-				(double)Global.ToDouble(Y.Vysledek) * meritko);
+			return new BodXY(Global.ToDouble(X.Vysledek) * meritko,
+				Global.ToDouble(Y.Vysledek) * meritko);
 		}
 
 		/// <summary>

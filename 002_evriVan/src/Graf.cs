@@ -1371,21 +1371,20 @@ namespace evriVan
 
 
         /// <summary>
-        /// Finds the object a parameter belongs to, by reference identity. The casts to object
-        /// bypass any == overload on Parametr. Returns the first match. Returns null for
-        /// chart-level parameters (titles, ranges, note) and for unknown ones. Any object parameter
-        /// added to VratParametryVsechObjektu needs a matching check here.
+        /// Finds the object a parameter belongs to, by reference identity. Returns the first match.
+        /// Returns null for chart-level parameters (titles, ranges, note) and for unknown ones. Any
+        /// object parameter added to VratParametryVsechObjektu needs a matching check here.
         /// </summary>
         public object NajitVlastnikaParametru(Parametr par)
         {
             foreach (GrafObjekt objekt in m_krivky)
             {
-                if ((object)objekt.ParNazev == (object)par
-                    || (object)objekt.ParSouradniceX == (object)par
-                    || (object)objekt.ParSouradniceY == (object)par
-                    || (object)objekt.Podminka == (object)par
-                    || (object)objekt.ParPopisekSouradniceX == (object)par
-                    || (object)objekt.ParPopisekSouradniceY == (object)par
+                if (objekt.ParNazev == par
+                    || objekt.ParSouradniceX == par
+                    || objekt.ParSouradniceY == par
+                    || objekt.Podminka == par
+                    || objekt.ParPopisekSouradniceX == par
+                    || objekt.ParPopisekSouradniceY == par
                     )
                 {
                     return objekt;
@@ -1393,12 +1392,12 @@ namespace evriVan
             }
             foreach (GrafObjekt objekt in m_body)
             {
-                if ((object)objekt.ParNazev == (object)par
-                    || (object)objekt.ParSouradniceX == (object)par
-                    || (object)objekt.ParSouradniceY == (object)par
-                    || (object)objekt.Podminka == (object)par
-                    || (object)objekt.ParPopisekSouradniceX == (object)par
-                    || (object)objekt.ParPopisekSouradniceY == (object)par
+                if (objekt.ParNazev == par
+                    || objekt.ParSouradniceX == par
+                    || objekt.ParSouradniceY == par
+                    || objekt.Podminka == par
+                    || objekt.ParPopisekSouradniceX == par
+                    || objekt.ParPopisekSouradniceY == par
                     )
                 {
                     return objekt;
@@ -1406,11 +1405,11 @@ namespace evriVan
             }
             foreach (GrafObjekt objekt in m_horizontaly)
             {
-                if ((object)objekt.ParNazev == (object)par
-                    || (object)objekt.ParSouradniceY == (object)par
-                    || (object)objekt.Podminka == (object)par
-                    || (object)objekt.ParPopisekSouradniceX == (object)par
-                    || (object)objekt.ParPopisekSouradniceY == (object)par
+                if (objekt.ParNazev == par
+                    || objekt.ParSouradniceY == par
+                    || objekt.Podminka == par
+                    || objekt.ParPopisekSouradniceX == par
+                    || objekt.ParPopisekSouradniceY == par
                     )
                 {
                     return objekt;
@@ -1418,11 +1417,11 @@ namespace evriVan
             }
             foreach (GrafObjekt objekt in m_vertikaly)
             {
-                if ((object)objekt.ParNazev == (object)par
-                    || (object)objekt.ParSouradniceX == (object)par
-                    || (object)objekt.Podminka == (object)par
-                    || (object)objekt.ParPopisekSouradniceX == (object)par
-                    || (object)objekt.ParPopisekSouradniceY == (object)par
+                if (objekt.ParNazev == par
+                    || objekt.ParSouradniceX == par
+                    || objekt.Podminka == par
+                    || objekt.ParPopisekSouradniceX == par
+                    || objekt.ParPopisekSouradniceY == par
                     )
                 {
                     return objekt;
@@ -1431,9 +1430,9 @@ namespace evriVan
 
             foreach (GrafSouborKrivek objekt in m_souboryKrivek)
             {
-                if ((object)objekt.Podminka == (object)par
-                    || (object)objekt.ParKoefX == (object)par
-                    || (object)objekt.ParKoefY == (object)par
+                if (objekt.Podminka == par
+                    || objekt.ParKoefX == par
+                    || objekt.ParKoefY == par
                     )
                 {
                     return objekt;

@@ -357,7 +357,7 @@ namespace evriVan
                 case "ROZBSEZNAM":
                     ArrayList sloupce = new ArrayList();
                     foreach (object sloupec in Seznam(a, 8, t, false))
-                        sloupce.Add(new ArrayList((ICollection)(sloupec as object[] ?? new object[] { sloupec })));
+                        sloupce.Add(new ArrayList(sloupec as object[] ?? new object[] { sloupec }));
                     ((uiUzivVstupRozbSeznam)k).NastavitKontrolku(popis, bViditelnost, skupina, nahled, Text(a, 4, ""), Seznam(a, 5, t, true),
                         Seznam(a, 6, t, true), CeleCislo(a, 7, 1), sloupce, Text(a, 9, null), posledni);
                     break;

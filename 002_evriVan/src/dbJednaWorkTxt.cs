@@ -916,7 +916,7 @@ namespace evriVan
             }
 
             // ulozeni probehlo spravne, v db byl zmenen dany rozsah
-            IDictionaryEnumerator myEnumerator = (IDictionaryEnumerator)m_rozsahy.GetEnumerator();
+            IDictionaryEnumerator myEnumerator = m_rozsahy.GetEnumerator();
             Dictionary<int, int> rozsahyEdit = new Dictionary<int, int>();
             while (myEnumerator.MoveNext())
             {

@@ -103,7 +103,7 @@ public class uiUzivVstupPanel : UserControl
                 seznamTop.Reverse();
                 pnl.Controls.AddRange(seznamTop.ToArray());
 
-                for (int i = ((int)vstupy.Count) - 1; i >= 0; i--)
+                for (int i = vstupy.Count - 1; i >= 0; i--)
                 {
                     uiUzivVstup uv = vstupy[i];
 
@@ -333,7 +333,7 @@ public class uiUzivVstupPanel : UserControl
             //uvodni kroky - vycistit pole - nevidovat, co nema byt videt a postavit na spravne misto
 
             //najit prvky, ktere se maji nastavit jako neviditelne a tyto prvky nastavit tak
-            for (int i = ((int)m_seznamUzivVstupu.Count) - 1; i >= 0; i--)
+            for (int i = m_seznamUzivVstupu.Count - 1; i >= 0; i--)
             {
                 uiUzivVstup uv = m_seznamUzivVstupu[i];
                 // All rows to be hidden are hidden before any row is shown.
@@ -344,7 +344,7 @@ public class uiUzivVstupPanel : UserControl
             }
 
             //postupne nastavit visible/nevisible pouze u vstupu, ktere maji byt skutecne odstraneny
-            for (int i = ((int)m_seznamUzivVstupu.Count) - 1; i >= 0; i--)
+            for (int i = m_seznamUzivVstupu.Count - 1; i >= 0; i--)
             {
                 uiUzivVstup uv = m_seznamUzivVstupu[i];
                 // Only rows whose visibility differs from bZobrazit are touched. Of those, only

@@ -474,7 +474,7 @@ namespace evriVan
             {
                 this.m_txbHodnoty[i].Text = string.Concat(hodnotyArr.GetValue(i));
             }
-            this.m_posledniNastavenaHodnota = (System.Array)hodnotyArr;
+            this.m_posledniNastavenaHodnota = hodnotyArr;
         }
 
         private Font m_vychoziFont;

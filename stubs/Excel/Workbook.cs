@@ -107,7 +107,7 @@ namespace Microsoft.Office.Interop.Excel
                     r1 = Math.Min(r1, radek.RowNum + 1);
                     r2 = Math.Max(r2, radek.RowNum + 1);
                     c1 = Math.Min(c1, radek.FirstCellNum + 1);
-                    c2 = Math.Max(c2, (int)radek.LastCellNum);
+                    c2 = Math.Max(c2, radek.LastCellNum);
                 }
                 if (r2 == 0)
                     return new Range(this, 1, 1, 1, 1);
