@@ -440,17 +440,13 @@ namespace evriVan
 
             int endPromenne = odecitanyRadek.IndexOf(m_strTextZnak, noZnak);
 
-            int yesNo = 0;
-            int rightT = 0;
-            // The nearest '$' is the later cut candidate. yesNo becomes 1 exactly when that '$' is
-            // followed by a language marker, and is carried into rightT if this candidate wins.
+            // The nearest '$' is the later cut candidate.
             nEndTextLater = odecitanyRadek.IndexOf(m_strVariableZnak, noZnak);
             if (patrnostPos3 != -1)
             {
                 if (patrnostPos3 <= nEndTextLater || nEndTextLater == -1)
                 {
                     nEndTextLater = patrnostPos3;
-                    yesNo = 1;
                 }
             }
             if (patrnostNeg3 != -1)
@@ -458,7 +454,6 @@ namespace evriVan
                 if (patrnostNeg3 <= nEndTextLater || nEndTextLater == -1)
                 {
                     nEndTextLater = patrnostNeg3;
-                    yesNo = 1;
                 }
             }
             if (patrnostPos4 != -1)
@@ -466,7 +461,6 @@ namespace evriVan
                 if (patrnostPos4 <= nEndTextLater || nEndTextLater == -1)
                 {
                     nEndTextLater = patrnostPos4;
-                    yesNo = 1;
                 }
             }
             if (patrnostNeg4 != -1)
@@ -474,7 +468,6 @@ namespace evriVan
                 if (patrnostNeg4 <= nEndTextLater || nEndTextLater == -1)
                 {
                     nEndTextLater = patrnostNeg4;
-                    yesNo = 1;
                 }
             }
 
@@ -493,7 +486,6 @@ namespace evriVan
                 if (nEndTextLater < endPromenne || endPromenne == -1)
                 {
                     endPromenne = nEndTextLater;
-                    rightT = yesNo;
                 }
             }
 
@@ -530,10 +522,8 @@ namespace evriVan
             strTextovyRadek = odecitanyRadek.Substring(0, endPromenne);
 
             // The remainder starts at the cut, so its first character is the marker of the next
-            // token. When the cut is at a '$' followed by a language marker, rightT is 1 and the
-            // remainder also loses its last character.
-            string odecitanyRadekTemp = odecitanyRadek.Substring(endPromenne, odecitanyRadek.Length - endPromenne - rightT);
-            odecitanyRadek = odecitanyRadekTemp;
+            // token.
+            odecitanyRadek = odecitanyRadek.Substring(endPromenne, odecitanyRadek.Length - endPromenne);
 
             return strTextovyRadek;
         }
@@ -982,7 +972,7 @@ namespace evriVan
                 }
 
                 hodnotaBodu = Convert.ToDouble(strNove.Substring(zacatek, konec - zacatek), CultureInfo.InvariantCulture);
-                polePrubehu.Add(hodnotaBodu.ToString());
+                polePrubehu.Add(hodnotaBodu.ToString(CultureInfo.InvariantCulture));
 
                 // zacatek passes Length only after the last item has been read, which ends the
                 // loop.

@@ -333,12 +333,12 @@ namespace evriVan
 			// in output scale. For example, base (10, 0), X = 2 and meritko 5 give (20, 0).
 			if (bRelativne)
 			{
-				return new BodXY(bodProRelativni.X + (double)Global.ToDouble(X.Vysledek) * meritko,
-					bodProRelativni.Y + (double)Global.ToDouble(Y.Vysledek) * meritko);
+				return new BodXY(bodProRelativni.X + Global.ToDouble(X.Vysledek) * meritko,
+					bodProRelativni.Y + Global.ToDouble(Y.Vysledek) * meritko);
 			}
 
-			return new BodXY((double)Global.ToDouble(X.Vysledek) * meritko,
-				(double)Global.ToDouble(Y.Vysledek) * meritko);
+			return new BodXY(Global.ToDouble(X.Vysledek) * meritko,
+				Global.ToDouble(Y.Vysledek) * meritko);
 		}
 
 		/// <summary>
@@ -408,11 +408,11 @@ namespace evriVan
 
 			double horizontialni = Global.ToDouble(this.Y.Vysledek);
 
-			// Acos alone gives only 0 to 180. When B and C lie on opposite sides of the horizontal
-			// through this point, the angle becomes 360 minus it. For example, this (0, 0), B (1,
+			// Acos alone gives only 0 to 180. When AC turns clockwise from AB (negative cross
+			// product), the angle becomes 360 minus it. For example, this (0, 0), B (1,
 			// 0) and C (0, -1) turn 90 into 270.
-			if (Global.ToDouble(bodB.Y.Vysledek) >= horizontialni && Global.ToDouble(bodC.Y.Vysledek) < horizontialni ||
-				Global.ToDouble(bodB.Y.Vysledek) < horizontialni && Global.ToDouble(bodC.Y.Vysledek) >= horizontialni)
+			if ((Global.ToDouble(bodB.X.Vysledek) - Global.ToDouble(X.Vysledek)) * (Global.ToDouble(bodC.Y.Vysledek) - horizontialni) -
+				(Global.ToDouble(bodB.Y.Vysledek) - horizontialni) * (Global.ToDouble(bodC.X.Vysledek) - Global.ToDouble(X.Vysledek)) < 0)
 			{
 				// Uhel mezi bodama prohozen nahradnim uhlem tak aby pripadnetygon byl v jedne polorovine vzhlede k prvni strane
 				uhel = 360.0d - uhel;

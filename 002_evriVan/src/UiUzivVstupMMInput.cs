@@ -265,6 +265,7 @@ namespace evriVan
 					AktualizovatKrok(m_krokJedn);
 
 					KorekceHodnotuNUD();
+					hodnota = Global.ToDouble(m_posledniNastavenaHodnota);
 
 					//pokud se aplikace nespustila v režimu Vizualizace, při přepínání jednotek se stále převádí hodnoty, ale neprovádí nic s uživatelskými vstupy
 					if (m_strom.CadView.UzVstupyVizualizace)
@@ -623,6 +624,8 @@ namespace evriVan
 				if (m_posledniNastavenaJedn != jedn)
 				{
 					// Unit changes go through ZmenaJednotky, which needs m_jednotky.
+					if (bZmenaHodnotyNeboJednotky)
+						m_posledniNastavenaJedn = jedn;
 					ZmenaJednotky(jedn);
 					bZmenaHodnotyNeboJednotky = true;
 				}

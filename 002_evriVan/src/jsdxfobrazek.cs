@@ -701,14 +701,14 @@ namespace evriVan
                 // "plan_2.dxf". With a single page, the chosen path is used as is.
                 if (m_mapaPoliTextovychEntit.Count > 1)
                 {
-                    sCestaK = Path.GetFileNameWithoutExtension(sCesta) + cislo + Path.GetExtension(sCesta);
+                    sCestaK = Path.Combine(Path.GetDirectoryName(sCesta), Path.GetFileNameWithoutExtension(sCesta) + cislo + Path.GetExtension(sCesta));
                 }
                 else //pokud neni strankovaci text, tak nebudu endfile pridavat cislo  
                 {
                     sCestaK = sCesta;
                 }
 
-                ArrayList OperaceGCode = new ArrayList();
+                ArrayList entitySchematu = new ArrayList();
                 // Only entities flagged m_bVCDEntita are passed to the template. They are taken
                 // from m_poleEntit regardless of their page, so every page file receives the same
                 // list.
@@ -716,11 +716,11 @@ namespace evriVan
                 {
                     if (entBase.m_bVCDEntita == true)
                     {
-                        OperaceGCode.Add(entBase);
+                        entitySchematu.Add(entBase);
                     }
                 }
 
-                sablony.Uloz(true, ent, OperaceGCode, sCestaK);
+                sablony.Uloz(true, ent, entitySchematu, sCestaK);
             }
 
         }

@@ -86,12 +86,10 @@ public class uiUzivVstupPanel : UserControl
             {
                 //smazat graficky obsah panelu
                 m_bStart = true; //behem spusteni vynecham aktualizace panelu (update ten prvek upravi)
-                // This branch is reached only when vstupy is not the list already held (the same
-                // instance always matches), so clearing the old list cannot empty the new one.
                 SmazatObsahPanelu();
-                // The panel keeps the caller's list itself, not a copy. A later SmazatObsahPanelu
-                // clears that same list, and VratAktualniSeznamVstupu hands it back out.
-                m_seznamUzivVstupu = vstupy;
+                // The panel keeps its own copy of the caller's list. A later SmazatObsahPanelu
+                // clears that copy, and VratAktualniSeznamVstupu hands it back out.
+                m_seznamUzivVstupu = new List<uiUzivVstup>(vstupy);
 
                 VytvoritVazbyNaUdalosti();
 
@@ -105,7 +103,7 @@ public class uiUzivVstupPanel : UserControl
                 seznamTop.Reverse();
                 pnl.Controls.AddRange(seznamTop.ToArray());
 
-                for (int i = ((int)vstupy.Count) - 1; i >= 0; i--)
+                for (int i = vstupy.Count - 1; i >= 0; i--)
                 {
                     uiUzivVstup uv = vstupy[i];
 
@@ -152,7 +150,7 @@ public class uiUzivVstupPanel : UserControl
                 //smazat graficky obsah panelu
                 SmazatObsahPanelu();
 
-                m_seznamUzivVstupu = vstupy;
+                m_seznamUzivVstupu = new List<uiUzivVstup>(vstupy);
                 VytvoritVazbyNaUdalosti();
 
                 //novy zpusob - nastaveni panelu tak aby zabral celou cinnost
@@ -335,7 +333,7 @@ public class uiUzivVstupPanel : UserControl
             //uvodni kroky - vycistit pole - nevidovat, co nema byt videt a postavit na spravne misto
 
             //najit prvky, ktere se maji nastavit jako neviditelne a tyto prvky nastavit tak
-            for (int i = ((int)m_seznamUzivVstupu.Count) - 1; i >= 0; i--)
+            for (int i = m_seznamUzivVstupu.Count - 1; i >= 0; i--)
             {
                 uiUzivVstup uv = m_seznamUzivVstupu[i];
                 // All rows to be hidden are hidden before any row is shown.
@@ -346,7 +344,7 @@ public class uiUzivVstupPanel : UserControl
             }
 
             //postupne nastavit visible/nevisible pouze u vstupu, ktere maji byt skutecne odstraneny
-            for (int i = ((int)m_seznamUzivVstupu.Count) - 1; i >= 0; i--)
+            for (int i = m_seznamUzivVstupu.Count - 1; i >= 0; i--)
             {
                 uiUzivVstup uv = m_seznamUzivVstupu[i];
                 // Only rows whose visibility differs from bZobrazit are touched. Of those, only
