@@ -331,25 +331,24 @@ namespace Tests
             }
 
             // "Uložit výkres (*.dxf)" of the picture's menu: the file dialog, then DxfSablony.
-            string ulozeny = Path.Combine(m_adresar, "ulozeny.dxf");
-            ObsluhaDialogu(f =>
+            Action<string> ulozit = cesta =>
             {
-                Vsechny(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("dxf")).Text = ulozeny;
-                Vsechny(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-            });
-            Vsechny(obrazek).Concat(new Control[] { obrazek }).Where(c => c.ContextMenuStrip != null)
-                .SelectMany(c => c.ContextMenuStrip.Items.Cast<ToolStripItem>()).First(i => i.Name == "miSave").PerformClick();
+                // the file name box, not the filter box, which shows "*.dxf"
+                ObsluhaDialogu(f =>
+                {
+                    Vsechny(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*.dxf")).Text = cesta;
+                    Vsechny(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                });
+                Vsechny(obrazek).Concat(new Control[] { obrazek }).Where(c => c.ContextMenuStrip != null)
+                    .SelectMany(c => c.ContextMenuStrip.Items.Cast<ToolStripItem>()).First(i => i.Name == "miSave").PerformClick();
+            };
+            string ulozeny = Path.Combine(m_adresar, "ulozeny.dxf");
+            ulozit(ulozeny);
             Assert.Contains("LINE", File.ReadAllText(ulozeny));
 
             // A picture of two pages saves a file a page beside the chosen one.
             obrazek.m_DxfData.m_mapaPoliTextovychEntit["2"] = new ArrayList { "" };
-            ObsluhaDialogu(f =>
-            {
-                Vsechny(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*.dxf")).Text = Path.Combine(m_adresar, "strany.dxf");
-                Vsechny(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-            });
-            Vsechny(obrazek).Concat(new Control[] { obrazek }).Where(c => c.ContextMenuStrip != null)
-                .SelectMany(c => c.ContextMenuStrip.Items.Cast<ToolStripItem>()).First(i => i.Name == "miSave").PerformClick();
+            ulozit(Path.Combine(m_adresar, "strany.dxf"));
             Assert.True(File.Exists(Path.Combine(m_adresar, "strany_1.dxf")) && File.Exists(Path.Combine(m_adresar, "strany_2.dxf")));
 
             string vMeritku = Path.Combine(m_adresar, "meritko.dxf");
