@@ -592,8 +592,11 @@ namespace bradelix
                     writer.Write(infoProUlozeni);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                // The project stays unsaved, so closing still asks to save it.
+                MessageBox.Show(this, ex.Message, m_prekladac.PrelozSlovo("obecne_chyba", m_jazykAplikace), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
             // The closing prompt is skipped within 2 seconds of this time.
@@ -637,8 +640,8 @@ namespace bradelix
         //vytvoření elementEditoru
         private evriVanEditor VytvoritCadEditor()
         {
-            // Returns null when Data\INI is missing. Errors from creation or dictionary setup are
-            // shown, but the editor is still returned.
+            // Ends the program when Data\INI is missing, as nothing can be configured without it.
+            // Errors from creation or dictionary setup are shown, but the editor is still returned.
             string jmenoINI = "vklCAD.ini";
             string adresarINI = Path.Combine(this.m_CestaExeSouboru, "Data", "INI");
 
@@ -646,6 +649,7 @@ namespace bradelix
             if (Directory.Exists(adresarINI) == false)
             {
                 MessageBox.Show(null, "Nepodařilo se najít adresář '" + adresarINI + "' s INI soubory. ", "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Environment.Exit(1);
                 return null;
             }
 

@@ -205,6 +205,22 @@ namespace Tests
         }
 
         [Fact]
+        public void Ulozeni_NezdareneHlasiChybuAZavreniSeZepta()
+        {
+            SestavitProjekt();
+            // a folder that is a file: the project cannot be written there
+            string soubor = Path.GetTempFileName();
+            Spustit(() => Handler(m_app, "tsAppSave_Click"), okno => Okna.Soubor(okno, Path.Combine(soubor, "projekt.mns")));
+            File.Delete(soubor);
+            Assert.Equal("MessageBoxForm: Chyba", Assert.Single(m_hlasky));
+
+            Spustit(() => m_app.Show());
+            m_hlasky.Clear();
+            Spustit(() => m_app.Close());
+            Assert.Contains("MessageBoxForm: Dotaz", m_hlasky);
+        }
+
+        [Fact]
         public void Novy_VyprazdniProjektPoDotazuNaUlozeni()
         {
             SestavitProjekt();
