@@ -318,11 +318,12 @@ namespace evriVan
             }
             else if (!m_strom.CadView.UzVstupyVizualizace)
             {
-                if (m_jednotky != null)
+                if (m_jednotky != null && string.Concat(m_posledniNastavenaHodnota) != UNCHECKED)
                 {
                     // The last value is converted from the last set unit back into the
                     // default-value unit and rounded in that unit; the number goes out through
-                    // ToString, so its decimal separator follows the current culture.
+                    // ToString, so its decimal separator follows the current culture. The unchecked
+                    // marker is returned as it is.
                     hodnota = m_jednotky.Zaokrouhleni(m_jednotky.VratHodnotu(m_defaultHodnJedn, m_posledniNastavenaJedn, Global.ToDouble(m_posledniNastavenaHodnota)), m_defaultHodnJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy).ToString();
                 }
                 else
@@ -339,7 +340,7 @@ namespace evriVan
                     hodnota = string.Concat(cmbHodnoty.SelectedItem);
 
                 //pokud jsou jednotky, musi se vratit primo hodnota
-                if (m_jednotky != null)
+                if (m_jednotky != null && cbAktivni.Checked)
                     hodnota = m_jednotky.Zaokrouhleni(m_jednotky.VratHodnotu(m_defaultHodnJedn, m_posledniNastavenaJedn, Global.ToDouble(hodnota)), m_defaultHodnJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy).ToString();
                 else
                 {
@@ -525,10 +526,10 @@ namespace evriVan
 
                 m_seznamZobrazeny.Add(new CmbItem(hodnText, hodnota));
             }
-            // The stored value is the raw list entry, not the converted number, with a decimal comma
-            // turned into a dot, so "2,5" becomes "2.5", while the unit is set to the new one.
+            // The stored value is the number shown in the new unit, as a pick in the combo stores
+            // it, with a decimal comma turned into a dot, so "2,5" becomes "2.5".
             if (m_indexSel >= 0)
-                m_posledniNastavenaHodnota = (m_seznamZobrazeny[m_indexSel].Hodnota ?? "").Replace(",", ".");
+                m_posledniNastavenaHodnota = string.Concat(m_seznamZobrazeny[m_indexSel].HodnotaZobrazena).Replace(",", ".");
             m_posledniNastavenaJedn = novaJedn;
         }
 

@@ -694,6 +694,7 @@ namespace evriVan
             this.btnNapoveda.Size = new System.Drawing.Size(24, 23);
             this.btnNapoveda.TabIndex = 0;
             this.btnNapoveda.UseVisualStyleBackColor = true;
+            this.btnNapoveda.Click += new System.EventHandler(this.btnNapoveda_Click);
             // 
             // lblNadpis
             // 

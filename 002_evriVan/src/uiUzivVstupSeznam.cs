@@ -444,10 +444,11 @@ namespace evriVan
                 hod = m_jednotky.Zaokrouhleni(m_jednotky.VratHodnotu(novaJedn, m_defaultHodnJedn, Global.ToDouble(polozka)), novaJedn, m_strom.CadView.ZpusobZaokruhlovaniUzivVstupy);
                 m_seznamZobrazeny.Add(new CmbItem(polozka, hod));
             }
-            // The comma is replaced so the stored number always uses a dot as decimal separator,
+            // The number shown in the new unit is stored, as a pick in the combo stores it. The
+            // comma is replaced so the stored number always uses a dot as decimal separator,
             // whatever the culture produced; "2,5" becomes "2.5".
             if (m_indexSel >= 0)
-                m_posledniNastavenaHodnota = (m_seznamZobrazeny[m_indexSel].Hodnota == null ? "" : m_seznamZobrazeny[m_indexSel].Hodnota).Replace(",", "."); // desetinny oddelovac
+                m_posledniNastavenaHodnota = ("" + m_seznamZobrazeny[m_indexSel].HodnotaZobrazena).Replace(",", "."); // desetinny oddelovac
             m_posledniNastavenaJedn = novaJedn;
         }
 

@@ -204,6 +204,11 @@ namespace Tests
             Parametr texty = Pridat("PT", "INPUTPOLETEXTY(\"Pole\", true, 1, \"\", {\"a\", \"b\", \"c\"}, 3)");
             Assert.True(Prehrat("PT\t||c\t"));
             Assert.Equal("||c", texty.KontrolkaUzivatelskyVstup.VratHodnotuProUlozeniDoSouboru());
+
+            // An unchecked list with units replays its marker, not a number.
+            Parametr seznam = Pridat("SCH", "SEZNAMCH(\"Delka\", true, 1, \"\", \"1000\", \"mm\", {\"1000\", \"2000\"}, \"\", \"1000\", \"DELKA\", {\"mm\", \"m\"}, \"mm\")");
+            Assert.True(Prehrat("SCH\t#null\tmm"));
+            Assert.Equal(uiUzivVstupSeznamCheckbox.UNCHECKED, seznam.Vysledek);
         }
 
         [Fact]

@@ -189,6 +189,36 @@ namespace Tests
             ComboBox jednotky = Prvek<ComboBox>(radek, "cmbJedn");
             jednotky.SelectedIndex = jednotky.Items.IndexOf("m");
             Assert.Equal("m", radek.PosledniNastavenaJednotka);
+
+            // 2000 mm picked, then shown in m: a recalculation keeps 2 m selected.
+            radek = VlozitDoPanelu(OtevritProjekt("DELKA", string.Format(vzorec, "1000", "mm"), null, null, null), "DELKA");
+            Prvek<ComboBox>(radek, "cmbHodnoty").SelectedIndex = 1;
+            jednotky = Prvek<ComboBox>(radek, "cmbJedn");
+            jednotky.SelectedIndex = jednotky.Items.IndexOf("m");
+            radek.Strom.CadView.Aktualizovat(new Chyby(), true);
+            Assert.Equal("2", Prvek<ComboBox>(radek, "cmbHodnoty").Text);
+            Assert.Equal(2000, Global.ToDouble(radek.Parametr.Vysledek));
+        }
+
+        [Fact]
+        public void SeznamSeZatrzenimVJineJednotce()
+        {
+            evriVanEditor view = OtevritProjekt("DELKA", "SEZNAMCH(\"Delka\", true, 1, \"\", \"1000\", \"mm\", {\"1000\", \"2000\"}, \"\", \"1000\", \"DELKA\", {\"mm\", \"m\"}, \"mm\")", null, null, null);
+            uiUzivVstup radek = VlozitDoPanelu(view, "DELKA");
+            ComboBox hodnoty = Prvek<ComboBox>(radek, "cmbHodnoty");
+            hodnoty.SelectedIndex = 1;
+            Assert.Equal(2000, Vystup(view));
+
+            // Shown in m, the picked 2000 mm stays selected through a recalculation.
+            ComboBox jednotky = Prvek<ComboBox>(radek, "cmbJedn");
+            jednotky.SelectedIndex = jednotky.Items.IndexOf("m");
+            view.Aktualizovat(new Chyby(), true);
+            Assert.Equal("2", hodnoty.Text);
+            Assert.Equal(2000, Vystup(view));
+
+            // Unchecked, the row gives its unchecked marker, not a number.
+            Prvek<CheckBox>(radek, "cbAktivni").Checked = false;
+            Assert.Equal(uiUzivVstupSeznamCheckbox.UNCHECKED, view.VratVystupniParametr("DELKA").Vysledek);
         }
 
         [Fact]
@@ -262,6 +292,21 @@ namespace Tests
             VlozitDoPanelu(view, "VARIANTA");
             Assert.True(view.UzivVstupNacistHodnotyZRetezce(ulozeno, chyby));
             Assert.Equal("V1", view.VratVystupniParametr("VARIANTA").Vysledek);
+        }
+
+        [Fact]
+        public void RozbalovaciSeznamTlacitkoNapovedyUkazeNahled()
+        {
+            // The row names a preview beside the configuration; help is set to the rows' buttons.
+            using (System.Drawing.Bitmap obrazek = new System.Drawing.Bitmap(4, 4))
+                obrazek.Save(Path.Combine(m_adresar, "nahled.png"));
+            evriVanEditor view = OtevritProjekt("VARIANTA", "ROZBSEZNAM(\"Varianta\", true, 1, \"nahled.png\", \"V1\", {\"V1\"}, {\"1\"}, 1, {{\"Varianta 1\"}})", null, null, null);
+            view.UzivatelskeVstupyZpusobNapovedy = UzivatelskeVstupyZpusobNapovedy.eInformacniTlacitkoPrimo;
+            view.Aktualizovat(new Chyby(), true);
+            uiUzivVstup radek = VlozitDoPanelu(view, "VARIANTA");
+
+            Prvek<Button>(radek, "btnNapoveda").PerformClick();
+            Assert.NotNull(Prvek<PictureBox>(m_vzhled, "pbNahled").Image);
         }
     }
 }
