@@ -181,7 +181,7 @@ namespace evriVan
                         }
 
                         // The file's own shift, rotation and assignment map are applied here. This
-                        // block's position and scale are applied later, per entity.
+                        // block's placement is applied later, per entity.
                         dxfSoubor.ZkonkretizujDxfSpecial(new ArrayList(), Global.ToDouble(cadSoubor.ParametrPosunX.VratitVysledekJakoRetezec()), Global.ToDouble(cadSoubor.ParametrPosunY.VratitVysledekJakoRetezec()),
                           Global.ToDouble(cadSoubor.ParametrRotace.VratitVysledekJakoRetezec()), mapa, uzel.Strom.CadView.Slovnik, uzel.Strom.CadView.SlovnikVybranyJazyk);
 
@@ -199,14 +199,20 @@ namespace evriVan
 
                         p.PridejDxf(1, polozkyDXF, papir, bOtevritProcesy, false);
 
+                        // The block's placement: the outer matrix, then this block's position,
+                        // rotation and scale.
+                        Matrix maticeBloku = transMatice.Clone();
+                        maticeBloku.Translate((float)bodNove.X, (float)bodNove.Y, MatrixOrder.Prepend);
+                        maticeBloku.Rotate(Global.ToFloat(Rotace.Vysledek), MatrixOrder.Prepend);
+                        maticeBloku.Scale(Global.ToFloat(Meritko.Vysledek), Global.ToFloat(Meritko.Vysledek), MatrixOrder.Prepend);
                         foreach (jsEntBase ent in p.m_DxfData.m_poleEntit)
                         {
                             // Region entities from the static file are left out. Every other
-                            // entity is moved by this block's position and scaled by Meritko.
+                            // entity is carried by the block's placement.
                             if (!(ent is jsEntRegion))
                             {
                                 //překopíruji entity
-                                jsEntBase entNova = ent.KonvertovatDoCile(bod0ProRelativni.X, bod0ProRelativni.Y, Global.ToFloat(Meritko.Vysledek));                               
+                                jsEntBase entNova = Umistit(ent, maticeBloku);
                                 retVal.Add(entNova);
                             }                            
                         }
@@ -214,6 +220,50 @@ namespace evriVan
                 }
             }
             return retVal;
+        }
+
+        /// <summary>
+        /// A copy of an entity of the static file in the block's placement: its points moved, its
+        /// radius, height and length scaled and its angles turned by the matrix.
+        /// </summary>
+        private static jsEntBase Umistit(jsEntBase ent, Matrix matice)
+        {
+            PointF[] smer = { new PointF(1, 0) };
+            matice.TransformVectors(smer);
+            double meritko = Math.Sqrt(smer[0].X * smer[0].X + smer[0].Y * smer[0].Y);
+            double uhel = EntitaBod.RadToStupne(Math.Atan2(smer[0].Y, smer[0].X));
+            if (ent is jsEntLine)
+            {
+                jsEntLine cara = new jsEntLine((jsEntLine)ent);
+                PointF[] body = { new PointF((float)cara.m_xStart, (float)cara.m_yStart), new PointF((float)cara.m_xEnd, (float)cara.m_yEnd) };
+                matice.TransformPoints(body);
+                cara.m_xStart = body[0].X; cara.m_yStart = body[0].Y; cara.m_xEnd = body[1].X; cara.m_yEnd = body[1].Y;
+                return cara;
+            }
+            PointF[] bod = new PointF[1];
+            if (ent is jsEntCircle)
+            {
+                jsEntCircle kruznice = new jsEntCircle((jsEntCircle)ent);
+                bod[0] = new PointF((float)kruznice.m_xStart, (float)kruznice.m_yStart);
+                matice.TransformPoints(bod);
+                kruznice.m_xStart = bod[0].X; kruznice.m_yStart = bod[0].Y; kruznice.m_radius *= meritko;
+                return kruznice;
+            }
+            if (ent is jsEntArc)
+            {
+                jsEntArc oblouk = new jsEntArc((jsEntArc)ent);
+                bod[0] = new PointF((float)oblouk.m_xStart, (float)oblouk.m_yStart);
+                matice.TransformPoints(bod);
+                oblouk.m_xStart = bod[0].X; oblouk.m_yStart = bod[0].Y; oblouk.m_radius *= meritko;
+                oblouk.m_startAngle += uhel; oblouk.m_endAngle += uhel;
+                return oblouk;
+            }
+            jsEntText text = new jsEntText((jsEntText)ent);
+            bod[0] = new PointF((float)text.m_xStart, (float)text.m_yStart);
+            matice.TransformPoints(bod);
+            text.m_xStart = bod[0].X; text.m_yStart = bod[0].Y; text.m_height *= meritko; text.m_DelkaVdxf *= meritko;
+            text.m_rotace += uhel;
+            return text;
         }
 
         /// Název entity

@@ -210,9 +210,10 @@ namespace evriVan
 				mBlok1.VectorTransformPoints(bodPocatekUhel);
 
 				double uhelPocatek = EntitaBod.RadToStupne(EntitaBod.ArcTag2(bodPocatekUhel[0].X, bodPocatekUhel[0].Y));
-				// UhelOblouku is added in degrees. For example, a start at 30 and an arc of 60 end
-				// at 90. For CW the same two angles are then swapped.
-				double uhelKonec = uhelPocatek + Global.ToDouble(UhelOblouku.Vysledek);
+				// UhelOblouku runs in degrees along the orientation. For example, a start at 30 and
+				// an arc of 60 end at 90 for CCW and at -30 for CW, where the two angles are then
+				// swapped for the DXF arc.
+				double uhelKonec = uhelPocatek + (OrientaceUhlu == ObloukOrientaceUhlu.eCW ? -1 : 1) * Global.ToDouble(UhelOblouku.Vysledek);
 
 				BodXY bodStredPosunuty = Bod.VratBodXY(meritko, bod0ProRelativni);
 				BodXY bodPocatekPosunuty = BodPocatek.VratBodXY(meritko, bod0ProRelativni);

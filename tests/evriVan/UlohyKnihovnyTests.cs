@@ -155,6 +155,14 @@ namespace Tests
             m_editor.NovySouborVcd(Path.Combine(m_adresar, "Knihovna", "Schema.vcd"));
             m_editor.Strom.Koren.SchemataGeometrieEntity.SeznamEntit.Add(new EntitaCara(EntitaBod.BodKartez("0", "0"), EntitaBod.BodKartez("40", "20"),
                 Parametr.VytvorPlatnouPodminkuPlatnosti(), new Parametr(TypParametru.eParametr, "", "\"0\""), "", ""));
+            // Behind a shift of 50 along X, a block of the static DXF (its line 0,0 - 100,50) turned by 90°.
+            Dxf("blok.dxf");
+            m_editor.Strom.Koren.DXFSoubory.NovyCadSoubor(CestaNaSouborNastaveni.ePrimo, "blok.dxf", P("\"\""), CestaNaSouborNastaveni.ePrimo, "blok.dxf", P("\"\""),
+                P("true"), false, false, "", false, PouzitiCadSouboru.eDXFStaticky, TypPracovnihoCadSouboru.eDXFDokument,
+                CestaNaSouborNastaveni.eZadna, "", P("\"\""), false, P("\"\""), P("0"), P("0"), P("0"), "B1", -1);
+            m_editor.Strom.Koren.SchemataGeometrieEntity.SeznamEntit.Add(new EntitaMatice(P("50"), P("0"), P("0"), false, Parametr.VytvorPlatnouPodminkuPlatnosti(), ""));
+            m_editor.Strom.Koren.SchemataGeometrieEntity.SeznamEntit.Add(new EntitaBlok(EntitaBod.BodKartez("0", "0"), P("1"), P("90"), "B1",
+                EntitaBlokZadani.ePoziceMeritko, Parametr.VytvorPlatnouPodminkuPlatnosti(), ""));
             Chyby chyby = new Chyby();
             Assert.True(m_editor.UlozStromDoSouboruJakoSchemaVCD(chyby), Text(chyby));
 
@@ -166,7 +174,9 @@ namespace Tests
                 CestaNaSouborNastaveni.eZadna, "", P("\"\""), false, P("\"\""), P("0"), P("0"), P("0"), "VCD1", -1);
             uiDxfObrazek obrazek = new uiDxfObrazek();
             Assert.True(m_editor.KreslitObrazek(obrazek, dil.DXFDokumentID, chyby), Text(chyby));
-            Assert.Single(obrazek.m_DxfData.m_poleEntit);
+            Assert.Equal(2, obrazek.m_DxfData.m_poleEntit.Count);
+            jsEntLine blok = (jsEntLine)obrazek.m_DxfData.m_poleEntit[1];
+            Assert.Equal(new[] { 50.0, 0, 0, 100 }, new[] { blok.m_xStart, blok.m_yStart, blok.m_xEnd, blok.m_yEnd }.Select(v => Math.Round(v, 3)));
         }
 
         [Fact]

@@ -72,6 +72,17 @@ namespace Tests
             oblouk.KonvertovatDoObjektuDxf(new System.Drawing.Drawing2D.Matrix(), 1f, ref bod0);
             Assert.Equal(10, bod0.X, 6);
             Assert.Equal(5, bod0.Y, 6);
+
+            // Počátek a úhel 90° po směru hodin: oblouk z -90° do 0°, konec pod středem.
+            oblouk = new EntitaOblouk(Bod(10, 0, false), Bod(5, 0, true), P("90"), ObloukOrientaceUhlu.eCW,
+                Parametr.VytvorPlatnouPodminkuPlatnosti(), P("\"0\""), "", "");
+            oblouk.UhelOblouku.Vysledek = 90;
+            bod0 = new BodXY(0, 0);
+            jsEntArc dxf = (jsEntArc)oblouk.KonvertovatDoObjektuDxf(new System.Drawing.Drawing2D.Matrix(), 1f, ref bod0);
+            Assert.Equal(-90, dxf.m_startAngle, 6);
+            Assert.Equal(0, dxf.m_endAngle, 6);
+            Assert.Equal(10, bod0.X, 6);
+            Assert.Equal(-5, bod0.Y, 6);
         }
 
         // Neznámé jméno formátu dá hodnotu 0, tedy A0 (záložní formát).
