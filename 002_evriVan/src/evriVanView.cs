@@ -312,15 +312,15 @@ namespace evriVan
       /// <returns></returns>
       public evriVanView VytvoritKopiiObjektu()
       {
-         // The copy does not read the INI and has no open project. Its m_seznamTypuVlastnosti is
-         // the empty list made by the constructor, and handlers of UdalostVProjektu are not
-         // carried over.
+         // The copy does not read the INI and has no open project. Handlers of UdalostVProjektu
+         // are not carried over.
          evriVanView projektViewInterni = new evriVanView();
          projektViewInterni.m_cestaExeSouboru = m_cestaExeSouboru;
          projektViewInterni.m_cestaINI = m_cestaINI;
          projektViewInterni.m_cadTyp = m_cadTyp;
          projektViewInterni.m_cad3Dvc2Dvykresu = m_cad3Dvc2Dvykresu;
-         // The same list object is shared with the original, not duplicated.
+         // The same list objects are shared with the original, not duplicated.
+         projektViewInterni.m_seznamTypuVlastnosti = m_seznamTypuVlastnosti;
          projektViewInterni.m_typyVypoctuCiselVdb = m_typyVypoctuCiselVdb;
          projektViewInterni.m_UC_globalniRezimVypoctuUnikCisel = m_UC_globalniRezimVypoctuUnikCisel;
          projektViewInterni.m_UC_zpusobPrirazeniUnikCislaSestavaVykres = m_UC_zpusobPrirazeniUnikCislaSestavaVykres;
