@@ -240,9 +240,10 @@ namespace evriVan
                         // ULOŽIT DATA ŘÁDKU
                         radek.Tag = data;
                     }
-                    // The rebuilt grid selects the row of the value, as a click on it does.
+                    // The rebuilt grid selects the row of the value, as a click on it does: its
+                    // cell is made current, so a grid shown later keeps that row.
                     if (m_indexSel >= 0)
-                        dgvData.Rows[m_indexSel].Selected = true;
+                        dgvData.CurrentCell = dgvData.Rows[m_indexSel].Cells[0];
                 } // konec vizualizace
             }
 
@@ -252,6 +253,15 @@ namespace evriVan
             // Runs after the rows and columns are rebuilt, so the minimum size reflects the new
             // content.
             AktualizovatMinimalniSirkuCeleKontrolky();
+        }
+
+        // Mono's grid makes its first cell current whenever its binding context changes, as when
+        // the row is placed in the panel, so the row of the value is selected again.
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            base.OnBindingContextChanged(e);
+            if (m_indexSel >= 0 && m_indexSel < dgvData.Rows.Count)
+                dgvData.CurrentCell = dgvData.Rows[m_indexSel].Cells[0];
         }
 
         // Nastavení stylů

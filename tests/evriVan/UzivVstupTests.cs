@@ -275,6 +275,8 @@ namespace Tests
             evriVanEditor view = OtevritProjekt("VARIANTA", vzorec, null, null, null);
             uiUzivVstup radek = VlozitDoPanelu(view, "VARIANTA");
             string strom = radek.Strom.NazevStromu(false);
+            // Shown in the panel, the grid keeps the row of the default V2 selected.
+            Assert.Equal(strom + "\tVARIANTA\tV2\t", (string)view.UzivVstupUlozitHodnotyDoRetezce()[0]);
 
             // The user clicks the row of V1.
             DataGridView mrizka = Prvek<DataGridView>(radek, "dgvData");
