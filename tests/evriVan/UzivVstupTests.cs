@@ -203,14 +203,21 @@ namespace Tests
         [Fact]
         public void SeznamSeZatrzenimVJineJednotce()
         {
-            evriVanEditor view = OtevritProjekt("DELKA", "SEZNAMCH(\"Delka\", true, 1, \"\", \"1000\", \"mm\", {\"1000\", \"2000\"}, \"\", \"1000\", \"DELKA\", {\"mm\", \"m\"}, \"mm\")", null, null, null);
-            uiUzivVstup radek = VlozitDoPanelu(view, "DELKA");
+            const string vzorec = "SEZNAMCH(\"Delka\", true, 1, \"\", \"{0}\", \"mm\", {{\"1000\", \"2000\"}}, \"\", \"1000\", \"DELKA\", {{\"mm\", \"m\"}}, \"mm\")";
+            // The default is not in the list, so nothing is selected; the user switches the unit.
+            uiUzivVstup radek = VlozitDoPanelu(OtevritProjekt("DELKA", string.Format(vzorec, "3000"), null, null, null), "DELKA");
+            ComboBox jednotky = Prvek<ComboBox>(radek, "cmbJedn");
+            jednotky.SelectedIndex = jednotky.Items.IndexOf("m");
+            Assert.Equal("m", radek.PosledniNastavenaJednotka);
+
+            evriVanEditor view = OtevritProjekt("DELKA", string.Format(vzorec, "1000"), null, null, null);
+            radek = VlozitDoPanelu(view, "DELKA");
             ComboBox hodnoty = Prvek<ComboBox>(radek, "cmbHodnoty");
             hodnoty.SelectedIndex = 1;
             Assert.Equal(2000, Vystup(view));
 
             // Shown in m, the picked 2000 mm stays selected through a recalculation.
-            ComboBox jednotky = Prvek<ComboBox>(radek, "cmbJedn");
+            jednotky = Prvek<ComboBox>(radek, "cmbJedn");
             jednotky.SelectedIndex = jednotky.Items.IndexOf("m");
             view.Aktualizovat(new Chyby(), true);
             Assert.Equal("2", hodnoty.Text);
